@@ -1,0 +1,383 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Windows.Forms;
+using OceanView.Dialog;
+using OceanView.Model;
+using OceanView.Model.Data;
+using OceanView.Model.Helpers;
+using OceanView.Model.Helpers.SerializableClasses;
+using OceanView.WpfUserControls;
+
+namespace OceanView.Control
+{
+    /// <summary>
+    /// Screensets are stored as one folder per name under a base path, each holding up to four XML
+    /// files: Loggers, ComView, AlertDisplay and ValueDisplays.
+    /// </summary>
+    static class Screensets
+    {
+        /// <summary>
+        /// Folder name reserved for the layout saved on exit; it is hidden from the list of user
+        /// screensets.
+        /// </summary>
+        private const string SaveOnShutdown = "LastShutdown";
+
+        /// <summary>
+        /// Returns the folder names under basePath, creating basePath if absent, or null when
+        /// basePath is null.
+        /// </summary>
+        public static List<string> GetScreensetNames(string basePath)
+        {
+            string path = basePath;
+
+            if (path == null)
+                return null;
+
+            if (!Directory.Exists(path))
+                Directory.CreateDirectory(path);
+
+            var dirs = Directory.GetDirectories(path);
+            var screensets = new List<string>();
+            foreach (var dir in dirs)
+            {
+                var n = Path.GetFileName(dir);
+                screensets.Add(n);
+            }
+
+            // Keeps the shutdown layout out of the names offered to the user.
+            if (screensets.Contains(SaveOnShutdown))
+                screensets.Remove(SaveOnShutdown);
+
+            return screensets;
+        }
+
+        /// <summary>
+        /// Builds a ViewSetup from the files present; each missing file simply adds no windows.
+        /// Returns null for an empty name or a missing folder, but an empty ViewSetup for an
+        /// existing empty folder.
+        /// </summary>
+        public static ViewSetup LoadScreenset(IApplicationContext windowContext, string basePath, string set)
+        {
+            if (string.IsNullOrEmpty(set))
+                return null;
+
+            var result = new ViewSetup();
+            var screensetPath = Path.Combine(basePath, set);
+            if (Directory.Exists(screensetPath))
+            {
+                var loggers = LoadLoggers(windowContext, Path.Combine(screensetPath, "Loggers.xml"));
+                if (loggers != null)
+                    result.Windows.AddRange(loggers);
+                var ccView = LoadComView(Path.Combine(screensetPath, "ComView.xml"));
+                if (ccView != null)
+                    result.Windows.Add(ccView);
+                var alertView = LoadAlertDisplay(windowContext, Path.Combine(screensetPath, "AlertDisplay.xml"));
+                if (alertView != null)
+                    result.Windows.Add(alertView);
+                var valueDisplays = LoadValueDisplays(windowContext, Path.Combine(screensetPath, "ValueDisplays.xml"));
+                if (valueDisplays != null)
+                    result.Windows.AddRange(valueDisplays);
+                return result;
+            }
+            return null;
+        }
+
+        public static void DeleteScreenset(string basePath, string set)
+        {
+            var screensetPath = Path.Combine(basePath, set);
+            if (Directory.Exists(screensetPath))
+                Directory.Delete(screensetPath, true);
+        }
+
+        /// <summary>
+        /// Creates the folder before the null checks, so a null setup still leaves an empty
+        /// screenset folder behind.
+        /// </summary>
+        public static void SaveScreenset(string basePath, string name, ViewSetup set)
+        {
+            var screensetPath = Path.Combine(basePath, name);
+            if (!Directory.Exists(screensetPath))
+                Directory.CreateDirectory(screensetPath);
+
+            if (set == null)
+                return;
+            if (set.Windows == null)
+                return;
+
+            //Save loggers
+            var loggers = set.Windows.FindAll(frm => frm is FrmLogger).ConvertAll(frm => frm as FrmLogger);
+            // Unlike the other savers, an empty logger list still writes a Loggers.xml, so loading
+            // gives zero loggers rather than skipping the file.
+            SaveLoggerWindows(Path.Combine(screensetPath, "Loggers.xml"), loggers);
+
+            //save alert display
+            var alertDisplay = set.Windows.Find(frm => frm is FrmAlertMessageDisplay);
+            // Only the first alert display and com view are kept; a null result deletes any stale
+            // file.
+            SaveGenericWindow(Path.Combine(screensetPath, "AlertDisplay.xml"), alertDisplay);
+
+            //Save Com Window
+            var comView = set.Windows.Find(frm => frm is FrmComView);
+            SaveGenericWindow(Path.Combine(screensetPath, "ComView.xml"), comView);
+
+            //save value displays
+            var valueDisplays = GetValueDisplays(set.Windows);
+            SaveValueDisplays(Path.Combine(screensetPath, "ValueDisplays.xml"), valueDisplays);
+        }
+
+        /// <summary>
+        /// Detects unsaved changes by saving the current layout under a temporary tick-based name
+        /// and comparing its files with the last loaded set. The temporary folder is deleted on
+        /// every path out.
+        /// </summary>
+        public static bool CheckScreensetChanged(string basePath, ViewSetup setup, string lastLoaded)
+        {
+            var now = System.DateTime.Now;
+            // Ticks give a unique, digits-only folder name, for example 635000000000000000.
+            var setName = now.Ticks.ToString(CultureInfo.InvariantCulture);
+            SaveScreenset(basePath, setName, setup);
+            var lastLoadedFiles = Directory.GetFiles(Path.Combine(basePath, lastLoaded), "*.*", SearchOption.AllDirectories);
+            var actFiles = Directory.GetFiles(Path.Combine(basePath, setName), "*.*", SearchOption.AllDirectories);
+            // A different file count means a window type was added or removed.
+            if (lastLoadedFiles.Length != actFiles.Length)
+            {
+                DeleteScreenset(basePath, setName);
+                return true;
+            }
+            // Files are matched by name only, since both sets share the same fixed file names.
+            var lastLoadedDictionary = BuildDictionary(lastLoadedFiles);
+            var actDictionary = BuildDictionary(actFiles);
+
+            foreach (var file in lastLoadedDictionary)
+            {
+                string actFile;
+                actDictionary.TryGetValue(file.Key, out actFile);
+                if (actFile == null)
+                {
+                    DeleteScreenset(basePath, setName);
+                    return true;
+                }
+                if (!FileComparer.CompareFiles(actFile, file.Value))
+                {
+                    DeleteScreenset(basePath, setName);
+                    return true;
+                }
+            }
+            DeleteScreenset(basePath, setName);
+            return false;
+        }
+
+        /// <summary>
+        /// Maps file name to full path; a duplicate name would make Add throw.
+        /// </summary>
+        private static Dictionary<string, string> BuildDictionary(IEnumerable<string> pathsArray)
+        {
+            var dictionary = new Dictionary<string, string>();
+            foreach (var path in pathsArray)
+            {
+                var fileName = Path.GetFileName(path);
+                if (fileName != null)
+                    dictionary.Add(fileName, path);
+            }
+            return dictionary;
+        }
+
+        private static List<FrmWpfHost> GetValueDisplays(IEnumerable<Form> windows)
+        {
+            var valueDisplays = new List<FrmWpfHost>();
+            foreach (var win in windows)
+            {
+                if (win is FrmWpfHost)
+                {
+                    var frm = win as FrmWpfHost;
+                    // Exact type check, so subclasses of WpfValueDisplay are not saved as value
+                    // displays.
+                    if (frm.Child.GetType() == typeof(WpfValueDisplay))
+                        valueDisplays.Add(frm);
+                }
+            }
+            return valueDisplays;
+        }
+        /// <summary>
+        /// Directory.Move throws if newName already exists.
+        /// </summary>
+        public static void RenameScreenset(string basePath, string oldName, string newName)
+        {
+            var path = basePath;
+            var oldPath = Path.Combine(path, oldName);
+            if (!Directory.Exists(oldPath))
+            {
+                MessageBox.Show("Missing old screenset folder", "Folder Missing", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            var newPath = Path.Combine(path, newName);
+            Directory.Move(oldPath, newPath);
+        }
+
+        public static ViewSetup LoadOnExitSaveScreenset(IApplicationContext windowContext, string basePath)
+        {
+            return LoadScreenset(windowContext, basePath, SaveOnShutdown);
+        }
+
+        public static void SaveOnExitScreenset(string basePath, ViewSetup viewSetup)
+        {
+            SaveScreenset(basePath, SaveOnShutdown, viewSetup);
+        }
+
+        #region Loaders and Savers
+        private static FrmComView LoadComView(string filename)
+        {
+            var frmSetup = LoadGenericWindowSetup(filename);
+            FrmComView frm = null;
+            if (frmSetup != null)
+            {
+                frm = new FrmComView()
+                {
+                    Bounds = frmSetup.Bounds,
+                    WindowState = frmSetup.WindowState
+                };
+            }
+            return frm;
+        }
+
+        private static SerWindowGeneric LoadGenericWindowSetup(string filename)
+        {
+            var path = filename;
+            return File.Exists(path) ? Serializer.Deserialize<SerWindowGeneric>(path) : null;
+        }
+
+        private static FrmAlertMessageDisplay LoadAlertDisplay(IApplicationContext windowContext, string filename)
+        {
+            // Runs the compatibility checker on the file before deserializing it.
+            if (File.Exists(filename))
+                CompatibilityFeatures.RunFileChecker(filename);
+            var frmSetup = LoadGenericWindowSetup(filename);
+            FrmAlertMessageDisplay frm = null;
+            if (frmSetup != null)
+            {
+                frm = new FrmAlertMessageDisplay()
+                {
+                    Context = windowContext,
+                    Bounds = frmSetup.Bounds,
+                    WindowState = frmSetup.WindowState
+                };
+            }
+            return frm;
+        }
+
+        private static IEnumerable<Form> LoadLoggers(IApplicationContext windowContext, string filename)
+        {
+            if (File.Exists(filename))
+            {
+                CompatibilityFeatures.RunFileChecker(filename);
+                var setups = Serializer.Deserialize<List<SerLoggerWindowV2>>(filename);
+                var result = new List<Form>();
+                foreach (var setup in setups)
+                {
+                    var logger = new FrmLogger(setup)
+                    {
+                        Context = windowContext
+                    };
+                    result.Add(logger);
+                    // Bounds are set after construction so they override whatever the constructor
+                    // applied.
+                    logger.Bounds = setup.Bounds;
+                    // A null title keeps the text the logger set itself.
+                    if (setup.Title != null)
+                    {
+                        logger.Text = setup.Title;
+                    }
+                }
+                return result;
+            }
+            return null;
+        }
+
+        private static IEnumerable<Form> LoadValueDisplays(IApplicationContext windowContext, string filename)
+        {
+            if (File.Exists(filename))
+            {
+                CompatibilityFeatures.RunFileChecker(filename);
+                var setups = Serializer.Deserialize<List<SerValueDisplay>>(filename);
+                var result = new List<Form>();
+                foreach (var setup in setups)
+                {
+                    var valueDisplay = new FrmWpfHost(new WpfValueDisplay(windowContext, setup.SmartDiValueIdentifier))
+                    {
+                        OverrideBounds = setup.Bounds,
+                        Text = setup.Title,
+                        WindowState = setup.WindowState
+                    };
+                    result.Add(valueDisplay);
+                }
+                return result;
+            }
+            return null;
+        }
+        /// <summary>
+        /// A null form means that window is absent, so any old file is removed to keep load
+        /// consistent with save.
+        /// </summary>
+        private static void SaveGenericWindow(string filename, Form form)
+        {
+            var path = filename;
+            if (form == null)
+            {
+                if (File.Exists(path))
+                    File.Delete(path);
+                return;
+            }
+            var setup = new SerWindowGeneric()
+            {
+                Bounds = form.Bounds,
+                WindowState = form.WindowState
+            };
+
+            Serializer.Serialize(setup, path);
+        }
+
+        private static void SaveLoggerWindows(string filename, IEnumerable<FrmLogger> loggers)
+        {
+            if (loggers == null) return;
+            var path = filename;
+            // Without write access the user is warned and the previous Loggers.xml stays
+            // unchanged.
+            if (!FileAccessSecurityCheck.DirectoryAccessPermitted(path))
+            {
+                MessageBox.Show(
+                    @"Unable to wite into folder " + filename + "\nplease make sure, the current user has got write access to this folder.",
+                    @"write to Folder failure", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            var setups = new List<SerLoggerWindowV2>();
+            foreach (var logger in loggers)
+            {
+                setups.Add(new SerLoggerWindowV2(logger));
+            }
+            Serializer.Serialize(setups, path);
+        }
+
+        private static void SaveValueDisplays(string filename, List<FrmWpfHost> valueDisplays)
+        {
+            var path = filename;
+            // No value displays removes the file so that a reload does not restore old ones.
+            if (valueDisplays.Count == 0)
+            {
+                if (File.Exists(path))
+                    File.Delete(path);
+                return;
+            }
+            var setups = new List<SerValueDisplay>();
+            foreach (var disp in valueDisplays)
+            {
+                setups.Add(new SerValueDisplay(disp));
+            }
+
+            Serializer.Serialize(setups, path);
+        }
+
+        #endregion Loaders and Savers
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace OceanView.Control
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class gebastel
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using System.Diagnostics;
+
+namespace OceanView.DebugHelpers
+{
+    internal class EmailCreator
+    {
+        public static void PushEmail(string recipient, string subject, string message)
+        {
+            // Placeholders are out of argument order: {1} is the recipient before '?', and {0} and
+            // {2} are the subject and body fields.
+            string name = string.Format("mailto:{1}?subject={0}&body={2}", subject, recipient, message);
+            // Starting a mailto URI hands it to the default mail handler.
+            Process.Start(name);
+        }
+    }
+}

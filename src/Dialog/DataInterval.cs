@@ -1,0 +1,9 @@
+namespace OceanView.Dialog
+{
+    /// <summary>
+    /// A data interval listed under a FileInterval.
+    /// </summary>
+    internal class DataInterval : Interval
+    {
+    }
+}

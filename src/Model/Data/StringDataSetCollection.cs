@@ -1,0 +1,7 @@
+namespace OceanView.Model.Data
+{
+    /// <summary>
+    /// DataCollection structure for a <StringDataSegmentSet> variant of the <DataSetCollection> structure
+    /// </summary>
+    public class StringDataSetCollection : DataSetCollection<string> { }
+}

@@ -1,0 +1,16 @@
+namespace OceanView.Model.Email
+{
+    /// <summary>
+    /// Empty class with only a default constructor.
+    /// </summary>
+    class SMTP
+    {
+
+        public SMTP()
+        {
+           
+        }
+
+
+    }
+}

@@ -1,0 +1,6 @@
+using System.Windows.Markup;
+using System.Xaml;
+
+namespace OceanView.Model.Helpers
+{
+}

@@ -1,0 +1,27 @@
+namespace OceanView.Model.SatelliteModem
+{
+    /// <summary>
+    /// Callers tell success from failure by the runtime type of the result.
+    /// </summary>
+    public abstract class ConnectionCheckResult
+    {
+    }
+
+    class ConnectionCheckFailure : ConnectionCheckResult
+    {}
+
+    class ConnectionCheckSuccess : ConnectionCheckResult
+    {
+        public ConnectionCheckSuccess(SerialModemBase modem)
+        {
+            ConnectedDevice = modem;
+        }
+
+        /// <summary>
+        /// This value is never set in the code shown.
+        /// </summary>
+        public string[] BasicDeviceInformation { get; set; }
+
+        public SerialModemBase ConnectedDevice { get; set; }
+    }
+}

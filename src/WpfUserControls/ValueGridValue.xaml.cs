@@ -1,0 +1,14 @@
+namespace OceanView.WpfUserControls
+{
+    /// <summary>
+    /// Interaction logic for ValueGridValue.xaml
+    /// </summary>
+    public partial class ValueGridValue
+    {
+        public ValueGridValue()
+        {
+            InitializeComponent();
+        }
+    }
+
+}

@@ -1,0 +1,13 @@
+namespace OceanView.WpfUserControls
+{
+    /// <summary>
+    /// Interaction logic for WpfUserLogsSetup.xaml
+    /// </summary>
+    public partial class WpfUserLogsSetup
+    {
+        public WpfUserLogsSetup()
+        {
+            InitializeComponent();
+        }
+    }
+}

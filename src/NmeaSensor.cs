@@ -11,7 +11,6 @@ using OceanView.Interfaces;
 using OceanView.Model;
 using OceanView.Model.Data;
 using OceanView.Model.Helpers.SerializableClasses;
-using OceanView.Model.Protocols;
 using OceanView.Model.VelvaVio;
 using OceanView.SerialPortExtensions;
 
@@ -476,6 +475,7 @@ namespace OceanView
         {
             // Handlers are unhooked before disposal so that late events from the layer do not
             // reach this sensor.
+            _internalWatchdog.Stop();
             if (_comLayer != null)
             {
                 _comLayer.NMEATelegramReceived -= ComLayerOnNMEATelegramReceived;
@@ -530,8 +530,8 @@ namespace OceanView
         /// </summary>
         public bool IsListening
         {
-            // Throws for network sensors, since only _comPort is checked.
-            get { return _comPort.IsOpen; }
+            // A network sensor has no port to open and counts as listening.
+            get { return _comPort == null || _comPort.IsOpen; }
         }
         /// <summary>
         /// Provides information if this object recieved recent telegrams or if it has been lost. 

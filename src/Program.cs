@@ -278,12 +278,23 @@ namespace OceanView
         /// </summary>
         private static IEnumerable<IDataSource> GetDataSources(ApplicationContext context)
         {
-            var types = Assembly.GetExecutingAssembly().GetTypes();
+            Type[] types;
+            try
+            {
+                types = Assembly.GetExecutingAssembly().GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                // Types that cannot load on this runtime (the WPF ones under Mono) are left out.
+                types = ex.Types.Where(t => t != null).ToArray();
+            }
             var iDataSources = new List<Type>();
             foreach (var t in types)
             {
                 // Interfaces and abstract classes are skipped because they cannot be instantiated.
-                if (typeof(IDataSource).IsAssignableFrom(t) && !t.IsInterface && !t.IsAbstract)
+                // GetInterfaces, unlike IsAssignableFrom, does not load the types of a class's fields,
+                // which fails for the WPF ones under Mono.
+                if (t.GetInterfaces().Contains(typeof(IDataSource)) && !t.IsInterface && !t.IsAbstract)
                 {
                     iDataSources.Add(t);
                 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows.Forms;
+using OceanView.Dialog;
 
 namespace OceanView
 {

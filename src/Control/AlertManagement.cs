@@ -2,7 +2,6 @@ using System;
 using OceanView.DebugHelpers;
 using OceanView.Interfaces;
 using OceanView.Model;
-using OceanView.Model.Helpers.Datasets;
 
 namespace OceanView.Control
 {

@@ -493,9 +493,10 @@ namespace OceanView.Control
                 }
                 else
                 {
-                    // The destination is the compatibility folder itself, so it must not exist
-                    // yet. Directory.Move throws when that path is already present.
-                    Directory.Move(oldLogsFolder, compatibilityFolder);
+                    // Config is created with its parents, then the whole folder becomes the Logs
+                    // subfolder.
+                    Directory.CreateDirectory(Path.Combine(compatibilityFolder, "Config"));
+                    Directory.Move(oldLogsFolder, newLogsFolder);
                 }
             }
         }

@@ -65,13 +65,8 @@ namespace OceanView.Control
         {
             lock (_key)
             {
-                // The array cast requires every buffered container to be a DatasetTelegram; any
-                // other IDataContainer makes CopyTo throw.
-                DatasetTelegram[] a = new DatasetTelegram[_buffer.Count];
-                _buffer.CopyTo(a);
-                List<DatasetTelegram> retList = new List<DatasetTelegram>();
-                retList.AddRange(a);
-                return retList;
+                // Battery, service-state and SIM telegrams share the buffer; only data sets are copied.
+                return _buffer.OfType<DatasetTelegram>().ToList();
             }
         }
 

@@ -4,7 +4,6 @@ using OceanView.DebugHelpers;
 using OceanView.Interfaces;
 using OceanView.Model;
 using OceanView.Model.Helpers;
-using OceanView.Model.Helpers.Datasets;
 
 namespace OceanView.Control
 {
@@ -56,7 +55,7 @@ namespace OceanView.Control
         {
             foreach (string formula in _formulas)
             {
-                string origin = dsTele.Origin;
+                string origin = dsTele.Origin.ID;
 
                 // A working copy is used so that the stored formula stays unchanged.
                 string formulaTemp = formula;

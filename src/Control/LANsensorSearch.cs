@@ -72,6 +72,11 @@ namespace OceanView.Control
             /// Socket.
             /// </summary>
             public Socket workSocket = null;
+
+            /// <summary>
+            /// Set once the receive callback recognised the sensor.
+            /// </summary>
+            public System.Threading.ManualResetEvent answered = new System.Threading.ManualResetEvent(false);
         }
 
         /// <summary>
@@ -189,6 +194,7 @@ namespace OceanView.Control
             }
 
             // trigger that search is finished
+            IsCompleted = true;
             if (SearchComplete != null)
             {
                 // Raised on the thread that called Start once all tasks have ended. Receive
@@ -268,9 +274,10 @@ namespace OceanView.Control
                     // start asynchrone Receive process. So the server can answer!!
                     StateObject state = new StateObject();
                     state.workSocket = sender;
-                    // The reply is handled in LANSensorReceiveCallback. This method does not wait
-                    // for it before moving on.
+                    // The reply is handled in LANSensorReceiveCallback; this waits up to the receive
+                    // timeout for it to recognise the sensor.
                     sender.BeginReceive(state.buffer, 0, StateObject.BUFFER_SIZE, SocketFlags.None, LANSensorReceiveCallback, state);
+                    state.answered.WaitOne(sender.ReceiveTimeout);
 
                     // The type is left empty here; only the receive callback works out a type.
                     string sensorTyp = string.Empty;
@@ -391,6 +398,7 @@ namespace OceanView.Control
                         // Only recognised sensors reach LANsearchResults, and the socket is closed
                         // only on this path.
                         LANsearchResults.Add(_result);
+                        so.answered.Set();
 
                         // close connection, close thread, OK!
                         sender.Close();

@@ -1,7 +1,4 @@
 using System;
-using OceanView.Model.Helpers.MachineDataConvert;
-using Ionic.Zip;
-using OceanView.Model.Helpers.MachineDataConvert.CDataLogging;
 using OceanView.DebugHelpers;
 using System.Windows;
 

@@ -69,7 +69,7 @@ namespace OceanView.Control
                 var loggers = LoadLoggers(windowContext, Path.Combine(screensetPath, "Loggers.xml"));
                 if (loggers != null)
                     result.Windows.AddRange(loggers);
-                var ccView = LoadComView(Path.Combine(screensetPath, "ComView.xml"));
+                var ccView = LoadComView(windowContext, Path.Combine(screensetPath, "ComView.xml"));
                 if (ccView != null)
                     result.Windows.Add(ccView);
                 var alertView = LoadAlertDisplay(windowContext, Path.Combine(screensetPath, "AlertDisplay.xml"));
@@ -226,7 +226,7 @@ namespace OceanView.Control
         }
 
         #region Loaders and Savers
-        private static FrmComView LoadComView(string filename)
+        private static FrmComView LoadComView(IApplicationContext windowContext, string filename)
         {
             var frmSetup = LoadGenericWindowSetup(filename);
             FrmComView frm = null;
@@ -234,6 +234,7 @@ namespace OceanView.Control
             {
                 frm = new FrmComView()
                 {
+                    Context = windowContext,
                     Bounds = frmSetup.Bounds,
                     WindowState = frmSetup.WindowState
                 };
@@ -306,9 +307,10 @@ namespace OceanView.Control
                     var valueDisplay = new FrmWpfHost(new WpfValueDisplay(windowContext, setup.SmartDiValueIdentifier))
                     {
                         OverrideBounds = setup.Bounds,
-                        Text = setup.Title,
                         WindowState = setup.WindowState
                     };
+                    // FrmWpfHost's Load sets the page's title, so the saved title follows it.
+                    valueDisplay.Load += (sender, e) => valueDisplay.Text = setup.Title;
                     result.Add(valueDisplay);
                 }
                 return result;

@@ -16,7 +16,7 @@ namespace OceanView.Control
         private List<string> _lockedPorts = new List<string>();
 
         //Dictionary containing all Aliasses for corresponding serialPort Pins
-        private Dictionary<string, string> _PortPinAliasse;
+        private readonly Dictionary<string, string> _PortPinAliasse = new Dictionary<string, string>();
 
         public SerialPortManager()
         {
@@ -26,7 +26,6 @@ namespace OceanView.Control
         public void InitializePorts()
         {
             _ports = new Dictionary<string, SerialPort>();
-            _PortPinAliasse = new Dictionary<string, string>();
             // Sorting gives a stable port order whatever order the system returns.
             string[] portNames = SerialPort.GetPortNames();
             Array.Sort(portNames, StringComparer.InvariantCulture);

@@ -48,9 +48,10 @@ namespace OceanView.Control
 				_notificationService.Notify(new SystemNotification(sb.ToString()));
                 return;
             }
-            // A new pin object is made from the trigger's port, pin and target state, and it is
-            // this object that is registered.
+            // A new pin object is made from the trigger's port, pin and target state; it replaces
+            // the trigger, so UnregisterTrigger unhooks the pin that was registered.
             var pin = new InPortPin(port, t.Trigger.Pin, t.Trigger.TargetState);
+            t.Trigger = pin;
             _pinManagement.RegisterPin(pin);
         }
 
@@ -58,7 +59,7 @@ namespace OceanView.Control
         {
             foreach (var responsetuple in _triggeredResponses)
             {
-                if (responsetuple.Trigger == sender)
+                if (ReferenceEquals(responsetuple.Trigger, sender))
                 {
                     DoResponse(responsetuple.Response);
                 }

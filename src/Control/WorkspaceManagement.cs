@@ -162,6 +162,8 @@ namespace OceanView.Control
 
                 foreach (var port in ser.Ports)
                 {
+                    // The winch is no sensor: WinchControlClass restores it from winch.xml.
+                    if (port.SensorId == "Winch") continue;
                     // An Ethernet config whose PortName happens to match a present serial port
                     // takes the serial branch instead.
                     if (SerialPort.GetPortNames().Contains(port.PortName))
@@ -184,6 +186,7 @@ namespace OceanView.Control
                             if (cport != null)
                             {
                                 cport.BaudRate = port.Baudrate;
+                                port.ComPort = cport;
 
                                 NmeaSensor sensor = SensorFactory.Produce(port);
                                 sensor.StartListening();
@@ -199,11 +202,12 @@ namespace OceanView.Control
                                         // treated as not configured and is left unregistered.
                                         if (s.ID != "ID not set")
                                         {
-                                            _sensorManagement.RegisterSensor(new PortConfig(s.PortName, s.Baudrate,
-                                                PortConfig.SensorInterfaceCode.Serial));
+                                            // The probe that got the answer becomes the registered sensor.
+                                            _sensorManagement.RegisterSensor(s);
+                                            return s.ID;
                                         }
-                                        return s.ID;
                                     }
+                                    s.Dispose();
                                     return null;
                                 });
                                 t.Start(sensor);
@@ -324,9 +328,7 @@ namespace OceanView.Control
         private void SaveAlertConditions()
         {
             List<AlertCondition> conditions = _alertManagement.Conditions;
-            // An empty list is not saved, so an existing Alerts.xml from earlier is left in place.
-            if (conditions.Count > 0)
-                Serializer.Serialize(conditions, Path.Combine(_currentWorkspace, @"Config\Alerts.xml"));
+            Serializer.Serialize(conditions, Path.Combine(_currentWorkspace, @"Config\Alerts.xml"));
         }
 
         private void SaveConnections(string path)
@@ -334,10 +336,13 @@ namespace OceanView.Control
             var ser = new SerConnections();
             foreach (var sensor in _sensorManagement.Sensors)
             {
-                ser.Ports.Add(sensor.GetPortConfig());
+                // Virtual sensors have no port; their own files in the Sensors folder keep them.
+                PortConfig config = sensor.GetPortConfig();
+                if (config != null)
+                    ser.Ports.Add(config);
             }
 
-            // The winch connection is saved alongside sensors so it is restored on the next load.
+            // The winch connection is listed alongside sensors; LoadConnections leaves it to winch.xml.
             PortConfig portconfig = _context.GetService<WinchControlClass>().GetPortConfig();
             if (portconfig != null)
             {
@@ -376,11 +381,7 @@ namespace OceanView.Control
         public void SaveTriggeredResponses(string path)
         {
             SerTriggeredResponses ser = new SerTriggeredResponses(_responsesManagement.GetAll());
-            // Nothing is written when there are no responses, so an older file is not cleared.
-            if (ser.TriggeredResponses.Count > 0)
-            {
-                Serializer.Serialize(ser, path);
-            }
+            Serializer.Serialize(ser, path);
         }
 
         private void CreateSubfolders(string targetFolder)
@@ -535,8 +536,8 @@ namespace OceanView.Control
         }
 
         /// <summary>
-        /// Resets all sensors, ports, data and alerts before checking the folder, so a failed load
-        /// returns null with everything already cleared.
+        /// Resets all sensors, ports, data, alerts and triggered responses before checking the folder,
+        /// so a failed load returns null with everything already cleared.
         /// </summary>
         public ViewSetup LoadWorkspace(string name)
         {
@@ -550,12 +551,26 @@ namespace OceanView.Control
 
             // empty existing sensors:
             _sensorManagement.UnregisterAllSensors();
+            // The previous workspace's watchdog and modem let go of their ports first.
+            _context.GetService<IWatchdogTimer>()?.Shutdown();
+            _context.RemoveService(typeof(IWatchdogTimer));
+            var satManager = _context.GetService<SatelliteModemManager>();
+            if (satManager?.Modem != null)
+            {
+                satManager.Stop();
+                satManager.Modem.Disconnect();
+                satManager.Modem = null;
+            }
             _portManager.CloseAndRemoveAllPorts();
             _portManager.InitializePorts();
 
             if (_dataAdapter == null) _dataAdapter = _context.GetService<DataAdapter>();
             _dataAdapter.ResetAll();
             _alertManagement.UnregisterAll();
+            foreach (var response in _responsesManagement.GetAll().ToList())
+            {
+                _responsesManagement.UnregisterTrigger(response);
+            }
 
             ViewSetup setup = new ViewSetup();
 

@@ -1,6 +1,6 @@
 using OceanView.Model;
 using OceanView.Model.Helpers;
-using OceanView.Model.NMEAProtocolLayer;
+using static OceanView.Model.NMEAProtocolLayer;
 
 namespace OceanView.Dialog
 {

@@ -24,8 +24,8 @@ namespace OceanView.Dialog
         {
             _alertManagement = Context.GetService<AlertManagement>();
 
-            // Sorting takes effect through this comparer; switching views changes only the Sorting
-            // order.
+            // Sorting takes effect through this comparer; Sorting = None drops it, so the log view
+            // sets it again.
             LstAlerts.ListViewItemSorter = new ListViewItemComparer();
             LstAlerts.Sorting = SortOrder.Descending;
 
@@ -60,6 +60,7 @@ namespace OceanView.Dialog
                 else if (rdoLog.Checked)
                 {
                     LstAlerts.Sorting = SortOrder.Descending;
+                    LstAlerts.ListViewItemSorter = new ListViewItemComparer();
                     messages = _alertManagement.GetAlertLog();
                 }
 
@@ -79,6 +80,7 @@ namespace OceanView.Dialog
 
         private void AlertMessageDisplayFormClosing(object sender, FormClosingEventArgs e)
         {
+            _listUpdateTimer.Stop();
         }
 
         private void ClearErrorListToolStripMenuItemClick(object sender, EventArgs e)

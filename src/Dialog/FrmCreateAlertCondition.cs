@@ -205,13 +205,14 @@ namespace OceanView.Dialog
             if (_loadCondition != null)
             {
                 // A stored field index beyond the current field list falls back to 0, so
-                // SelectedIndex cannot go out of range. This rewrites the loaded condition itself.
-                if (_loadCondition.ValueIdentifier.FieldIndex>cmbDatafield.Items.Count-1)
+                // SelectedIndex cannot go out of range. The loaded condition itself is left as is.
+                int fieldIndex = _loadCondition.ValueIdentifier.FieldIndex;
+                if (fieldIndex>cmbDatafield.Items.Count-1)
                 {
-                    _loadCondition.ValueIdentifier.FieldIndex = 0;
+                    fieldIndex = 0;
                 }
 
-                cmbDatafield.SelectedIndex = _loadCondition.ValueIdentifier.FieldIndex;
+                cmbDatafield.SelectedIndex = fieldIndex;
                 
             }
         }

@@ -81,7 +81,7 @@ namespace OceanView.Dialog
             bool state = rdoTargetHigh.Checked;
             InPortPin trigger = new InPortPin(pm.GetPortByName(source.PortName), source.PinName, state);
 
-            OceanView.Model.NmeaSensor sensor = cmbMessageTarget.SelectedItem as OceanView.Model.NmeaSensor;
+            OceanView.NmeaSensor sensor = cmbMessageTarget.SelectedItem as OceanView.NmeaSensor;
             if (sensor == null)
             {
                 MessageBox.Show("No valid target selected.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -137,14 +137,14 @@ namespace OceanView.Dialog
         {
             SensorManagement sm = _context.GetService<OceanView.Control.SensorManagement>();
 
-            foreach (OceanView.Model.NmeaSensor sensor in sm.Sensors)
+            foreach (OceanView.NmeaSensor sensor in sm.Sensors)
             {
                 cmbMessageTarget.Items.Add(sensor);
             }
 
             if (this.OldTrigger != null)
             {
-                OceanView.Model.NmeaSensor oldSensor = sm.GetSensorById(this.OldTrigger.Response.TargetSensorID);
+                OceanView.NmeaSensor oldSensor = sm.GetSensorById(this.OldTrigger.Response.TargetSensorID);
                 if (oldSensor != null)
                 {
                     // The old sensor is selected only if this same instance is among the listed

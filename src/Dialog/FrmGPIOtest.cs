@@ -109,7 +109,11 @@ namespace OceanView.Dialog
             // find PortPin(s) that are used 
             RegisteredPinList = _pinManagement.GetRegisteredPins();
             Dictionary<string, InPortPin>
-                        RegisteredPinDict = _serialPortManager.GetInputPortPins(); // List the required ports
+                        RegisteredPinDict = new Dictionary<string, InPortPin>(); // List the required ports
+            foreach (InPortPin pin in RegisteredPinList)
+            {
+                RegisteredPinDict[pin.HardwareName()] = pin;
+            }
 
             foreach (KeyValuePair<string, InPortPin> kvp in RegisteredPinDict)
             {
@@ -139,6 +143,7 @@ namespace OceanView.Dialog
                         // SetInputState skips the repeats because the state does not change.
                         port_.PinChanged += OnInPinChangedState;
                         Add(gp);
+                        width = gp.Width;
                         y += Spacing;
                     }
                 }
@@ -153,9 +158,8 @@ namespace OceanView.Dialog
             // afterwards so they replace its ClientSize.
             this.InitializeComponent();
 
-            // width is the line width shared by every output line (the static maximum), for
-            // example 30 + 5 * (80 + 30) = 580 when x starts at 30. If there are no output lines
-            // it stays 0.
+            // width is the line width of the pin lines (the static maximum), for example
+            // 30 + 5 * (80 + 30) = 580 when x starts at 30. If there are no lines it stays 0.
             this.Width = width;
             // Adds two spacings below the last line as a margin, for example y = 165 gives a
             // height of 225.

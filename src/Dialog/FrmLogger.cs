@@ -1300,9 +1300,7 @@ namespace OceanView.Dialog
                     switch (alertCondition.CompareMethod)
                     {
                         case CompareMethod.GreaterThan:
-                        case CompareMethod.GreaterThanEqual:
-                        case CompareMethod.Less:
-                        case CompareMethod.LessThanEual:
+                        case CompareMethod.LessThan:
 
                             var threshhold = new Threshhold(alertCondition.Name,
                                                             Convert.ToDouble(alertCondition.TargetValue), Color.Red);

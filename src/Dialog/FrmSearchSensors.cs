@@ -188,6 +188,9 @@ namespace OceanView.Dialog
                 return;
             }
             _results = new List<PortConfig>();
+            // The LAN part sits below the serial part, so the dialog grows to show it.
+            grpLanSearch.Visible = true;
+            ClientSize = new Size(ClientSize.Width, grpLanSearch.Bottom + grpLanSearch.Left);
 
             var connectedSensors = _sensorManagement.Sensors;
 
@@ -259,8 +262,7 @@ namespace OceanView.Dialog
             var portsToSearch = GetSelectedComports();
             _searches = new List<SensorSearch>();            
 
-            // Both a port and a baudrate must be selected. Otherwise no search is created and
-            // SearchOnSearchComplete is never raised.
+            // Both a port and a baudrate must be selected. Otherwise no serial search is created.
             if (portsToSearch.Count > 0 & baudsToSearch.Count > 0) // with atleast one serialport and one buadrate start search
             {
                 foreach (var box in _boxes)
@@ -284,6 +286,21 @@ namespace OceanView.Dialog
                 }
             }
 
+
+            if (checkBoxLANsearch.Checked)
+            {
+                var addresses = listViewLANdevices.CheckedItems.Cast<ListViewItem>().Select(item => IPAddress.Parse(item.SubItems[1].Text)).ToList();
+                var ports = textBoxIPports.Text.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(port => int.Parse(port.Trim())).ToArray();
+                _LANsensorSearch = new LANsensorSearch(addresses, ports);
+                _LANsensorSearch.SearchComplete += SearchOnSearchComplete;
+                // Start blocks until every address is searched, so it runs on its own thread.
+                new Thread(_LANsensorSearch.Start).Start();
+            }
+            else if (_searches.Count == 0)
+            {
+                // Nothing to search: the dialog goes straight to its result page.
+                SearchOnSearchComplete(this);
+            }
 
             // Handlers are attached before PerformSearch so a search that finishes at once still
             // reports.
@@ -355,6 +372,7 @@ namespace OceanView.Dialog
                     return;
                 }
             }
+            if (_LANsensorSearch != null && !_LANsensorSearch.IsCompleted) return;
 
             // thread safe stuff
             if (InvokeRequired)
@@ -373,6 +391,19 @@ namespace OceanView.Dialog
                     {
                         // A search that found nothing leaves Result null and contributes no row.
                         _results.Add(search.Result);
+                    }
+                }
+                if (_LANsensorSearch != null)
+                {
+                    _LANsensorSearch.SearchComplete -= SearchOnSearchComplete;
+                    // A LAN find becomes an Ethernet connection to the address and port that answered.
+                    foreach (var lanSensor in _LANsensorSearch.result)
+                    {
+                        _results.Add(new PortConfig(lanSensor.IPaddr.ToString(), lanSensor.IPport, lanSensor.SensoreName, PortConfig.SensorInterfaceCode.Ethernet)
+                        {
+                            Manufacturer = lanSensor.SensoreName == "GPS-Sensor" ? PortConfig.ManufacturerCode.GPS
+                                : lanSensor.SensoreName == "Generic NMEA sensor" ? PortConfig.ManufacturerCode.Generic : PortConfig.ManufacturerCode.VelvaVio
+                        });
                     }
                 }
 
@@ -396,7 +427,9 @@ namespace OceanView.Dialog
                             grpResults.Controls.Add(cb);
                             // The row text reads e.g. "COM3 - 9600baud - <id>". The PortConfig
                             // itself travels in Tag for BtnEstablishConnectionsClick.
-                            cb.Text = string.Format("{0} - {1}baud - {2}", result.PortName, result.Baudrate, result.SensorId);
+                            cb.Text = result.Interface == PortConfig.SensorInterfaceCode.Ethernet
+                                ? string.Format("{0}:{1} - {2}", result.Hostname, result.Portnum, result.SensorId)
+                                : string.Format("{0} - {1}baud - {2}", result.PortName, result.Baudrate, result.SensorId);
                             cb.Checked = true;
                             y += cb.Height + 5;
                             cb.Tag = result;
@@ -508,6 +541,8 @@ namespace OceanView.Dialog
         #region LANsearch
         private void checkBoxSearchLAN_CheckedChanged(object sender, EventArgs e)
         {
+            // Unchecked, the LAN part is left out of the search.
+            listViewLANdevices.Enabled = textBoxIPports.Enabled = buttonARPtableUpdate.Enabled = buttonCheckAll.Enabled = checkBoxLANsearch.Checked;
         }
         /// <summary>
         /// button with the name buttonCheckAll that has the bonus that it is changing its text from check to uncheck
@@ -618,6 +653,11 @@ namespace OceanView.Dialog
                 // refresh with latest ARP
                 arptable=edmiipinfos;
             }
+            // A device that answered the sweep is listed even without an ARP entry (loopback has none).
+            foreach (var ip in LocalARPtabel.Where(ip => edmiipinfos.All(ipinfo => ipinfo.IPAddress != ip)))
+            {
+                listViewLANdevices.Items.Add(new ListViewItem(new[] { string.Empty, ip, string.Empty, string.Empty }) { Checked = _CheckState });
+            }
         }
 
         private void buttonARPtableUpdate_Click(object sender, EventArgs e)
@@ -632,6 +672,7 @@ namespace OceanView.Dialog
             // The ping sweep is started before the ARP table is read so that answering hosts have
             // an entry in it.
             AsyncComplexLocalPing();
+            IPSearch_mre.WaitOne();
 
             pctWait.Visible = false;
             grpBaudrates.Enabled = true;
@@ -702,12 +743,14 @@ namespace OceanView.Dialog
         {
             // Results from a previous sweep are dropped first.
             LocalARPtabel.Clear();
+            IPSearch_mre.Reset();
             // The sweep signals IPSearch_mre. Each found address is added to LocalARPtabel through
-            // c_ThresholdReached.
-            UpdateArpTable myPingSweep = new UpdateArpTable(IPSearch_mre);            
+            // c_ThresholdReached. The network to sweep comes from the settings.
+            UpdateArpTable myPingSweep = new UpdateArpTable(IPAddress.Parse(Settings.Default.LanSearchNetwork));
             myPingSweep.NewIPfoundEventHandler += c_ThresholdReached;
             myPingSweep.SearchCompleteHandler += IPsearchComplete;
-            myPingSweep.RunPingSweep_Async();
+            // Started off the UI thread, so the pings do not need the UI thread the caller blocks.
+            ThreadPool.QueueUserWorkItem(state => myPingSweep.RunPingSweep_Async());
             
         }
 

@@ -177,6 +177,7 @@ namespace OceanView.Dialog
             this.buttonGetConfiguration.TabIndex = 14;
             this.buttonGetConfiguration.Text = "Enter Battery Configuration";
             this.buttonGetConfiguration.UseVisualStyleBackColor = true;
+            this.buttonGetConfiguration.Click += new System.EventHandler(this.buttonGetConfiguration_Click);
             // 
             // buttonExportSensorConfiguration
             // 

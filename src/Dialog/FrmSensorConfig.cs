@@ -408,7 +408,7 @@ namespace OceanView.Dialog
                     //
                     //  Realtime-Clock-Info
                     //
-                    if (snsr is IHasSystemClock) snsr.SendTelegram(new ReadRealTimeClockTelegram(snsr.ID));
+                    if (snsr is IHasSystemClock) snsr.SendTelegram(new ReadRealTimeClockTelegram(snsr.ID, "0", "0", true));
                     UpdateTimeDisplays();
                 }
 

@@ -40,13 +40,12 @@ namespace OceanView.Dialog
                 return;
             }
 
-            // Unlike the workspace check, this branch does not return, so loading goes on after
-            // Close and _currentTriggers stays null.
             if (_triggerManager == null)
             {
                 SystemNotification notification = new SystemNotification("Trigger Management not available.");
                 notificationService.Notify(notification);
                 Close();
+                return;
             }
 
             _triggeredResponsesFile = _workspaceManager.GetTriggeredResponsesFilename();

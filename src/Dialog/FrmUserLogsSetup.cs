@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using OceanView.Control;
 using OceanView.Model.Data;
 using OceanView.Model.VelvaVio;
-using OceanView.Services;
 
 using TreeNode = System.Windows.Forms.TreeNode;
 

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Text;
 using OceanView.Model.VelvaVio;
 
 namespace OceanView.Dialog
@@ -30,5 +32,17 @@ namespace OceanView.Dialog
         public bool RetryFailedTransmissions { get; set; }
 
         public List<ValueIdentifier> ValueIdentifiers { get; set; }
+
+        public override string ToString()
+        {
+            var output = new StringBuilder();
+            output.AppendFormat("Sampling Interval: {0}\r\n", new TimeSpan(SamplingIntervalTicks));
+            output.AppendFormat("Transmission Interval: {0}\r\n", new TimeSpan(TransmissionIntervalTicks));
+            output.AppendFormat("AllDataInterval: {0}\r\n", AllDataInterval);
+            output.AppendFormat("DataEqualsTransmissionInterval: {0}\r\n", DataEqualsTransmissionInterval);
+            output.AppendFormat("RetryFailedTransmissions: {0}\r\n", RetryFailedTransmissions);
+            output.AppendFormat("Values: {0}\r\n", string.Join("; ", ValueIdentifiers));
+            return output.ToString();
+        }
     }
 }

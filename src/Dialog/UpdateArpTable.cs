@@ -17,8 +17,7 @@ namespace OceanView.Dialog
         private string ip;
         
         private int nFound;
-        public UpdateArpTable(IPAddress baseIPAddress) {
-
+        public UpdateArpTable(IPAddress baseIPAddress) : this(baseIPAddress.GetAddressBytes()) {
         }
         public UpdateArpTable(byte[] BaseAddrArray)
         {
@@ -44,7 +43,7 @@ namespace OceanView.Dialog
         public async void RunPingSweep_Async() {
              nFound = 0;
 
-             var tasklist = new List<Task>();
+             var tasklist = new List<System.Threading.Tasks.Task>();
 
              // The range includes both ends, so the defaults 1 and 255 start 255 pings at once.
              for (int i = _StartIP; i <= _StopIP; i++)
@@ -53,12 +52,12 @@ namespace OceanView.Dialog
                  // its argument, so every ping targets its own address.
                  ip = BaseIP + i.ToString();
                  Ping ping = new Ping();
-                 Task pingattask = PingAndUpdateAsync(ping, ip);
+                 System.Threading.Tasks.Task pingattask = PingAndUpdateAsync(ping, ip);
                  tasklist.Add(pingattask);
              }
              // This runs only after every ping has finished. It may run off the UI thread, so
              // Windows Forms handlers must marshal back.
-             await Task.WhenAll(tasklist).ContinueWith(t =>
+             await System.Threading.Tasks.Task.WhenAll(tasklist).ContinueWith(t =>
                  {
                      if (_mre != null)
                      {
@@ -69,7 +68,7 @@ namespace OceanView.Dialog
         }
         private static Object lockObj = new Object();
 
-        private async Task PingAndUpdateAsync(Ping ping, string ip)
+        private async System.Threading.Tasks.Task PingAndUpdateAsync(Ping ping, string ip)
         {
              PingReply reply = await ping.SendPingAsync(ip, timeout);
              if (reply.Status == IPStatus.Success)

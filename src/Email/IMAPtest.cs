@@ -24,8 +24,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Runtime.Remoting;
 
 using OceanView;
-using OceanView.Services;
-using OceanView.Services.Logging;
 
 
 namespace Email

@@ -5,7 +5,6 @@ using OceanView.Interfaces;
 using OceanView.Model;
 using OceanView.Model.Data;
 using OceanView.Model.VelvaVio;
-using OceanView.View;
 
 namespace OceanView.Ethernet
 {

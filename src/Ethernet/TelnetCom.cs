@@ -177,7 +177,7 @@ namespace OceanView.Ethernet
                 _factory = NmeaTelegramFactory.createTelegramFactory();
                 _client = new TcpClient(_hostName, _portNum);
                 _networkStream = _client.GetStream();
-                EthernetCommunicationThread = new Thread(EthernetCommunicationThreadMethod);
+                EthernetCommunicationThread = new Thread(EthernetCommunicationThreadMethod) { IsBackground = true };
             }
             catch
             {
@@ -197,21 +197,18 @@ namespace OceanView.Ethernet
             {
                 try
                 {
+                    // After the device closed or the link failed, the connection is opened again.
                     if (_networkStream == null)
                     {
+                        _client = new TcpClient(_hostName, _portNum);
                         _networkStream = _client.GetStream();
                     }
-                    while (_networkStream.DataAvailable)
+                    int inData;
+                    // Read blocks until data arrives and returns 0 once the device closes the link.
+                    while ((inData = _networkStream.Read(buffer, 0, buffer.Length)) > 0)
                     {
-                        int inData = _networkStream.Read(buffer, 0, buffer.Length);
-                        StringBuilder evt = new StringBuilder();
-
-                        // Zeroes the unused end of the buffer, because the raw event below passes
-                        // the whole 1024-byte buffer, not just inData bytes.
-                        for (int i = inData; i< buffer.Length; i++)
-                        {
-                            buffer[i] = 0;
-                        }
+                        byte[] received = new byte[inData];
+                        Array.Copy(buffer, received, inData);
                         for (int i = 0; i < inData; i++)
                         {
                             var c = (char)buffer[i];
@@ -240,19 +237,17 @@ namespace OceanView.Ethernet
                             }
                         }
 
-                        NMEAProtocolLayer.SerialPortEvent eventArgs = new NMEAProtocolLayer.SerialPortEvent(this.ToString(), buffer, true);
+                        NMEAProtocolLayer.SerialPortEvent eventArgs = new NMEAProtocolLayer.SerialPortEvent(this.ToString(), received, true);
                         OnDataReceived(eventArgs);
                     }
-                    // Busy-waits until more data arrives, using a full CPU core while the line is
-                    // idle.
-                    do
-                    {
-                    } while (!_networkStream.DataAvailable);
+                    _client.Close();
+                    _networkStream = null;
                 }
                 catch (Exception)
                 {
                     _client.Close();
-                    break;
+                    _networkStream = null;
+                    Thread.Sleep(1000);
                 }
 
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Timers;
 using OceanView.Model.Data;
-using OceanView.Model.Helpers.Extensions;
 using OceanView.Model.Helpers.SerializableClasses;
 using OceanView.Model.VelvaVio;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using OceanView.Model.Data;
+using OceanView.Model.VelvaVio;
 
 namespace OceanView.Model {
     class GPSfixDataTelegram : GenericDataTelegram {

@@ -1,7 +1,5 @@
 using OceanView.Model.Data;
-using OceanView.Model.Helpers.Extensions;
 using OceanView.Model.VelvaVio;
-using Range = OceanView.Model.Helpers.Extensions.Range;
 
 namespace OceanView.Model
 {

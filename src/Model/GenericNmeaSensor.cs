@@ -22,7 +22,9 @@ namespace OceanView.Model
         public override PortConfig GetPortConfig()
         {
             PortConfig config = base.GetPortConfig();
-            config.Manufacturer = PortConfig.ManufacturerCode.Generic;
+            // Null for a sensor without a port (FakeConfig): there is nothing to configure.
+            if (config != null)
+                config.Manufacturer = PortConfig.ManufacturerCode.Generic;
             return config;
         }
 

@@ -255,8 +255,7 @@ namespace OceanView.Model
 
         private void sendEthernet(string SendableData)
         {
-            byte[] data = Helpers.StringUtils.StringToByteArray(SendableData);
-            OnLayerMessage(new SerialPortEvent(_tcpclient.ToString(), data, false));
+            // TelnetCom reports the outbound bytes itself once they are written.
             _tcpclient.write(SendableData);
 
         }

@@ -1,4 +1,5 @@
 using System.Text;
+using OceanView.Model.VelvaVio;
 
 namespace OceanView.Model
 {

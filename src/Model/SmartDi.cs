@@ -124,6 +124,10 @@ namespace OceanView.Model
             QuickStop = 17,
             OperateState2 = 18,
             WarmUp = 19,
+            Shutdown = 20,
+            Suspended = 21,
+            ResetSensor = 22,
+            SensorOff = 23,
         }
         #endregion
         /// <summary>

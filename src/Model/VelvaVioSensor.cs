@@ -250,7 +250,7 @@ namespace OceanView.Model
             if (telegram.MessageType == "RTC")
             {
                 // Create an new specialized telegram for internal use
-                telegram = new RealTimeClockInfoReceivedTelegram(telegram.RawData);
+                telegram = new RealTimeClockInfoReceivedTelegram(telegram.RawData) { Origin = this };
             }
 
             // Every "DS..." message type counts as a dataset except those starting with "DSS".

@@ -41,6 +41,7 @@ namespace OceanView.Model
             {
                 // Runs before the base call, so any message box is shown before TelegramReceived
                 // subscribers or the watchdog update see this telegram.
+                telegram = new SystemInformationMessageTelegram(telegram.RawData);
                 HandleSIMtelegram(telegram);
             }
 

@@ -12,5 +12,20 @@ namespace OceanView.Properties {
                 return defaultInstance;
             }
         }
+        
+        /// <summary>
+        /// Network whose addresses 1-255 the LAN search pings (only the first three bytes count).
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("127.0.0.1")]
+        public string LanSearchNetwork {
+            get {
+                return ((string)(this["LanSearchNetwork"]));
+            }
+            set {
+                this["LanSearchNetwork"] = value;
+            }
+        }
     }
 }

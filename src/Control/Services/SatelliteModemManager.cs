@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using OceanView.Control.Services;
 using OceanView.Dialog;
+using OceanView.Interfaces;
 using OceanView.Model.Data;
 using OceanView.Model.SatelliteModem;
 using OceanView.Model.SatelliteModem.AtCommands;
@@ -191,21 +192,19 @@ namespace OceanView.Control.Services
 
                 if (sendAllData)
                 {
+                    _waitingForData = true;
                     Context.GetService<DataAdapter>().GetDataThreaded(_lastTransmissionTime, _nextTransmissionTime,
                                                                       GetDataCallback);
-                    _waitingForData = true;
                     while (_waitingForData)
                     {
                         Thread.Sleep(10);
                     }
                 }
-                else
-                {
-                    // Sends everything collected since the last transmission, then starts a new
-                    // buffer.
-                    Modem.SbdTransmit(_transmissionStringBuilder.ToString());
-                    _transmissionStringBuilder = new StringBuilder();
-                }
+
+                // Sends everything collected since the last transmission, then starts a new
+                // buffer.
+                Modem.SbdTransmit(_transmissionStringBuilder.ToString());
+                _transmissionStringBuilder = new StringBuilder();
 
                 _didFirstTransmission = true;
                 _lastTransmissionTime = System.DateTime.Now;
@@ -216,19 +215,14 @@ namespace OceanView.Control.Services
         private void GetDataCallback(IAsyncResult ar)
         {
             DataAdapter.DataRequestDelegate request = ar.AsyncState as DataAdapter.DataRequestDelegate;
-            if (request == null)
+            IList<IDataContainer> dataset = request?.EndInvoke(ar);
+            if (dataset != null)
             {
-                return;
+                // Only a timestamp is appended for the fetched dataset.
+                _transmissionStringBuilder.AppendFormat("{0:yyyyMMdd HHmmss}:", System.DateTime.Now);
             }
-
-            DataSet dataset = request.EndInvoke(ar);
-            if (dataset == null)
-            {
-                return;
-            }
-
-            // Only a timestamp is appended for the fetched dataset.
-            _transmissionStringBuilder.AppendFormat("{0:yyyyMMdd HHmmss}:", System.DateTime.Now);
+            // Cleared on every path, so the waiting loop can end.
+            _waitingForData = false;
         }
 
 

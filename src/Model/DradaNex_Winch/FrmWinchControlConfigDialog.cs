@@ -54,9 +54,13 @@ namespace OceanView.Model.DradaNex_Winch
             PLCSiemensRadioButton.Checked = _winchControlManagement.isQPLCprotocol;
             
             // Selecting the current port raises SelectedIndexChanged, so the open port becomes the
-            // Apply default.
+            // Apply default. The probe above leaves out the port the winch holds, so it is added.
             if (_winchControlManagement.SerialPort != null && _winchControlManagement.SerialPort.IsOpen)
+            {
+                if (!SerialInterfacesComboBox.Items.Contains(_winchControlManagement.SerialPort.PortName))
+                    SerialInterfacesComboBox.Items.Add(_winchControlManagement.SerialPort.PortName);
                 SerialInterfacesComboBox.SelectedItem = _winchControlManagement.SerialPort.PortName;
+            }
         }
 
         private void EnableWinchControlCheckBox_CheckedChanged(object sender, EventArgs e)
@@ -83,9 +87,12 @@ namespace OceanView.Model.DradaNex_Winch
             else
                 _winchControlManagement.StopCommunication();
 
-            // Stored after starting or stopping, so Enabled reflects the request even when no port
-            // was chosen.
-            _winchControlManagement.Enabled = _winchEnabled;
+            // Stored after starting or stopping; enabled only with an open port, so no port or a
+            // failed open does not show a stable connection.
+            _winchControlManagement.Enabled = _winchEnabled && _winchControlManagement.SerialPort != null && _winchControlManagement.SerialPort.IsOpen;
+            if (enableWinchToostripMenuItem != null)
+                enableWinchToostripMenuItem(_winchControlManagement.Enabled);
+            OnWinchConfigChanged(new WinchConfigChanged(_winchControlManagement.Enabled));
             Close();
         }
 

@@ -57,6 +57,7 @@ namespace OceanView.Model.DradaNex_Winch
             this.HaulInButton = new System.Windows.Forms.Button();
             this.PayOutButton = new System.Windows.Forms.Button();
             this.WinchStopButton = new System.Windows.Forms.Button();
+            this.ResetCableLengthButton = new System.Windows.Forms.Button();
             this.CableWindSpeedUnitRCLabel = new System.Windows.Forms.Label();
             this.CableWindSpeedRCTextBox = new System.Windows.Forms.TextBox();
             this.CableWindSpeedRCLabel = new System.Windows.Forms.Label();
@@ -332,6 +333,7 @@ namespace OceanView.Model.DradaNex_Winch
             this.WinchRemoteControlGroupBox.Controls.Add(this.HaulInButton);
             this.WinchRemoteControlGroupBox.Controls.Add(this.PayOutButton);
             this.WinchRemoteControlGroupBox.Controls.Add(this.WinchStopButton);
+            this.WinchRemoteControlGroupBox.Controls.Add(this.ResetCableLengthButton);
             this.WinchRemoteControlGroupBox.Controls.Add(this.CableWindSpeedUnitRCLabel);
             this.WinchRemoteControlGroupBox.Controls.Add(this.CableWindSpeedRCTextBox);
             this.WinchRemoteControlGroupBox.Controls.Add(this.CableWindSpeedRCLabel);
@@ -378,6 +380,16 @@ namespace OceanView.Model.DradaNex_Winch
             this.WinchStopButton.UseVisualStyleBackColor = false;
             this.WinchStopButton.Visible = false;
             this.WinchStopButton.Click += new System.EventHandler(this.WinchStopButton_Click);
+            // 
+            // ResetCableLengthButton
+            // 
+            this.ResetCableLengthButton.Location = new System.Drawing.Point(136, 67);
+            this.ResetCableLengthButton.Name = "ResetCableLengthButton";
+            this.ResetCableLengthButton.Size = new System.Drawing.Size(100, 23);
+            this.ResetCableLengthButton.TabIndex = 8;
+            this.ResetCableLengthButton.Text = "Reset length";
+            this.ResetCableLengthButton.UseVisualStyleBackColor = true;
+            this.ResetCableLengthButton.Click += new System.EventHandler(this.ResetCableLengthButton_Click);
             // 
             // CableWindSpeedUnitRCLabel
             // 
@@ -461,5 +473,6 @@ namespace OceanView.Model.DradaNex_Winch
         private System.Windows.Forms.Button WinchStopButton;
         private System.Windows.Forms.Button HaulInButton;
         private System.Windows.Forms.Button PayOutButton;
+        private System.Windows.Forms.Button ResetCableLengthButton;
     }
 }

@@ -30,7 +30,7 @@ namespace OceanView.Model.DradaNex_Winch
             _winchControlManagement.DataRecievdHandler += new WinchEventHandler(DialogUpdateHandler);
             // The window title carries the serial port name, so several winch dialogs can be told
             // apart.
-            Text = "Winch Control - " + _winchControlManagement.SerialPort.PortName.ToString();
+            Text = "Winch Control - " + _winchControlManagement.SerialPort?.PortName;
             // The fields are filled once from the service's current values, so the dialog does not
             // show the designer's placeholder texts until the first data event.
             updateDialogFields(_winchControlManagement.Tension,
@@ -572,6 +572,14 @@ namespace OceanView.Model.DradaNex_Winch
             CableWindSpeedRCTextBox.Enabled = true;
             WinchStopButton.Visible = false;
             _winchControlManagement.StopWinch();
+        }
+
+        /// <summary>
+        /// Sets the cable length counter of the winch to 0.
+        /// </summary>
+        private void ResetCableLengthButton_Click(object sender, EventArgs e)
+        {
+            _winchControlManagement.resetCableLength();
         }
         #endregion
     }

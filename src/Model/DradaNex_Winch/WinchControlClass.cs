@@ -7,7 +7,6 @@ using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Text;
-using System.Windows;
 using System.Timers;
 
 namespace OceanView.Model.DradaNex_Winch
@@ -110,9 +109,10 @@ namespace OceanView.Model.DradaNex_Winch
             if (File.Exists(file) && Serializer.CanDeserializeInto<WincConfig>(file))
             {
                 Config = Serializer.Deserialize<WincConfig>(file);
+                isQPLCprotocol = Config.isQprotocol;
                 // NOTE ParityBit and StopBits are fixed, not in config file
-                SerialPort SerialPort = new SerialPort(Config.ComportName, 9600, Parity.None, 8, StopBits.One);
-                StartCommunication(SerialPort);
+                if (Config.Enabled)
+                    StartCommunication(new SerialPort(Config.ComportName, Config.Baudrate, Parity.None, 8, StopBits.One));
             }
         }
 
@@ -134,11 +134,8 @@ namespace OceanView.Model.DradaNex_Winch
         /// </summary>
         public void StartCommunication(SerialPort serialPort)
         {
-            // Just in case a port is already open
-            if (SerialPort != null && SerialPort.IsOpen)
-            {
-                SerialPort.Close();
-            }
+            // Just in case a port is already open; also removes the Elapsed handlers added below
+            StopCommunication();
             SerialPort = serialPort;
             try
             {
@@ -155,7 +152,7 @@ namespace OceanView.Model.DradaNex_Winch
             }
             catch (UnauthorizedAccessException)
             {
-                MessageBox.Show("Comport not available.");
+                System.Windows.Forms.MessageBox.Show("Comport not available.");
             }
             catch
             {
@@ -181,8 +178,8 @@ namespace OceanView.Model.DradaNex_Winch
         }
 
         /// <summary>
-        /// Runs every 500 ms. Only the head of the queue is consumed per tick; read requests are
-        /// dropped without being sent.
+        /// Runs every 500 ms. Only the head of the queue is consumed per tick; a read request is sent
+        /// before the parameter write.
         /// </summary>
         private void TickTack_Callback(object Sender, EventArgs e)
         {
@@ -206,6 +203,10 @@ namespace OceanView.Model.DradaNex_Winch
                         {
                             SendParameterList.Add(0x01);
                         }
+                    }
+                    else
+                    {
+                        sendTelegramm(_messageQueue[0].Register, _messageQueue[0].Data, true);
                     }
                     _messageQueue.RemoveAt(0);
                     // Forces the next send to be the parameter write, and since the flag is then
@@ -547,8 +548,11 @@ namespace OceanView.Model.DradaNex_Winch
                 List<char> list = new List<char>();
                 char[] text = null;
                 int start = 0;
-                while (null != _serialPort && _serialPort.IsOpen && _serialPort.BytesToRead > 0)
+                // A started frame is read on until its LF, for at most the reply timeout.
+                DateTime frameEnd = DateTime.Now.AddMilliseconds(Timeout.Interval);
+                while (null != _serialPort && _serialPort.IsOpen && (_serialPort.BytesToRead > 0 || (start > 0 && DateTime.Now < frameEnd)))
                 {
+                    if (_serialPort.BytesToRead == 0) continue;
                     char ch = (char)_serialPort.ReadByte();
                     // STX, NAK or ACK starts a new frame and discards anything collected before
                     // it.
@@ -684,12 +688,6 @@ namespace OceanView.Model.DradaNex_Winch
             // Speed is sent in tenths as two's complement, so 1.5 gives 15 and -2.0 gives 0xFFEC.
             // Values beyond Int16 range throw.
             UInt16 value_uint16 = (UInt16) Convert.ToInt16(speed * 10);
-            // Negative values are lowered by one before sending, so -2.0 actually goes out as
-            // 0xFFEB.
-            if((value_uint16 & 0x8000) != 0)
-            {
-                value_uint16--;
-            }
             data.Add(value_uint16);
             data.Add(0x0000);
             data.Add(0x0001);

@@ -12,6 +12,9 @@ namespace OceanView.Model.Helpers {
         /// Modify. Rules for the user's own SID and Deny rules are not considered.
         /// </summary>
         public static bool DirectoryAccessPermitted(string path) {
+            // Mono on Unix has neither Windows identities nor ACLs (both calls below throw); there
+            // the file system itself refuses a write it does not permit.
+            if (Environment.OSVersion.Platform == PlatformID.Unix) return true;
             
             // Get the current user identity from the OS, regardless how the prgram is started
             var currentIdentity = WindowsIdentity.GetCurrent(); // user;

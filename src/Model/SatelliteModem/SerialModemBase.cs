@@ -193,10 +193,10 @@ namespace OceanView.Model.SatelliteModem
                     // The command that timed out is sent again.
                     SendAtCommand(_lastCommand);
                 }
-                else if (returnMessage is OkMessage && _modemState == ModemState.Working)
+                else if ((returnMessage is OkMessage || returnMessage is ErrorMessage) && _modemState == ModemState.Working)
                 {
-                    // modem is working. Send next command!
-                    if (_lastCommand is InitiateSbdSession && _lastTransmissionReport.MoStatus == MoStatus.ErrorWhileSending  && RetryTransmits)
+                    // modem is working (an ERROR still ends the command). Send next command!
+                    if (_lastCommand is InitiateSbdSession && _lastTransmissionReport?.MoStatus == MoStatus.ErrorWhileSending  && RetryTransmits)
                     {
                         SendAtCommand(new InitiateSbdSession());
                         return;
@@ -234,8 +234,8 @@ namespace OceanView.Model.SatelliteModem
                     ConnectionPort.DiscardOutBuffer();
                 }
                 // This is recorded before writing, so a retry after reconnecting resends this
-                // command.
-                _lastCommand = command;
+                // command; the AT probes sent while reconnecting are not recorded.
+                if (_modemState != ModemState.Reconnecting) _lastCommand = command;
                 var rawDataToTransmit = command.GetSendableAscii();
                 string.Format("Send AT Command: {0} | RawData: {1}", command.GetHumanReadableText(), rawDataToTransmit);
                 ConnectionPort.Write(rawDataToTransmit);
@@ -283,9 +283,10 @@ namespace OceanView.Model.SatelliteModem
 
         public override void Disconnect()
         {
-            // The port stays open and the timers keep running.
             _connectionCheckTimeout.Elapsed -= ConnectionCheckTimeoutOnElapsed;
             ConnectionPort.DataReceived -= ConnectionPortOnDataReceived;
+            _reconnectionTimer.Stop();
+            ConnectionPort.Close();
         }
 
         public override void SbdTransmit(string message)
@@ -315,8 +316,8 @@ namespace OceanView.Model.SatelliteModem
                 AddCommandToQueue(new InitiateSbdSession());
             }
 
-            // Start working if the modem is currently idle
-            if (_modemState == ModemState.Idle)
+            // Start working if the modem is currently idle and there is something to send
+            if (_modemState == ModemState.Idle && messageChunks.Count > 0)
             {
                 StartWorking();
             }

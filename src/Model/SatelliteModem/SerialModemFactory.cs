@@ -22,11 +22,11 @@ namespace OceanView.Model.SatelliteModem
         }
 
         /// <summary>
-        /// Returns null for names it does not support.
+        /// Returns null for names it does not support and for a missing port.
         /// </summary>
         public static SerialModemBase Produce(string typeName, SerialPort connectionPort)
         {
-            if (typeName == "BasicSerialModem")
+            if (typeName == "BasicSerialModem" && connectionPort != null)
             {
                 return new SerialModemBase(connectionPort);
             }

@@ -1,4 +1,3 @@
-using OceanView.Model.BatteryManagement.BatteryManagementSystemTelegrams;
 
 namespace OceanView.Model.VelvaVio
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Globalization;
 
-using OceanView.Model.Supply;
 
 namespace OceanView.Model.VelvaVio
 {

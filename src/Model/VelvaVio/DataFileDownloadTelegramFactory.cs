@@ -23,7 +23,7 @@ namespace OceanView.Model.VelvaVio
 
         /// <summary>
         /// This depends on the most recent CanCreate call. Any "DB" type other than DBT, DBF or DB1
-        /// returns null.
+        /// stays a plain telegram.
         /// </summary>
         public NmeaTelegram Create(String rawData)
         {
@@ -33,7 +33,7 @@ namespace OceanView.Model.VelvaVio
                 return new DataBaseFileStatusTelegram(rawData);
             if (localMessageType == "DB1")
                 return new DataBaseSetTelegram(rawData);
-            return null;
+            return new NmeaTelegram(rawData);
         }
     }
 

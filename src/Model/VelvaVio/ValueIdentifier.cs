@@ -15,9 +15,10 @@ namespace OceanView.Model.VelvaVio
         [XmlIgnore]
         private int _dataset = 0;
         /// <summary>
-        /// Only the first assignment takes effect; later ones, including XML deserialization of a
-        /// stored value, are ignored.
+        /// Only the first assignment takes effect; later ones are ignored. Not saved, since it would
+        /// rewrite the DataIdentifier read back from XML.
         /// </summary>
+        [XmlIgnore]
         public int Dataset {
             get { return _dataset; }
             set {
@@ -38,6 +39,7 @@ namespace OceanView.Model.VelvaVio
         /// Set-once like Dataset; setting Subformat before Dataset gives "DS0,value" until Dataset
         /// is set.
         /// </summary>
+        [XmlIgnore]
         public int Subformat {
             get { return _subformat; }
             set {

@@ -1,0 +1,4 @@
+namespace OceanView.Control
+{
+    public delegate void WindowSyncEventDelegate(object sender, WindowSyncEventArgs e);
+}

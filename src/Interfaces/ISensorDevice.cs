@@ -1,0 +1,9 @@
+namespace OceanView.Interfaces
+{
+    /// <summary>
+    /// Marks a sensor device.
+    /// </summary>
+    public interface ISensorDevice
+    {
+    }
+}

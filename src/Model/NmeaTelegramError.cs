@@ -1,0 +1,12 @@
+namespace OceanView.Model
+{
+    /// <summary>
+    /// Why a telegram is not valid.
+    /// </summary>
+    public enum NmeaTelegramError
+    {
+        NoStartSign,
+        NoEndingSign,
+        InvalidChecksum
+    }
+}

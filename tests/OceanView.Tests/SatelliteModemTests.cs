@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.IO.Ports;
+using System.Threading;
+using OceanView.Control;
+using OceanView.Control.Services;
+using OceanView.Dialog;
+using OceanView.Interfaces;
+using OceanView.Model;
+using OceanView.Model.Data;
+using OceanView.Model.SatelliteModem;
+using OceanView.Model.SatelliteModem.AtCommands;
+using OceanView.Model.VelvaVio;
+using Xunit;
+
+namespace OceanView.Tests
+{
+    public class SatelliteModemTests
+    {
+        /// <summary>
+        /// Keeps the text handed over for sending.
+        /// </summary>
+        private class RecordingModem : ModemBase
+        {
+            public string Sent;
+            public readonly ManualResetEvent Transmitted = new ManualResetEvent(false);
+            public override void Connect(IConnectionParams p) { }
+            public override void Disconnect() { }
+            public override void SbdTransmit(string message)
+            {
+                Sent = Sent ?? message;
+                Transmitted.Set();
+            }
+        }
+
+        /// <summary>
+        /// Holds one received data set.
+        /// </summary>
+        private class OneTelegramSource : IDataSource
+        {
+            public IDataContainer Telegram;
+            public int GetTotalCount() => 1;
+            public IEnumerable<IDataContainer> GetData(DateTime start) => null;
+            public IList<IDataContainer> GetData(DateTime start, DateTime end) => null;
+            public IEnumerable<IDataContainer> GetDataContaining(ValueDescriptor v, TimeSpan span) => null;
+            public IDataContainer GetLatestByIdentifier(ValueIdentifier identifier) => Telegram.HasValue(identifier) ? Telegram : null;
+            public void Reset() { }
+        }
+
+        [Fact]
+        public void SampledValuesWithOneMissingAreSentAsText()
+        {
+            var telegram = new DatasetTelegram("$PSDS0,0,1,W,1,12.5,7.25\r\n") { Origin = new NmeaSensor(new FakeConfig()) { ID = "SDI-1001" } };
+            var context = new ApplicationContext();
+            context.AddService(new DataAdapter(new IDataSource[] { new OneTelegramSource { Telegram = telegram } }));
+            var modem = new RecordingModem();
+            var manager = new SatelliteModemManager(context) { Modem = modem };
+            var values = new List<ValueIdentifier>
+            {
+                new ValueIdentifier("SDI-1001", "DS0,1", 5),
+                new ValueIdentifier("SDI-1001", "DS0,1", 9),
+                new ValueIdentifier("SDI-1001", "DS0,1", 6)
+            };
+
+            manager.Start(new TransmissionSettings(0, 0, values) { DataEqualsTransmissionInterval = true });
+            bool transmitted = modem.Transmitted.WaitOne(5000);
+            manager.Stop();
+
+            Assert.True(transmitted);
+            Assert.Matches(@"^\d{8} \d{6}:12\.5,NA,7\.25;$", modem.Sent);
+        }
+
+        [Fact]
+        public void RepliesAreParsedIntoTheirMessages()
+        {
+            var factory = new SerialModemBaseMessageFactory();
+
+            Assert.IsType<OkMessage>(factory.Produce("OK"));
+            Assert.IsType<ErrorMessage>(factory.Produce("ERROR"));
+            var report = Assert.IsType<SbdiReportMessage>(factory.Produce("+SBDI: 2, 17, 1, 3, 40, 0"));
+            Assert.Equal(MoStatus.ErrorWhileSending, report.MoStatus);
+            Assert.Equal(17, report.MoMessageSequenceNumber);
+            Assert.Equal(MtStatus.MessageReceived, report.MtStatus);
+            Assert.Equal(40, report.MtLength);
+            Assert.Equal(4, Assert.IsType<SignalQualityMessage>(factory.Produce("+CSQ:4")).SignalQuality);
+            Assert.IsType<NonSupportedRawDataFormatMessage>(factory.Produce("+SBDI: 1, 17"));
+        }
+
+        [Fact]
+        public void ErrorEndsACommandAndAFailedSessionIsRetried()
+        {
+            using (var device = new PtyPeer())
+            {
+                var port = new SerialPort(device.Name, 9600, Parity.None, 8, StopBits.One);
+                var modem = new SerialModemBase(port) { RetryTransmits = true };
+                try
+                {
+                    Assert.Equal("ATE0\r", device.ReadLine());
+                    device.Answer(port, "ATE0\r\r\nOK\r\n");
+                    Assert.Equal("AT&D0\r", device.ReadLine());
+                    device.Answer(port, "\r\nERROR\r\n");
+                    Assert.Equal("AT&K0\r", device.ReadLine());
+                    device.Answer(port, "\r\nOK\r\n");
+
+                    modem.SbdTransmit("20260801 120000:12.5,NA;");
+                    Assert.Equal("AT+SBDWT=20260801 120000:12.5,NA;\r", device.ReadLine());
+                    device.Answer(port, "\r\nOK\r\n");
+                    Assert.Equal("AT+SBDI\r", device.ReadLine());
+                    device.Answer(port, "\r\n+SBDI: 2, 0, 0, 0, 0, 0\r\n\r\nOK\r\n");
+                    Assert.Equal("AT+SBDI\r", device.ReadLine());
+                }
+                finally
+                {
+                    modem.Disconnect();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using OceanView.Control;
+using OceanView.Interfaces;
+using OceanView.Model;
+using OceanView.Model.VelvaVio;
+using Xunit;
+
+namespace OceanView.Tests
+{
+    /// <summary>
+    /// Sensors registered in SensorManagement, their data read over TCP from 127.0.0.1, and the
+    /// buffer, DataAdapter and LogsWriter joined to them as Program joins them.
+    /// </summary>
+    public class SensorDataPathTests : IDisposable
+    {
+        private readonly ApplicationContext _context = new ApplicationContext();
+        private readonly SensorManagement _sensors = new SensorManagement();
+        private readonly List<IDataSource> _sources;
+        private readonly DataAdapter _adapter;
+        private TcpListener _device;
+
+        public SensorDataPathTests()
+        {
+            _context.AddService(_sensors);
+            var getDataSources = typeof(DataAdapter).Assembly.GetType("OceanView.Program")
+                .GetMethod("GetDataSources", BindingFlags.NonPublic | BindingFlags.Static);
+            _sources = ((IEnumerable<IDataSource>)getDataSources.Invoke(null, new object[] { _context })).ToList();
+            _adapter = new DataAdapter(_sources);
+        }
+
+        private static string Line(string body)
+        {
+            return string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body));
+        }
+
+        /// <summary>
+        /// A device on 127.0.0.1:port that sends the given lines once connected.
+        /// </summary>
+        private NmeaSensor Connect(int port, string id, params string[] lines)
+        {
+            _device = new TcpListener(IPAddress.Loopback, port);
+            _device.Start();
+            _device.BeginAcceptTcpClient(ar =>
+            {
+                var bytes = Encoding.ASCII.GetBytes(string.Concat(lines));
+                _device.EndAcceptTcpClient(ar).GetStream().Write(bytes, 0, bytes.Length);
+            }, null);
+            _sensors.RegisterSensor(new PortConfig("127.0.0.1", port, id, PortConfig.SensorInterfaceCode.Ethernet));
+            return _sensors.GetSensorById(id);
+        }
+
+        private void WaitForCount(int count)
+        {
+            for (int i = 0; i < 100 && _adapter.GetTotalCount() < count; i++)
+                Thread.Sleep(50);
+            Assert.Equal(count, _adapter.GetTotalCount());
+        }
+
+        public void Dispose()
+        {
+            _sensors.UnregisterAllSensors();
+            _device?.Stop();
+        }
+
+        [Fact]
+        public void DataSetReachesDataAdapterAndTheLogFileWithItsOrigin()
+        {
+            var logs = new LogsWriter(_sensors);
+            string folder = Path.Combine(Path.GetTempPath(), "h8logs" + Guid.NewGuid().ToString("N"));
+            logs.ChangeFolder(folder);
+            logs.WritesLogs = true;
+            try
+            {
+                string line = Line("$PSDS0,0,1,W,0,7,12.500,35.100");
+                var sensor = Connect(5801, "SDI-T1", line);
+                WaitForCount(1);
+
+                var latest = _adapter.GetLatestContainingValue(new ValueIdentifier("SDI-T1", "DS0,0", 6));
+                Assert.Same(sensor, latest.Origin);
+                Assert.Equal(12.5, latest.GetValue(new ValueIdentifier("SDI-T1", "DS0,0", 6)));
+
+                // LogsWriter writes every 5 s.
+                for (int i = 0; i < 80 && !(Directory.Exists(folder) && Directory.GetFiles(folder).Any(f => new FileInfo(f).Length > 0)); i++)
+                    Thread.Sleep(100);
+                logs.Shutdown();
+                string file = Directory.GetFiles(folder).Single();
+                Assert.StartsWith("SDI-T1_", Path.GetFileName(file));
+                Assert.EndsWith("]" + line, File.ReadAllText(file));
+            }
+            finally
+            {
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void SimTelegramOfAMicroDiDoesNotBreakTheBuffer()
+        {
+            Connect(5802, "UDI-T2", Line("$PSSIM,0,1,W,0,Orientation stored"), Line("$PSDS0,0,1,W,0,8,1.250"));
+            WaitForCount(2);
+
+            var latest = _adapter.GetLatestContainingValue(new ValueIdentifier("UDI-T2", "DS0,0", 6));
+            Assert.Equal(1.25, latest.GetValue(new ValueIdentifier("UDI-T2", "DS0,0", 6)));
+            var queue = _sources.OfType<DatasetTelegramQueue>().Single();
+            Assert.Equal("DS0", queue.GetTelegrams().Single().MessageType);
+        }
+
+        [Fact]
+        public void TelegramWithABadChecksumIsRefused()
+        {
+            Assert.NotEqual(0, NmeaTelegram.calcChecksum("$PSDS0,0,1,W,0,1,99.000"));
+            Connect(5803, "SDI-T3", "$PSDS0,0,1,W,0,1,99.000*00\r\n", Line("$PSDS0,0,1,W,0,2,2.000"));
+            WaitForCount(1);
+            Thread.Sleep(200);
+
+            var identifier = new ValueIdentifier("SDI-T3", "DS0,0", 6);
+            Assert.Equal(1, _adapter.GetTotalCount());
+            Assert.Equal(2.0, _adapter.GetLatestContainingValue(identifier).GetValue(identifier));
+        }
+
+        [Fact]
+        public void DataAdapterReturnsTheBufferedRangeSortedAndThinned()
+        {
+            DateTime start = DateTime.Now;
+            Connect(5804, "SDI-T4", Enumerable.Range(1, 10).Select(i => Line("$PSDS0,0,1,W,0," + i)).ToArray());
+            WaitForCount(10);
+
+            // The sources' containers are collected in a HashSet, so only the sort restores their order.
+            var range = _adapter.GetDataSorted(start, 4);
+            Assert.Equal(new[] { 1, 3, 6, 9 }, range.Select(c => (int)c.GetValues()[5]));
+        }
+    }
+}

@@ -1,0 +1,168 @@
+using System;
+using System.IO;
+using System.IO.Ports;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Threading;
+using OceanView.Model;
+using OceanView.Model.DradaNex_Winch;
+using Xunit;
+
+namespace OceanView.Tests
+{
+    /// <summary>
+    /// WinchControlClass polls the PLC side of a pseudo-terminal pair that the test plays.
+    /// Under Mono the port opens only with the ptyioctl library in LD_PRELOAD.
+    /// </summary>
+    public class WinchTests : IDisposable
+    {
+        [DllImport("libc")] static extern int posix_openpt(int flags);
+        [DllImport("libc")] static extern int grantpt(int fd);
+        [DllImport("libc")] static extern int unlockpt(int fd);
+        [DllImport("libc")] static extern IntPtr ptsname(int fd);
+        [DllImport("libc")] static extern int poll(short[] fds, int count, int timeout);
+        [DllImport("libc")] static extern int read(int fd, byte[] buffer, IntPtr count);
+        [DllImport("libc")] static extern IntPtr write(int fd, byte[] buffer, IntPtr count);
+        [DllImport("libc")] static extern int close(int fd);
+
+        private readonly int _master;
+        private readonly string _slave;
+        private readonly WinchControlClass _winch = new WinchControlClass();
+        private WinchEventArgs _received;
+        private readonly ManualResetEvent _decoded = new ManualResetEvent(false);
+
+        public WinchTests()
+        {
+            _master = posix_openpt(2 | 0x100); // O_RDWR | O_NOCTTY
+            grantpt(_master);
+            unlockpt(_master);
+            _slave = Marshal.PtrToStringAnsi(ptsname(_master));
+            _winch.DataRecievdHandler += (sender, e) => { _received = e; _decoded.Set(); };
+        }
+
+        public void Dispose()
+        {
+            _winch.StopCommunication();
+            close(_master);
+        }
+
+        private void Start(bool q)
+        {
+            _winch.isQPLCprotocol = q;
+            _winch.StartCommunication(new SerialPort(_slave, 9600, Parity.None, 8, StopBits.One));
+        }
+
+        private string ReadFrame()
+        {
+            var frame = new StringBuilder();
+            var buffer = new byte[1];
+            DateTime end = DateTime.Now.AddSeconds(4);
+            while (!frame.ToString().EndsWith("\n"))
+            {
+                short[] fds = { (short)_master, 0, 1, 0 }; // struct pollfd { int fd; short events (POLLIN); short revents; }
+                int left = (int)(end - DateTime.Now).TotalMilliseconds;
+                Assert.True(left > 0, "no frame from the winch: " + frame);
+                if (poll(fds, 1, left) <= 0) continue; // Mono's signals interrupt poll
+                read(_master, buffer, (IntPtr)1);
+                frame.Append((char)buffer[0]);
+            }
+            return frame.ToString();
+        }
+
+        private void Reply(string text)
+        {
+            byte[] data = Encoding.ASCII.GetBytes(text);
+            write(_master, data, (IntPtr)data.Length);
+        }
+
+        [Theory]
+        [InlineData(true, "\u000500FFQW000D1510040000000000010001" + "95\r\n", "\u000500FFQW000D151004FFEC000000010001" + "E9\r\n", "\u000500FFQW000D151004FFEC000100010001" + "EA\r\n")]
+        [InlineData(false, "\u000500FFWW0D1510040000000000010001" + "3B\r\n", "\u000500FFWW0D151004FFEC000000010001" + "8F\r\n", "\u000500FFWW0D151004FFEC000100010001" + "90\r\n")]
+        public void StartSpeedAndResetAreWrittenToD1510(bool q, string start, string speed, string reset)
+        {
+            _winch.StartWinch();
+            _winch.setCableSpeed(-2.0f);
+            _winch.resetCableLength();
+            Start(q);
+
+            Assert.Equal(start, ReadFrame());
+            Reply("\u000600FF\r\n");
+            Assert.Equal(speed, ReadFrame());
+            Reply("\u000600FF\r\n");
+            Assert.Equal(reset, ReadFrame());
+        }
+
+        [Fact]
+        public void QStatusReplyIsDecoded()
+        {
+            Start(true);
+
+            Assert.Equal("\u000500FFQR000D160005" + "8F\r\n", ReadFrame());
+            // running, emergency stop, Ain error, haul in (bits 7-8), fault level wind position
+            Reply("\u000200FF0113FFEC0064000202A3\x03" + "2A\r\n");
+
+            Assert.True(_decoded.WaitOne(2000));
+            Assert.Equal(275, _received.Tension);
+            Assert.Equal(-2.0, _received.CableSpeeed);
+            Assert.Equal(100, _received.CableLength);
+            Assert.Equal(2, _received.WinchControl);
+            Assert.True(_received.WinchRunningState && _received.EmergencyStopsState && _received.AinErrorState && _received.FaultLevelWindPositionState);
+            Assert.False(_received.ThermistorErrorState || _received.ProfibusErrorState || _received.AoutErrorState);
+            Assert.Equal(1, _received.haulState);
+            Assert.Equal(ConnectionStates.Ok, _winch.CommunicationError);
+        }
+
+        [Fact]
+        public void FxStatusReplyInPiecesIsDecodedWithTheSavedConfig()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                _winch.Config = new WincConfig { ComportName = _slave, Baudrate = 19200, Enabled = true, isQprotocol = false };
+                _winch.SaveWinchConfig(file);
+                _winch.isQPLCprotocol = true;
+                _winch.LoadWinchConfig(file);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+            Assert.Equal(19200, _winch.SerialPort.BaudRate);
+
+            Assert.Equal("\u000500FFWR0D160005" + "35\r\n", ReadFrame());
+            // inverter fault, Aout error, pay out (bits 10-11)
+            Reply("\u000200FF0113FFEC");
+            Thread.Sleep(100);
+            Reply("006400020830\x03" + "1F\r\n");
+
+            Assert.True(_decoded.WaitOne(2000));
+            Assert.True(_winch.InverterFault && _received.AoutErrorState);
+            Assert.False(_received.WinchRunningState);
+            Assert.Equal(2, _received.haulState);
+            Assert.Equal(100, _received.CableLength);
+        }
+
+        [Fact]
+        public void ReplyWithWrongSumIsNotReported()
+        {
+            Start(true);
+
+            ReadFrame();
+            Reply("\u000200FF0113FFEC0064000202A3\x03" + "2B\r\n");
+            ReadFrame();
+
+            Assert.False(_decoded.WaitOne(0));
+        }
+
+        [Fact]
+        public void MissingReplyCountsAsPossibleLoss()
+        {
+            Start(true);
+
+            ReadFrame();
+            ReadFrame(); // sent after the 2 s reply timeout
+
+            Assert.Equal(ConnectionStates.PossibleLoss, _winch.CommunicationError);
+        }
+    }
+}

@@ -332,7 +332,7 @@ namespace OceanView
                 // Until ten telegrams arrive, the interval stays at its previous value, which is
                 // 20 s at start.
                 long interval = GetAverageTicks();
-                if (interval != 0)
+                if ((interval*3)/10000 != 0) // a burst of telegrams must not set a zero interval
                 {
                     // sensor supplied with telegrams
                     AverageTelegramInterval = new TimeSpan(interval);

@@ -154,7 +154,7 @@ namespace OceanView.Control
             {
                 // Both bounds are inclusive. The result is null when nothing is at or after start;
                 // an end before all entries makes endIndexOffset -1 and the result empty.
-                int startIndexOffset = -1, endIndexOffset = -1;
+                int startIndexOffset = -1, endIndexOffset = _buffer.Count - 1;
                 foreach (IDataContainer n in _buffer)
                 {
                     if (startIndexOffset == -1 && n.SystemTimestamp.CompareTo(start) >= 0)
@@ -163,7 +163,7 @@ namespace OceanView.Control
                         // element; the end index is also set only once.
                         startIndexOffset = _buffer.IndexOf(n);
                     }
-                    if (endIndexOffset == -1 && n.SystemTimestamp.CompareTo(end) > 0)
+                    if (endIndexOffset == _buffer.Count - 1 && n.SystemTimestamp.CompareTo(end) > 0)
                     {
                         endIndexOffset = _buffer.IndexOf(n) - 1;
                     }
@@ -171,9 +171,6 @@ namespace OceanView.Control
 
                 if (startIndexOffset == -1)
                     return null;
-
-                if (endIndexOffset == -1)
-                    endIndexOffset = _buffer.Count - 1;
 
                 List<IDataContainer> ret = new List<IDataContainer>();
                 for (int i = startIndexOffset; i <= endIndexOffset; i++)
@@ -198,17 +195,18 @@ namespace OceanView.Control
         }
 
         /// <summary>
-        /// span is not applied here; every buffered telegram that holds the value is returned.
+        /// Returns the buffered telegrams of the last span that hold the value.
         /// </summary>
         public IEnumerable<IDataContainer> GetDataContaining(ValueDescriptor v, TimeSpan span)
         {
             lock (_key)
             {
                 List<IDataContainer> ret = new List<IDataContainer>();
+                DateTime start = DateTime.Now - span;
 
                 foreach (IDataContainer dataSetTelegram in _buffer)
                 {
-                    if (dataSetTelegram.HasValue(v))
+                    if (dataSetTelegram.SystemTimestamp >= start && dataSetTelegram.HasValue(v))
                         ret.Add(dataSetTelegram);
                 }
                 return ret;

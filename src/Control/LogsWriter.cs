@@ -104,12 +104,12 @@ namespace OceanView.Control
                             else
                             {
                                 // A message box opens from the timer thread. No writer is added,
-                                // so _files[fi] below throws for this telegram.
+                                // so this telegram is not written.
                                 System.Windows.Forms.MessageBox.Show("Unable to wite into folder " + path + "\nplease make sure, the current user has got write access to this folder.", "write to Folder failure", MessageBoxButtons.OK, MessageBoxIcon.Warning);        
                             }
                         }
 
-                        if (dsTele.RawData != null)
+                        if (dsTele.RawData != null && _files.ContainsKey(fi))
                         {
                             string log = AssembleLogEntry(dsTele);
                             _files[fi].Write(log);

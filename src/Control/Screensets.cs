@@ -24,6 +24,12 @@ namespace OceanView.Control
         private const string SaveOnShutdown = "LastShutdown";
 
         /// <summary>
+        /// Without WPF (Mono) no logger or value display can be open, and code naming their types
+        /// throws TypeLoadException, so their files are neither written nor read there.
+        /// </summary>
+        private static readonly bool WpfMissing = System.Type.GetType("System.Windows.UIElement, PresentationCore, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") == null;
+
+        /// <summary>
         /// Returns the folder names under basePath, creating basePath if absent, or null when
         /// basePath is null.
         /// </summary>
@@ -66,7 +72,7 @@ namespace OceanView.Control
             var screensetPath = Path.Combine(basePath, set);
             if (Directory.Exists(screensetPath))
             {
-                var loggers = LoadLoggers(windowContext, Path.Combine(screensetPath, "Loggers.xml"));
+                var loggers = WpfMissing ? null : LoadLoggers(windowContext, Path.Combine(screensetPath, "Loggers.xml"));
                 if (loggers != null)
                     result.Windows.AddRange(loggers);
                 var ccView = LoadComView(windowContext, Path.Combine(screensetPath, "ComView.xml"));
@@ -75,7 +81,7 @@ namespace OceanView.Control
                 var alertView = LoadAlertDisplay(windowContext, Path.Combine(screensetPath, "AlertDisplay.xml"));
                 if (alertView != null)
                     result.Windows.Add(alertView);
-                var valueDisplays = LoadValueDisplays(windowContext, Path.Combine(screensetPath, "ValueDisplays.xml"));
+                var valueDisplays = WpfMissing ? null : LoadValueDisplays(windowContext, Path.Combine(screensetPath, "ValueDisplays.xml"));
                 if (valueDisplays != null)
                     result.Windows.AddRange(valueDisplays);
                 return result;
@@ -106,7 +112,7 @@ namespace OceanView.Control
                 return;
 
             //Save loggers
-            var loggers = set.Windows.FindAll(frm => frm is FrmLogger).ConvertAll(frm => frm as FrmLogger);
+            var loggers = WpfMissing ? null : set.Windows.FindAll(frm => frm is FrmLogger).ConvertAll(frm => frm as FrmLogger);
             // Unlike the other savers, an empty logger list still writes a Loggers.xml, so loading
             // gives zero loggers rather than skipping the file.
             SaveLoggerWindows(Path.Combine(screensetPath, "Loggers.xml"), loggers);
@@ -122,6 +128,8 @@ namespace OceanView.Control
             SaveGenericWindow(Path.Combine(screensetPath, "ComView.xml"), comView);
 
             //save value displays
+            if (WpfMissing)
+                return;
             var valueDisplays = GetValueDisplays(set.Windows);
             SaveValueDisplays(Path.Combine(screensetPath, "ValueDisplays.xml"), valueDisplays);
         }
@@ -235,6 +243,8 @@ namespace OceanView.Control
                 frm = new FrmComView()
                 {
                     Context = windowContext,
+                    // Without Manual the saved place gives way to the system's default place on Show.
+                    StartPosition = FormStartPosition.Manual,
                     Bounds = frmSetup.Bounds,
                     WindowState = frmSetup.WindowState
                 };
@@ -260,6 +270,7 @@ namespace OceanView.Control
                 frm = new FrmAlertMessageDisplay()
                 {
                     Context = windowContext,
+                    StartPosition = FormStartPosition.Manual,
                     Bounds = frmSetup.Bounds,
                     WindowState = frmSetup.WindowState
                 };

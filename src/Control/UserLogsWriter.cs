@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Timers;
 using System.Windows.Forms;
@@ -27,7 +29,7 @@ namespace OceanView.Control
         private readonly IApplicationContext _context;
         private UserLogWriterSettings _settings;
         /// <summary>
-        /// Makes only the first file after Start end at midnight; later files use
+        /// Makes only the first file after Start or new Settings end at midnight; later files use
         /// FileCreationIntervall.
         /// </summary>
         private bool FirstMidnightElapsed = false;
@@ -57,6 +59,7 @@ namespace OceanView.Control
             set
             {
                 _settings = value;
+                FirstMidnightElapsed = false;
                 EmploySettings();
             }
         }
@@ -166,41 +169,48 @@ namespace OceanView.Control
                 newFileTime = DateTime.Now.Add(delta);
             }
             _logfile = new Logfile(newFileTime);
-            // Minute resolution: two rollovers within the same minute write to the same file,
-            // overwriting its header.
+            // Minute resolution: two rollovers within the same minute share one file; the new
+            // header is appended below the lines already written.
             string date = string.Format("{0:yyyy-MM-dd_HH-mm}.txt", DateTime.Now);
             _logfile.FilePath = Path.Combine(_settings.FolderPath, date);
-            CreateLogfile(_logfile.FilePath);
+            foreach (var values in FileGroups())
+                CreateLogfile(FilePathOf(values.Key), values);
         }
 
-        private void CreateLogfile(string filename)
+        /// <summary>
+        /// All values share one file; with separatedFiles each sensor gets its own, named with its
+        /// ID in front.
+        /// </summary>
+        private IEnumerable<IGrouping<string, ValueIdentifier>> FileGroups()
+        {
+            return _settings.SelectedValues.GroupBy(v => _settings.separatedFiles ? v.SensorID + "_" : "");
+        }
+
+        private string FilePathOf(string prefix)
+        {
+            return Path.Combine(_settings.FolderPath, prefix + Path.GetFileName(_logfile.FilePath));
+        }
+
+        private void CreateLogfile(string filename, IEnumerable<ValueIdentifier> values)
         {
             var sb = new StringBuilder();
             NmeaSensor sensor = null;
             sb.Append("Timestamp");
-            if (_settings.SelectedValues != null)
+            foreach (var selectedValue in values)
             {
-                foreach (var selectedValue in _settings.SelectedValues)
+                // Looks a sensor up again only when the sensor ID changes, so consecutive
+                // values from one sensor share one lookup.
+                if (sensor == null || sensor.ID != selectedValue.SensorID)
                 {
-                    // Looks a sensor up again only when the sensor ID changes, so consecutive
-                    // values from one sensor share one lookup.
-                    if (sensor == null || sensor.ID != selectedValue.SensorID)
-                    {
-                        sensor = _sensorManagement.GetSensorById(selectedValue.SensorID);
-                    }
-                    // Values whose sensor is unknown get no header column, but a value column is
-                    // still written per line.
-                    if (sensor != null)
-                    {
-                        string fieldName = sensor.GetFieldName(selectedValue);
-                        sb.AppendFormat(",{0}", fieldName);
-                    }
+                    sensor = _sensorManagement.GetSensorById(selectedValue.SensorID);
                 }
+                // A value whose sensor is unknown is headed by the sensor ID; its lines write "N/A".
+                sb.AppendFormat(",{0}", sensor != null ? sensor.GetFieldName(selectedValue) : selectedValue.SensorID);
             }
             CheckFolder(_settings.FolderPath);
             if (FileAccessSecurityCheck.DirectoryAccessPermitted(_settings.FolderPath))
             {
-                using (var sw = new StreamWriter(filename, false))
+                using (var sw = new StreamWriter(filename, true))
                 {
                     sw.WriteLine(sb);
                     sw.Flush();
@@ -235,46 +245,50 @@ namespace OceanView.Control
                 var dataItems = del.EndInvoke(ar);
                 if (dataItems == null)
                     return;
-                var sb = new StringBuilder();
-                sb.AppendFormat("{0:yyyy-MM-dd_HH:mm:ss}", DateTime.Now);
-                foreach(var selectedValue in _settings.SelectedValues)
+                foreach (var values in FileGroups())
                 {
-                    var dataItem = dataItems.Find(x => x.SmartDiValueIdentifier.Equals(selectedValue));
-                    if (dataItem == null)
+                    var sb = new StringBuilder();
+                    sb.AppendFormat("{0:yyyy-MM-dd_HH:mm:ss}", DateTime.Now);
+                    foreach (var selectedValue in values)
                     {
-                        // Keeps column alignment when a value is missing.
-                        sb.AppendFormat(",{0}", "N/A");
+                        var dataItem = dataItems.Find(x => x.SmartDiValueIdentifier.Equals(selectedValue));
+                        if (dataItem == null)
+                        {
+                            // Keeps column alignment when a value is missing.
+                            sb.AppendFormat(",{0}", "N/A");
+                        }
+                        else
+                        {
+                            var x = dataItem.Value;
+                            sb.AppendFormat(culture, ",{0}", x);
+                        }
                     }
-                    else
+                    string filePath = FilePathOf(values.Key);
+                    try
                     {
-                        var x = dataItem.Value;
-                        sb.AppendFormat(culture, ",{0}", x);
+                        if (FileAccessSecurityCheck.DirectoryAccessPermitted(filePath))
+                        {
+                            var sw = new StreamWriter(filePath, true);
+                            sw.WriteLine(sb.ToString());
+                            sw.Flush();
+                            sw.Close();
+                        }
+                        else
+                        {
+                            MessageBox.Show(
+                                @"Unable to wite into folder " + filePath +
+                                "\nplease make sure, the current user has got write access to this folder.",
+                                @"write to Folder failure", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        // Only IOException, such as a locked file, is swallowed; that reading line is
+                        // lost.
+                        if (e.GetType() != typeof (IOException))
+                            throw;
                     }
                 }
-                try
-                {
-                    if (FileAccessSecurityCheck.DirectoryAccessPermitted(_logfile.FilePath))
-                    {
-                        var sw = new StreamWriter(_logfile.FilePath, true);
-                        sw.WriteLine(sb.ToString());
-                        sw.Flush();
-                        sw.Close();
-                    }
-                    else
-                    {
-                        MessageBox.Show(
-                            @"Unable to wite into folder " + _logfile.FilePath +
-                            "\nplease make sure, the current user has got write access to this folder.",
-                            @"write to Folder failure", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    }
-                }
-                catch (Exception e)
-                {
-                    // Only IOException, such as a locked file, is swallowed; that reading line is
-                    // lost.
-                    if (e.GetType() != typeof (IOException))
-                        throw;
-                }                
             }
         }
         #endregion

@@ -615,6 +615,12 @@ namespace OceanView.Control
                 // the connections.
                 LoadConnections(file, new TimeSpan(0, 0, 3), setup.MainWindowSetup.OverrideSensorCheckIsEnabled);
             }
+            // Virtual sensors have no connection: each comes back from its own file in the Sensors folder.
+            foreach (string sensorFile in Directory.GetFiles(SensorManagement.SensorConfigPath, "*.xml"))
+            {
+                if (Serializer.CanDeserializeInto<VirtualSensorSaver>(sensorFile))
+                    _sensorManagement.RegisterSensor(new VirtualSensor(_context) { ID = Path.GetFileNameWithoutExtension(sensorFile) });
+            }
 
             file = Path.Combine(configFolder, "Alerts.xml");
             if (File.Exists(file))

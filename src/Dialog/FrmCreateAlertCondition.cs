@@ -74,9 +74,6 @@ namespace OceanView.Dialog
             if (_loadCondition != null)
             {
                 txtName.Text = _loadCondition.Name;
-                // Assigns the sensor ID string, while cmbSensor holds NmeaSensor objects.
-                // FillSensorSelector has already selected by object.
-                cmbSensor.SelectedItem = _loadCondition.ValueIdentifier.SensorID;
                 if (_loadCondition.AlertPin != null)
                 {
                     chkPin.Checked = true;

@@ -26,7 +26,7 @@ namespace OceanView.Dialog
             this.FormulacolumnHeader = new System.Windows.Forms.ColumnHeader();
             this.Namelabel = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
-            this.CancelButton = new System.Windows.Forms.Button();
+            this.Cancelbutton = new System.Windows.Forms.Button();
             this.ConfirmButton = new System.Windows.Forms.Button();
             this.label2 = new System.Windows.Forms.Label();
             this.unitBox = new System.Windows.Forms.TextBox();
@@ -111,14 +111,15 @@ namespace OceanView.Dialog
             this.label1.TabIndex = 4;
             this.label1.Text = "Formula";
             // 
-            // CancelButton
+            // Cancelbutton
             // 
-            this.CancelButton.Location = new System.Drawing.Point(527, 96);
-            this.CancelButton.Name = "CancelButton";
-            this.CancelButton.Size = new System.Drawing.Size(75, 23);
-            this.CancelButton.TabIndex = 5;
-            this.CancelButton.Text = "Cancel";
-            this.CancelButton.UseVisualStyleBackColor = true;
+            this.Cancelbutton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.Cancelbutton.Location = new System.Drawing.Point(527, 96);
+            this.Cancelbutton.Name = "Cancelbutton";
+            this.Cancelbutton.Size = new System.Drawing.Size(75, 23);
+            this.Cancelbutton.TabIndex = 5;
+            this.Cancelbutton.Text = "Cancel";
+            this.Cancelbutton.UseVisualStyleBackColor = true;
             // 
             // ConfirmButton
             // 
@@ -180,6 +181,7 @@ namespace OceanView.Dialog
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.CancelButton = this.Cancelbutton;
             this.ClientSize = new System.Drawing.Size(621, 285);
             this.Controls.Add(this.newbutton);
             this.Controls.Add(this.IDlabel);
@@ -187,7 +189,7 @@ namespace OceanView.Dialog
             this.Controls.Add(this.label2);
             this.Controls.Add(this.unitBox);
             this.Controls.Add(this.ConfirmButton);
-            this.Controls.Add(this.CancelButton);
+            this.Controls.Add(this.Cancelbutton);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.Namelabel);
             this.Controls.Add(this.FormulalistView);
@@ -206,7 +208,7 @@ namespace OceanView.Dialog
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ColumnHeader NamecolumnHeader;
         private System.Windows.Forms.ColumnHeader FormulacolumnHeader;
-        private System.Windows.Forms.Button CancelButton;
+        private System.Windows.Forms.Button Cancelbutton;
         private System.Windows.Forms.Button ConfirmButton;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.TextBox unitBox;

@@ -70,6 +70,8 @@ namespace OceanView.Dialog
         private TimeSpan _visibleTime = new TimeSpan(0, 0, 2, 0);
         private ElementHost _wpfContainer;
         private ValueGrid _valueGrid;
+        private bool _sendingSync;
+        private PointPair _deltaPoint;
 
         public FrmLogger()
         {
@@ -442,13 +444,11 @@ namespace OceanView.Dialog
                 _graph.GraphPane.XAxis.Scale.Max = max;
                 _graph.Invalidate();
 
-                if (forceUpdate == true)
+                if (forceUpdate == true && this.chkLoggerSync.Checked)
                 {
-                    // The synced window announced to other viewers runs from now to now plus the
-                    // visible span. For example, with 2 minutes at 12:00 it runs from 12:00 to
-                    // 12:02.
-                    var max2 = new DateTime(DateTime.Now.Ticks + _visibleTime.Ticks);
-                    this._loggerWindowManager.SetSync(new LoggerSync(max, max2.ToOADate(), this.chkLoggerSync.Checked));
+                    // The linked viewers get the range shown here, e.g. with 2 minutes at 12:00
+                    // it runs from 11:58 to 12:00.
+                    SendSync(new LoggerSync(min, max, true));
                 }
             }
         }
@@ -459,6 +459,10 @@ namespace OceanView.Dialog
         /// </summary>
         public void ChangeXAxisLimits(LoggerSync sync)
         {
+            // Ranges that come back while this window sends (its own, and those of the viewers it
+            // has just linked) are ignored, so it keeps its range and scrolling.
+            if (_sendingSync)
+                return;
             if (sync.Sync)
             {
                 this.chkLoggerSync.Checked = true;
@@ -522,7 +526,8 @@ namespace OceanView.Dialog
             // The first refresh runs at once instead of waiting 2 s for the timer.
             RefreshTimerOnElapsed(null, null);
 
-            // Passing true announces this window's initial range to the sync manager.
+            // Passing true announces this window's initial range to the linked viewers, if it is
+            // linked.
             UpdateXAxisLimits(true);
         }
       
@@ -531,11 +536,12 @@ namespace OceanView.Dialog
         {
             bool IsOpen = false;
             FrmDeltaView Delta = null;
-            for (int i = 0; i < this.MdiChildren.Length; i++)
+            for (int i = 0; i < this.OwnedForms.Length; i++)
             {
-                if (typeof(FrmDeltaView) == this.MdiChildren.GetType())
+                if (this.OwnedForms[i] is FrmDeltaView)
                 {
                     IsOpen = true;
+                    Delta = (FrmDeltaView)this.OwnedForms[i];
                 }
             }
 
@@ -544,13 +550,19 @@ namespace OceanView.Dialog
 
             CurveItem Point;
             int index;
-            _graph.GraphPane.FindNearestPoint(mousePt, out Point, out index);
+            if (!_graph.GraphPane.FindNearestPoint(mousePt, out Point, out index))
+                return;
 
             if (IsOpen == false)
             {
                 Delta = new FrmDeltaView();
+                Delta.Show(this);
             }
-            Delta.updateValues(1, 1, 2, 2);
+            // The previous clicked point is point 1, the one just clicked is point 2.
+            var clicked = Point[index];
+            var previous = _deltaPoint ?? clicked;
+            Delta.updateValues(previous.X, previous.Y, clicked.X, clicked.Y);
+            _deltaPoint = clicked;
         }
 
         /// <summary>
@@ -647,17 +659,17 @@ namespace OceanView.Dialog
 
                 // VisibleTime is stored in ticks. Spans of 60 minutes or more are shown on the
                 // hour scale, so 90 minutes becomes 1 hour after integer truncation. Shorter spans
-                // are shown as whole minutes.
+                // are shown as whole minutes; both are kept inside the slider's range.
                 var visibleTime = new TimeSpan(_loadValues.VisibleTime);
                 var totalSeconds = visibleTime.TotalMinutes;
                 if (totalSeconds >= 60)
                 {
                     cmbLoggerTimeMultipliers.SelectedItem = mins;
-                    sldVisibleTime.Value = (int)(visibleTime.TotalMinutes / 60);
+                    sldVisibleTime.Value = Math.Min((int)(visibleTime.TotalMinutes / 60), sldVisibleTime.Maximum);
                 }
                 else
                 {
-                    sldVisibleTime.Value = (int)totalSeconds;
+                    sldVisibleTime.Value = Math.Max((int)totalSeconds, sldVisibleTime.Minimum);
                 }
             }
         }
@@ -837,7 +849,7 @@ namespace OceanView.Dialog
             if (sync)
             {
                 // With linking on, every other viewer receives this window's new range.
-                _loggerWindowManager.SetSync(new LoggerSync(scalemin, scalemax, true));
+                SendSync(new LoggerSync(scalemin, scalemax, true));
             }
 
             DrawThreshholds();
@@ -863,7 +875,6 @@ namespace OceanView.Dialog
             }
             else
             {
-                RetrieveAlertThreshholds();
                 // The slider value times the multiplier gives minutes. For example, 3 on the Hours
                 // entry (multiplier 60) gives 180 minutes.
                 var multiplier = sldVisibleTime.Value * TimeMultiplier.Multiplier;
@@ -871,6 +882,7 @@ namespace OceanView.Dialog
 
                 UpdateXAxisLimits(false);
                 GetCurveConfigsFromCurrentList();
+                RetrieveAlertThreshholds();
                 _graph.Visible = true;
                 tabsSetup.Visible = false;
                 if (chkManualYLimits.Checked)
@@ -955,12 +967,19 @@ namespace OceanView.Dialog
                 var min = _graph.GraphPane.XAxis.Scale.Min;
                 var max = _graph.GraphPane.XAxis.Scale.Max;
 
-                _loggerWindowManager.SetSync(new LoggerSync(min, max, true));
+                SendSync(new LoggerSync(min, max, true));
             }
             else
             {
-                _loggerWindowManager.SetSync(new LoggerSync(0, 0, false));
+                SendSync(new LoggerSync(0, 0, false));
             }
+        }
+
+        private void SendSync(LoggerSync sync)
+        {
+            _sendingSync = true;
+            _loggerWindowManager.SetSync(sync);
+            _sendingSync = false;
         }
 
         private void RequestDataForZoomedGraph(double xmin, double xmax)

@@ -75,13 +75,12 @@ namespace OceanView.Dialog
             this.cmdCancel.Size = new System.Drawing.Size(40, 40);
             this.cmdCancel.TabIndex = 5;
             this.cmdCancel.UseVisualStyleBackColor = true;
-            this.cmdCancel.Visible = false;
             this.cmdCancel.Click += new System.EventHandler(this.CmdCancelClick);
             // 
             // cmdOk
             // 
             this.cmdOk.Image = OceanView.Properties.Resources.check_64;
-            this.cmdOk.Location = new System.Drawing.Point(157, 183);
+            this.cmdOk.Location = new System.Drawing.Point(111, 183);
             this.cmdOk.Name = "cmdOk";
             this.cmdOk.Size = new System.Drawing.Size(40, 40);
             this.cmdOk.TabIndex = 4;
@@ -184,6 +183,7 @@ namespace OceanView.Dialog
             this.tsbCopyToClipboard.Name = "tsbCopyToClipboard";
             this.tsbCopyToClipboard.Size = new System.Drawing.Size(23, 22);
             this.tsbCopyToClipboard.Text = "Copy to clipboard";
+            this.tsbCopyToClipboard.Click += new System.EventHandler(this.TsbCopyToClipboardClick);
             // 
             // FrmNotepad
             // 

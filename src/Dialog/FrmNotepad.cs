@@ -11,6 +11,7 @@ namespace OceanView.Dialog
     {
         private readonly string _filename;
         private NoteManager _noteManager;
+        private int _editedNote = -1;
 
         public FrmNotepad(string filename)
         {
@@ -20,10 +21,10 @@ namespace OceanView.Dialog
 
         private void FrmNotepadLoad(object sender, EventArgs e)
         {
-            // The NoteManager is shared through the context: the first form to load creates it
-            // from _filename and registers it, and later forms reuse it whatever their filename.
+            // The NoteManager is shared through the context by the forms showing the same file;
+            // a form for another file replaces it.
             _noteManager = Context.GetService<NoteManager>();
-            if (_noteManager == null)
+            if (_noteManager == null || _noteManager.Filename != _filename)
             {
                 _noteManager = new NoteManager(_filename);
                 Context.AddService(_noteManager);
@@ -85,6 +86,9 @@ namespace OceanView.Dialog
             pnlNewNote.Visible = false;
             tblNotes.Visible = true;
 
+            if (_editedNote >= 0)
+                _noteManager.RemoveNoteAt(_editedNote);
+            _editedNote = -1;
             _noteManager.AddNote(note);            
 
             LoadList();
@@ -93,6 +97,9 @@ namespace OceanView.Dialog
 
         private void CmdCancelClick(object sender, EventArgs e)
         {
+            txtTitle.Text = "";
+            txtText.Text = "";
+            _editedNote = -1;
             pnlNewNote.Visible = false;
             tblNotes.Visible = true; 
         }
@@ -174,6 +181,17 @@ namespace OceanView.Dialog
             rowTitle.SubRows.Add(rowText);                       
         }
 
+        private void TsbCopyToClipboardClick(object sender, EventArgs e)
+        {
+            if (tblNotes.SelectedItems == null || tblNotes.SelectedItems.Length == 0)
+                return;
+
+            var sel = tblNotes.SelectedItems[0];
+            var note = _noteManager.GetNote((sel.Parent ?? sel).Index / 2);
+            if (note != null)
+                Clipboard.SetText(note.Title + Environment.NewLine + note.Text);
+        }
+
         private void TblNotesDoubleClick(object sender, EventArgs e)
         {
             if (tblNotes.SelectedItems == null || tblNotes.SelectedItems.Length == 0)
@@ -195,9 +213,8 @@ namespace OceanView.Dialog
             txtTitle.Text = note.Title;
             txtText.Text = note.Text;
 
-            // Editing removes the note first; it comes back only through CmdOkClick as a new note
-            // added at the end, and cancelling the edit loses it.
-            _noteManager.RemoveNoteAt(selectedItem);
+            // The edited note is replaced only through CmdOkClick, by a new note added at the end.
+            _editedNote = selectedItem;
 
             pnlNewNote.Show();
             tblNotes.Hide();

@@ -551,6 +551,7 @@ namespace OceanView.Dialog
             this.buttonPTIset.TabIndex = 27;
             this.buttonPTIset.Text = "Set new \r\npower timer parameters";
             this.buttonPTIset.UseVisualStyleBackColor = true;
+            this.buttonPTIset.Click += new System.EventHandler(this.buttonPTIset_Click);
             // 
             // buttonATIset
             // 
@@ -561,6 +562,7 @@ namespace OceanView.Dialog
             this.buttonATIset.TabIndex = 32;
             this.buttonATIset.Text = "Set new \r\nalarm interval";
             this.buttonATIset.UseVisualStyleBackColor = true;
+            this.buttonATIset.Click += new System.EventHandler(this.buttonATIset_Click);
             // 
             // checkBoxATInewAction
             // 
@@ -982,7 +984,6 @@ namespace OceanView.Dialog
             // 
             // FrmSensorConfig
             // 
-            this.AcceptButton = this.cmdOk;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(714, 473);

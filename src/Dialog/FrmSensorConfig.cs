@@ -86,8 +86,8 @@ namespace OceanView.Dialog
                     }
                 }
                 // InvariantCulture keeps '.' as the decimal separator on systems whose locale uses
-                // ','.
-                retval = Double.Parse(sSWversion, CultureInfo.InvariantCulture);
+                // ','. A version that is no number ("n/a") gives 0.
+                Double.TryParse(sSWversion, NumberStyles.Float, CultureInfo.InvariantCulture, out retval);
             }        
             return retval;
         }
@@ -196,11 +196,11 @@ namespace OceanView.Dialog
             //
             UnregisterEventHandlers();
 
-            // Calls LoadSensorConfig by ID for every sensor on close, whether or not Save was
-            // pressed.
+            // Calls LoadSensorConfig by ID for every sensor with an ID on close, whether or not
+            // Save was pressed.
             foreach (NmeaSensor snsr in _sensorManagement.Sensors)
             {
-                _sensorManagement.LoadSensorConfig(snsr.ID);
+                if (snsr.ID != "ID not set") _sensorManagement.LoadSensorConfig(snsr.ID);
             }
         }
 
@@ -283,13 +283,14 @@ namespace OceanView.Dialog
                 AlarmTimerIntervalTelegram ati = telegram as AlarmTimerIntervalTelegram;
                 textBoxATISeconds.Text = string.Format("{0} s", ati.Seconds);
                 textBoxATImSeconds.Text = string.Format("{0} ms", ati.milliSeconds);
-                textBoxATIPort.Text = string.Format("{0} s", ati.Port);
+                textBoxATIPort.Text = string.Format("{0}", ati.Port);
                 checkBoxATIAction.Checked = (ati.Action == 1);
                 //new input
                 textBoxATInewSeconds.Enabled = true;
                 textBoxATInewmSeconds.Enabled = true;
                 textBoxATInewPort.Enabled = true;
                 checkBoxATInewAction.Enabled = true;
+                buttonATIset.Enabled = true;
             }
             else if (telegram is AlarmTimeClockTelegram)
             {
@@ -343,7 +344,7 @@ namespace OceanView.Dialog
                             // configurations can still record one.
                             if (sensor.Configurations == null) sensor.Configurations = new System.Collections.Generic.Dictionary<string, string>();
                             sensor.Configurations.Add(dss.ConfigFilename, r2);
-                            textBoxConfig.Text = r2;
+                            r1 = r2;
                             updateComboBoxNewConfig();
                             // Save is shown because the sensor's configuration list has just
                             // changed.
@@ -1095,6 +1096,39 @@ namespace OceanView.Dialog
 
         }
 
+        /// <summary>
+        /// Sends the tab's new alarm timer values: seconds, milliseconds, action (1 = ON) and port.
+        /// The device's reply is shown through the poll that follows.
+        /// </summary>
+        private void buttonATIset_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                SelectedSensor.SendTelegram(new AlarmTimerIntervalTelegram(true, 0, 0, new System.Collections.Generic.List<object>() { Int32.Parse(textBoxATInewSeconds.Text), Int32.Parse(textBoxATInewmSeconds.Text), checkBoxATInewAction.Checked ? 1 : 0, Int32.Parse(textBoxATInewPort.Text) }).WriteString);
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("Only Numbers allowed", "Wrong input format");
+            }
+        }
+
+        /// <summary>
+        /// Sends the tab's new power timer values in the order the device reports them: date and
+        /// time as typed, on time, total interval time, number of intervals, finish action (1 = ON)
+        /// and port.
+        /// </summary>
+        private void buttonPTIset_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                SelectedSensor.SendTelegram(new PowerTimerIntervalTelegram(true, 0, 0, new System.Collections.Generic.List<object>() { textBoxPTInewDate.Text, textBoxPTInewTime.Text, Int32.Parse(textBoxPTInewOnTime.Text), Int32.Parse(textBoxPTInewDuration.Text), Int32.Parse(textBoxPTInewNumberOfIntervals.Text), checkBoxPTInewAction.Checked ? 1 : 0, Int32.Parse(textBoxPTInewPort.Text) }).WriteString);
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("Only Numbers allowed", "Wrong input format");
+            }
+        }
+
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (comboBoxNewState.SelectedIndex > 0) buttonSetNewState.Enabled = true;
@@ -1428,25 +1462,29 @@ namespace OceanView.Dialog
 
                 // The import is accepted only if the file deserializes into the saver type that
                 // matches the sensor class. Battery systems use the same SerSensorV2 format as
-                // VelvaVio sensors.
+                // VelvaVio sensors. VirtualSensor derives from GenericNmeaSensor, so it is tested
+                // first.
                 if (SelectedSensor is BatteryManagementSystem || SelectedSensor is VelvaVioSensor)
                 {
                     if (Serializer.CanDeserializeInto<SerSensorV2>(fileDialog1_filename)) correctSensor = true;
-                }
-                else if (SelectedSensor is GenericNmeaSensor)
-                {
-                    if (Serializer.CanDeserializeInto<GenericSensorSaver >(fileDialog1_filename)) correctSensor = true;
                 }
                 else if (SelectedSensor is VirtualSensor)
                 {
                     if (Serializer.CanDeserializeInto<VirtualSensorSaver>(fileDialog1_filename)) correctSensor = true;
                 }
+                else if (SelectedSensor is GenericNmeaSensor)
+                {
+                    if (Serializer.CanDeserializeInto<GenericSensorSaver >(fileDialog1_filename)) correctSensor = true;
+                }
 
                 if (correctSensor)
                 {
                     // The import changes only the sensor in memory. The message below tells the
-                    // user that Save is still needed to write it to disk.
-                    _sensorManagement.LoadSensorConfig(SelectedSensor, fileDialog1_filename);
+                    // user that Save is still needed to write it to disk. The name box shows the
+                    // imported name, because Save takes the name from it.
+                    if (SelectedSensor is VirtualSensor) _sensorManagement.LoadSensorConfig(SelectedSensor as VirtualSensor, fileDialog1_filename);
+                    else _sensorManagement.LoadSensorConfig(SelectedSensor, fileDialog1_filename);
+                    UpdateInfoPage(SelectedSensor);
                     trvSensorDatafields.Enabled = false;
                     //Set Updated informatation on fields
                     trvSensorDatafields.Nodes.Clear();

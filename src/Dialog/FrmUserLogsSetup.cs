@@ -295,6 +295,7 @@ namespace OceanView.Dialog
             settings.IsRunning = true;
             settings.SelectedValues = valueIdentifiers;
             settings.split = SplitcheckBox.Checked;
+            settings.separatedFiles = seperatedLogsChkbox.Checked;
             Result = settings;
             var filePath = Context.GetService<WorkspaceManagement>().GetUserLogsConfigFile();
             UserLogsWriter.SaveSettings(filePath, settings);

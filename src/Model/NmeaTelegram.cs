@@ -249,7 +249,7 @@ namespace OceanView.Model
 
             // Origin must be set first, because a null Origin throws here.
             if (Origin.ID == identifier.SensorID
-                && (DataFields.Count ) > identifier.FieldIndex)
+                && (DataFields.Count ) > identifier.FieldIndex && (MessageType == identifier.DataIdentifier))
             {
                 return true;
             }
@@ -261,7 +261,7 @@ namespace OceanView.Model
         {
 
             if (descriptor.Origin == Origin
-                && (DataFields.Count ) > descriptor.ValueIndex)
+                && (DataFields.Count ) > descriptor.ValueIndex && (MessageType == descriptor.DataIdentifier))
             {
                 return true;
             }

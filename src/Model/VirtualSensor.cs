@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Timers;
 using OceanView.Control;
 using OceanView.Model.Data;
@@ -34,9 +35,12 @@ namespace OceanView.Model
 
             _telegramTimer.Elapsed += TelegramTimerOnElapsed;
             // The shared counter gives each instance a distinct ID such as VirtualSensor0,
-            // VirtualSensor1.
-            ID = string.Format("VirtualSensor{0}", _instanceCounter);
-            _instanceCounter++;
+            // VirtualSensor1, skipping IDs that belong to saved virtual sensors.
+            do
+            {
+                ID = string.Format("VirtualSensor{0}", _instanceCounter);
+                _instanceCounter++;
+            } while (File.Exists(Path.Combine(SensorManagement.SensorConfigPath, ID + ".xml")));
 
             // A seed telegram is fed in before the context is stored, so descriptors for $PMIR
             // exist from the start.
@@ -49,7 +53,7 @@ namespace OceanView.Model
         }
 
         /// <summary>
-        /// Both descriptors use ValueIndex 0; only the unit differs between them.
+        /// The header is field 0 and the result field 1 of the $PMIR telegram.
         /// </summary>
         public virtual void SetDescriptors(VirtualSensorSaver sdeserial)
         {
@@ -57,8 +61,8 @@ namespace OceanView.Model
 
             var collection = new FieldCollection<ValueDescriptor>();
 
-            collection.Add(new ValueDescriptor { Origin = this, DataIdentifier = "", ValueIndex = 0, Name = "TalkerID", Unit = "" });
-            collection.Add(new ValueDescriptor { Origin = this, DataIdentifier = "", ValueIndex = 0, Name = "result", Unit = sdeserial.Unit });
+            collection.Add(new ValueDescriptor { Origin = this, DataIdentifier = "$PMIR", ValueIndex = 0, Name = "TalkerID", Unit = "" });
+            collection.Add(new ValueDescriptor { Origin = this, DataIdentifier = "$PMIR", ValueIndex = 1, Name = "result", Unit = sdeserial.Unit });
 
             DescriptorCollection.Add("$PMIR", collection);
         }
@@ -75,8 +79,8 @@ namespace OceanView.Model
 
                 var collection = new FieldCollection<ValueDescriptor>();
 
-                collection.Add(new ValueDescriptor { Origin = this, DataIdentifier = "", ValueIndex = 0, Name = "TalkerID", Unit = "" });
-                collection.Add(new ValueDescriptor { Origin = this, DataIdentifier = "", ValueIndex = 0, Name = "result", Unit = value });
+                collection.Add(new ValueDescriptor { Origin = this, DataIdentifier = "$PMIR", ValueIndex = 0, Name = "TalkerID", Unit = "" });
+                collection.Add(new ValueDescriptor { Origin = this, DataIdentifier = "$PMIR", ValueIndex = 1, Name = "result", Unit = value });
 
                 DescriptorCollection.Add("$PMIR", collection);
             }
@@ -134,7 +138,7 @@ namespace OceanView.Model
                     short fieldIndex = Convert.ToInt16(key.Substring(dotIndex + 1));
 
                     if (fieldIndex < telegram.DataFields.Count && id.ToLower() == telegram.Origin.ID.ToString().ToLower())
-                        values[key] = telegram.DataFields[fieldIndex].ToString();
+                        values[key] = Convert.ToString(telegram.DataFields[fieldIndex], CultureInfo.InvariantCulture);
 
                 }
 

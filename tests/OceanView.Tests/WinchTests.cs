@@ -27,7 +27,7 @@ namespace OceanView.Tests
 
         private readonly int _master;
         private readonly string _slave;
-        private readonly WinchControlClass _winch = new WinchControlClass();
+        private readonly WinchControlClass _winch = new Winch();
         private WinchEventArgs _received;
         private readonly ManualResetEvent _decoded = new ManualResetEvent(false);
 
@@ -40,9 +40,20 @@ namespace OceanView.Tests
             _winch.DataRecievdHandler += (sender, e) => { _received = e; _decoded.Set(); };
         }
 
+        /// <summary>
+        /// Gives the test the lock the winch holds from sending a frame until its reply is read.
+        /// </summary>
+        private class Winch : WinchControlClass
+        {
+            public static object Locker { get { return _SerialPortLocker; } }
+        }
+
         public void Dispose()
         {
-            _winch.StopCommunication();
+            // A frame still waiting is answered, so the port is closed between two exchanges.
+            Reply("\u000600FF\r\n");
+            lock (Winch.Locker)
+                _winch.StopCommunication();
             close(_master);
         }
 

@@ -134,8 +134,11 @@ namespace OceanView.Model.DradaNex_Winch
         /// </summary>
         public void StartCommunication(SerialPort serialPort)
         {
-            // Just in case a port is already open; also removes the Elapsed handlers added below
-            StopCommunication();
+            // Just in case a port is already open
+            if (SerialPort != null && SerialPort.IsOpen)
+            {
+                SerialPort.Close();
+            }
             SerialPort = serialPort;
             try
             {
@@ -144,9 +147,12 @@ namespace OceanView.Model.DradaNex_Winch
                 Enabled = true;
                 TickTack.AutoReset = false;
                 TickTack.Interval = 500;
+                // Removed first, so a second start does not double the polling.
+                TickTack.Elapsed -= TickTack_Handler;
                 TickTack.Elapsed += TickTack_Handler;
                 Timeout.AutoReset = false;
                 Timeout.Interval = 2000;
+                Timeout.Elapsed -= Timeout_Handler;
                 Timeout.Elapsed += Timeout_Handler;
                 TickTack.Enabled = true;
             }

@@ -69,10 +69,6 @@ namespace OceanView.Model.VelvaVio
                     if (i > 0) sb.Append(",");
                     sb.AppendFormat("{0}", DataFields[i].ToString());
                 }
-                // Action and Port are appended after the loop with no comma before Action. They
-                // read fields 6 and 7, so fewer than eight fields makes this throw.
-                sb.AppendFormat("{0},", Action.ToString());
-                sb.AppendFormat("{0}", Port.ToString());
 
                 if (HasChecksum)
                 {

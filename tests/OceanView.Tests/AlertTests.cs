@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using OceanView.Control;
+using OceanView.Control.Services;
+using OceanView.Interfaces;
+using OceanView.Model;
+using OceanView.Model.Data;
+using OceanView.Model.DradaNex_Winch;
+using OceanView.Model.VelvaVio;
+using Xunit;
+
+namespace OceanView.Tests
+{
+    /// <summary>
+    /// Alert conditions, output pins and triggered responses, with the services joined as Program
+    /// joins them and a measuring device on 127.0.0.1 that sends data sets and keeps what it gets.
+    /// </summary>
+    public class AlertTests : IDisposable
+    {
+        private readonly ApplicationContext _context = new ApplicationContext();
+        private readonly SerialPortManager _ports = new SerialPortManager();
+        private readonly SensorManagement _sensors = new SensorManagement();
+        private readonly AlertManagement _alerts;
+        private readonly TriggeredResponsesManagement _triggers;
+        private readonly ValueIdentifier _value = new ValueIdentifier("SDI-T10", "DS0,0", 5);
+        private readonly StringBuilder _received = new StringBuilder();
+        private int _dataSets;
+        private TcpListener _device;
+
+        public AlertTests()
+        {
+            _context.AddService(new NotificationService());
+            _context.AddService(_ports);
+            _context.AddService(_sensors);
+            _alerts = new AlertManagement(_sensors);
+            _context.AddService(_alerts);
+            _context.AddService(new InputPinManagement());
+            _triggers = new TriggeredResponsesManagement(_context);
+            _context.AddService(_triggers);
+            _context.AddService(new OutputPinManagement(_ports, _alerts));
+        }
+
+        public void Dispose()
+        {
+            _sensors.UnregisterAllSensors();
+            _device?.Stop();
+        }
+
+        private static void WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 100 && !done(); i++)
+                Thread.Sleep(50);
+            Assert.True(done());
+        }
+
+        /// <summary>
+        /// Connects sensor SDI-T10 to a device on 127.0.0.1:port that sends one data set per value
+        /// and waits until the sensor has passed them all on.
+        /// </summary>
+        private void Connect(int port, params double[] values)
+        {
+            _device = new TcpListener(IPAddress.Loopback, port);
+            _device.Start();
+            new Thread(() =>
+            {
+                var stream = _device.AcceptTcpClient().GetStream();
+                var bytes = Encoding.ASCII.GetBytes(string.Concat(values.Select(v =>
+                {
+                    string body = string.Format(CultureInfo.InvariantCulture, "$PSDS0,0,1,W,0,{0:0.000}", v);
+                    return string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body));
+                })));
+                stream.Write(bytes, 0, bytes.Length);
+                var buffer = new byte[256];
+                int n;
+                while ((n = stream.Read(buffer, 0, buffer.Length)) > 0)
+                    lock (_received) _received.Append(Encoding.ASCII.GetString(buffer, 0, n));
+            }) { IsBackground = true }.Start();
+            _sensors.SensorDatasetTelegramReceived += (s, t) => Interlocked.Increment(ref _dataSets);
+            _sensors.RegisterSensor(new PortConfig("127.0.0.1", port, "SDI-T10", PortConfig.SensorInterfaceCode.Ethernet));
+            WaitFor(() => _dataSets == values.Length);
+        }
+
+        private static TriggeredResponse<InPortPin, SendTelegramResponse> RingTrigger(string portName, string telegram)
+        {
+            return new TriggeredResponse<InPortPin, SendTelegramResponse>(
+                new InPortPin { PortName = portName, Pin = InPortPin.InPinName.Ri, TargetState = true },
+                new SendTelegramResponse("SDI-T10", new NmeaTelegram(telegram + "\r\n")));
+        }
+
+        [Fact]
+        public void EachCompareMethodFiresOnItsSideOnlyAndRepeatsAreSuppressed()
+        {
+            var raised = new List<AlertMessage>();
+            _alerts.AlertMessageRaised += (s, m) => raised.Add(m);
+            var greater = new AlertCondition(_value, CompareMethod.GreaterThan, 10.0);
+            var less = new AlertCondition(_value, CompareMethod.LessThan, 10.0);
+            var equal = new AlertCondition(_value, CompareMethod.Equal, 10.0);
+            var notEqual = new AlertCondition(_value, CompareMethod.NotEqual, 10.0);
+            var notBetween = new AlertCondition(_value, CompareMethod.NotBetween, 9.0) { TargetValue2 = 11.0 };
+            foreach (var condition in new[] { greater, less, equal, notEqual, notBetween })
+                _alerts.RegisterAlert(condition);
+
+            Connect(6010, 10, 12, 12, 8);
+
+            Func<AlertCondition, Type[]> kinds = c => raised.Where(m => ReferenceEquals(m.Condition, c)).Select(m => m.GetType()).ToArray();
+            Assert.Equal(new[] { typeof(IsOkAlertMessage), typeof(TooHighAlertMessage), typeof(IsOkAlertMessage) }, kinds(greater));
+            Assert.Equal(new[] { typeof(IsOkAlertMessage), typeof(TooLowAlertMessage) }, kinds(less));
+            Assert.Equal(new[] { typeof(IsEqualToAlertMessage), typeof(IsOkAlertMessage) }, kinds(equal));
+            // 8 after 12 is still not equal, within 300 s of the first.
+            Assert.Equal(new[] { typeof(IsOkAlertMessage), typeof(IsNotEqualToAlertMessage) }, kinds(notEqual));
+            Assert.Equal(new[] { typeof(IsOkAlertMessage), typeof(TooHighAlertMessage), typeof(TooLowAlertMessage) }, kinds(notBetween));
+            Assert.Equal(raised, _alerts.GetAlertLog());
+            Assert.Equal(5, _alerts.GetCurrentAlerts().Count);
+        }
+
+        [Fact]
+        public void SameAlertIsRaisedAgainOnlyAfter300Seconds()
+        {
+            var condition = new AlertCondition(_value, CompareMethod.GreaterThan, 10.0);
+            _alerts.RegisterAlert(condition);
+            DateTime start = DateTime.Now;
+
+            _alerts.OnAlertMessageRaised(this, new TooHighAlertMessage(null, condition, start, 12));
+            _alerts.OnAlertMessageRaised(this, new TooHighAlertMessage(null, condition, start.AddSeconds(299), 12));
+            Assert.Single(_alerts.GetAlertLog());
+            _alerts.OnAlertMessageRaised(this, new TooHighAlertMessage(null, condition, start.AddSeconds(300), 12));
+            Assert.Equal(2, _alerts.GetAlertLog().Count);
+        }
+
+        [Fact]
+        public void AlertPinIsSetOnAnAlertAndReleasedWhenOk()
+        {
+            using (var peer = new PtyPeer())
+            {
+                var port = new SerialPort(peer.Name);
+                _ports.GetAllPorts()[peer.Name] = port;
+                var condition = new AlertCondition(_value, CompareMethod.GreaterThan, 10.0, new OutPortPin(peer.Name, OutPinName.Dtr) { AlertState = true });
+                _alerts.RegisterAlert(condition);
+
+                _alerts.OnAlertMessageRaised(this, new TooHighAlertMessage(null, condition, DateTime.Now, 12));
+                Assert.True(port.IsOpen && port.DtrEnable);
+                _alerts.OnAlertMessageRaised(this, new IsOkAlertMessage(null, condition, DateTime.Now, 8));
+                Assert.False(port.DtrEnable);
+                port.Close();
+            }
+        }
+
+        [Fact]
+        public void EditedTriggerSendsItsTelegramToTheSensorOnceOnItsPinState()
+        {
+            var port = new SerialPort("/dev/ttyT10");
+            _ports.GetAllPorts()[port.PortName] = port;
+            Connect(6011, 1);
+            var old = RingTrigger(port.PortName, "$PSRTC,0,0,R,0");
+            _triggers.RegisterTriggeredResponse(old);
+            // The dialog edits a trigger by taking the old one out and putting the new one in.
+            _triggers.UnregisterTrigger(old);
+            _triggers.RegisterTriggeredResponse(RingTrigger(port.PortName, "$PSDFC,0,0,R,55"));
+
+            // Mono never raises PinChanged itself; its raiser is the internal OnDataReceived overload.
+            typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(SerialPinChangedEventArgs) }, null)
+                .Invoke(port, new[] { Activator.CreateInstance(typeof(SerialPinChangedEventArgs), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { SerialPinChange.Ring }, null) });
+
+            Func<string> sent = () => { lock (_received) return _received.ToString(); };
+            WaitFor(() => sent().Contains("$PSDFC"));
+            Thread.Sleep(200);
+            Assert.Single(sent().Split('\n'), line => line.StartsWith("$PSDFC,0,0,R,55"));
+            Assert.DoesNotContain("$PSRTC", sent());
+        }
+
+        [Fact]
+        public void LastRemovedConditionAndTriggerStayRemovedAfterAReload()
+        {
+            string name = "h10test" + Guid.NewGuid().ToString("N");
+            string workspace = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), name);
+            string lastLoaded = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), "LastLoaded.xml");
+            WorkspaceManagement.CheckBasicFolderStructure();
+            string lastLoadedBefore = File.Exists(lastLoaded) ? File.ReadAllText(lastLoaded) : null;
+            _context.AddService(new DataAdapter(new IDataSource[0]));
+            _context.AddService(new WinchControlClass());
+            var workspaces = new WorkspaceManagement(_context);
+            workspaces.CreateWorkspace(name);
+            try
+            {
+                workspaces.LoadWorkspace(name);
+                var condition = new AlertCondition(_value, CompareMethod.GreaterThan, 10.0);
+                var trigger = RingTrigger("COM99", "$PSRTC,0,0,R,0");
+                _alerts.RegisterAlert(condition);
+                _triggers.RegisterTriggeredResponse(trigger);
+                workspaces.SaveTriggeredResponses(workspaces.GetTriggeredResponsesFilename());
+                workspaces.SaveSetup(new ViewSetup { MainWindowSetup = new MainWindowSetup() });
+
+                _alerts.UnregisterAlert(condition);
+                _triggers.UnregisterTrigger(trigger);
+                workspaces.SaveTriggeredResponses(workspaces.GetTriggeredResponsesFilename());
+                workspaces.SaveSetup(new ViewSetup { MainWindowSetup = new MainWindowSetup() });
+                workspaces.LoadWorkspace(name);
+
+                Assert.Empty(_alerts.Conditions);
+                Assert.Empty(_triggers.GetAll());
+            }
+            finally
+            {
+                Directory.Delete(workspace, true);
+                if (lastLoadedBefore != null)
+                    File.WriteAllText(lastLoaded, lastLoadedBefore);
+                else
+                    File.Delete(lastLoaded);
+            }
+        }
+    }
+}

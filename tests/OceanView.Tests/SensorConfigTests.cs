@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using OceanView.Control;
+using OceanView.Model;
+using OceanView.Model.Helpers;
+using OceanView.Model.Helpers.SerializableClasses;
+using OceanView.Model.VelvaVio;
+using Xunit;
+
+namespace OceanView.Tests
+{
+    /// <summary>
+    /// The per-sensor file as the sensor configuration window writes it (SerSensorV2) and
+    /// SensorManagement reads it back, and the timer telegram the window sends.
+    /// </summary>
+    public class SensorConfigTests : IDisposable
+    {
+        private readonly SensorManagement _sensors = new SensorManagement();
+        private TcpListener _device;
+
+        public void Dispose()
+        {
+            _sensors.UnregisterAllSensors();
+            _device?.Stop();
+        }
+
+        [Fact]
+        public void SensorFileOfAConnectedSensorRestoresNameFieldsUnitsAndConfigurations()
+        {
+            string body = "$PSDS0,0,1,W,0,7,12.500";
+            var bytes = Encoding.ASCII.GetBytes(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)));
+            _device = new TcpListener(IPAddress.Loopback, 5991);
+            _device.Start();
+            _device.BeginAcceptTcpClient(ar => _device.EndAcceptTcpClient(ar).GetStream().Write(bytes, 0, bytes.Length), null);
+            _sensors.RegisterSensor(new PortConfig("127.0.0.1", 5991, "SDI-T9", PortConfig.SensorInterfaceCode.Ethernet));
+            var sensor = (SmartDi)_sensors.GetSensorById("SDI-T9");
+            for (int i = 0; i < 100 && (sensor.GetFirstDataFieldGroup() == null || sensor.GetFirstDataFieldGroup().Count < 7); i++)
+                Thread.Sleep(50);
+
+            var value = new ValueIdentifier("SDI-T9", "DS0,0", 6);
+            sensor.CustomName = "Buoy";
+            sensor.GetFirstDataFieldGroup()[6].Name = "Temperature";
+            sensor.GetFirstDataFieldGroup()[6].Unit = "degC";
+            sensor.Configurations = new Dictionary<string, string> { { "sea.cfg", "Sea" } };
+            string file = Path.Combine(Path.GetTempPath(), "h9sensor" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                Serializer.Serialize(new SerSensorV2(sensor), file);
+                sensor.CustomName = "";
+                sensor.GetFirstDataFieldGroup()[6].Name = "Field 7";
+                sensor.GetFirstDataFieldGroup()[6].Unit = "";
+                sensor.Configurations = null;
+
+                _sensors.LoadSensorConfig(sensor, file);
+
+                Assert.Equal("Buoy", sensor.CustomName);
+                Assert.Equal("Temperature", sensor.GetFieldName(value));
+                Assert.Equal("degC", sensor.GetFieldUnit(value));
+                Assert.Equal("Field 6", sensor.GetFieldName(new ValueIdentifier("SDI-T9", "DS0,0", 5)));
+                Assert.Equal("Sea", sensor.Configurations["sea.cfg"]);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void AlarmTimerWriteCarriesEachValueOnce()
+        {
+            var telegram = new AlarmTimerIntervalTelegram(true, 0, 0, new List<object> { 10, 500, 1, 3 });
+
+            string body = "$PSATI,0,0,W,10,500,1,3";
+            Assert.Equal(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)), telegram.WriteString);
+        }
+    }
+}

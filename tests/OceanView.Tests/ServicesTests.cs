@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using OceanView.Control;
+using OceanView.Control.Services;
+using OceanView.Interfaces;
+using OceanView.Model;
+using Xunit;
+
+namespace OceanView.Tests
+{
+    /// <summary>
+    /// Notifications and the log catalogue, with the services joined as Program joins them.
+    /// </summary>
+    public class ServicesTests : IDisposable
+    {
+        private readonly string _name = "svctest" + Guid.NewGuid().ToString("N");
+        private readonly string _lastLoaded = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), "LastLoaded.xml");
+        private readonly string _lastLoadedBefore;
+        private readonly ApplicationContext _context = new ApplicationContext();
+        private TcpListener _device;
+
+        public ServicesTests()
+        {
+            WorkspaceManagement.CheckBasicFolderStructure();
+            _lastLoadedBefore = File.Exists(_lastLoaded) ? File.ReadAllText(_lastLoaded) : null;
+            _context.AddService(new NotificationService());
+            var serialPortManager = new SerialPortManager();
+            _context.AddService(serialPortManager);
+            var sensorManager = new SensorManagement();
+            _context.AddService(sensorManager);
+            var alertManager = new AlertManagement(sensorManager);
+            _context.AddService(alertManager);
+            _context.AddService(new InputPinManagement());
+            _context.AddService(new TriggeredResponsesManagement(_context));
+            _context.AddService(new OutputPinManagement(serialPortManager, alertManager));
+            _context.AddService(new WorkspaceManagement(_context));
+            var getDataSources = typeof(DataAdapter).Assembly.GetType("OceanView.Program")
+                .GetMethod("GetDataSources", BindingFlags.NonPublic | BindingFlags.Static);
+            _context.AddService(new DataAdapter((IEnumerable<IDataSource>)getDataSources.Invoke(null, new object[] { _context })));
+            _context.AddService(new LogsWriter(sensorManager));
+            _context.AddService(new SatelliteModemManager(_context));
+        }
+
+        public void Dispose()
+        {
+            _context.GetService<SensorManagement>().UnregisterAllSensors();
+            _context.GetService<LogsWriter>().Shutdown();
+            _device?.Stop();
+            string workspace = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), _name);
+            if (Directory.Exists(workspace))
+                Directory.Delete(workspace, true);
+            if (_lastLoadedBefore != null)
+                File.WriteAllText(_lastLoaded, _lastLoadedBefore);
+            else
+                File.Delete(_lastLoaded);
+        }
+
+        [Fact]
+        public void TriggerOnAMissingPortIsReportedAsANotification()
+        {
+            var service = _context.GetService<NotificationService>();
+            var received = new List<IOceanViewNotification>();
+            service.NotificationReceived += (sender, n) => received.Add(n);
+
+            _context.GetService<TriggeredResponsesManagement>().RegisterTriggeredResponse(new TriggeredResponse<InPortPin, SendTelegramResponse>(
+                new InPortPin { PortName = "COM99", Pin = InPortPin.InPinName.Cts, TargetState = true },
+                new SendTelegramResponse("SDI-1", new NmeaTelegram("$PSDPV,0,0,R,0*23\r\n"))));
+
+            var notification = Assert.Single(received);
+            Assert.Same(notification, Assert.Single(service.Notifications));
+            Assert.Contains("COM99", notification.Message);
+        }
+
+        [Fact]
+        public void LogCatalogueListsTheFilesLogsWriterWroteAndSkipsOthers()
+        {
+            var workspaces = _context.GetService<WorkspaceManagement>();
+            workspaces.CreateWorkspace(_name);
+            workspaces.LoadWorkspace(_name);
+            string logs = workspaces.GetLogsFolder();
+            Directory.CreateDirectory(logs);
+            File.WriteAllText(Path.Combine(logs, "notes.txt"), "not a log");
+
+            _device = new TcpListener(IPAddress.Loopback, 5501);
+            _device.Start();
+            _device.BeginAcceptTcpClient(ar =>
+            {
+                string body = "$PSDS0,0,1,W,0,3,1.500";
+                var bytes = Encoding.ASCII.GetBytes(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)));
+                _device.EndAcceptTcpClient(ar).GetStream().Write(bytes, 0, bytes.Length);
+            }, null);
+            _context.GetService<SensorManagement>().RegisterSensor(new PortConfig("127.0.0.1", 5501, "SDI-CAT_1", PortConfig.SensorInterfaceCode.Ethernet));
+            // LogsWriter writes every 5 s.
+            for (int i = 0; i < 80 && Directory.GetFiles(logs, "SDI-CAT_1_*").Length == 0; i++)
+                Thread.Sleep(100);
+
+            var catalog = new LogAccessManager(_context).BuildCatalog();
+
+            Assert.Equal(new[] { "SDI-CAT_1" }, catalog.Keys);
+            Assert.Equal(Directory.GetFiles(logs, "SDI-CAT_1_*").Single(), catalog["SDI-CAT_1"].Values.Single());
+        }
+    }
+}

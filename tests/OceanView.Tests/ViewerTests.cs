@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using OceanView.Control;
+using OceanView.Interfaces;
+using OceanView.Model;
+using OceanView.Model.Data;
+using OceanView.Model.VelvaVio;
+using Xunit;
+
+namespace OceanView.Tests
+{
+    /// <summary>
+    /// The viewers' queries through DataAdapter, over buffers filled as in the program: a device on
+    /// 127.0.0.1 sends data sets to a sensor registered in SensorManagement, whose
+    /// DatasetTelegramQueue keeps them.
+    /// </summary>
+    public class ViewerTests : IDisposable
+    {
+        private readonly List<TcpListener> _devices = new List<TcpListener>();
+        private readonly List<SensorManagement> _sensorManagements = new List<SensorManagement>();
+
+        public void Dispose()
+        {
+            _sensorManagements.ForEach(s => s.UnregisterAllSensors());
+            _devices.ForEach(d => d.Stop());
+        }
+
+        /// <summary>
+        /// A buffer whose sensor reads a device that sends the data set lines gapMs apart.
+        /// </summary>
+        private DatasetTelegramQueue Source(int port, string id, int gapMs, params string[] lines)
+        {
+            var device = new TcpListener(IPAddress.Loopback, port);
+            device.Start();
+            _devices.Add(device);
+            device.BeginAcceptTcpClient(ar =>
+            {
+                var stream = device.EndAcceptTcpClient(ar).GetStream();
+                foreach (var line in lines)
+                {
+                    var bytes = Encoding.ASCII.GetBytes("$PSDS0,0,1,W," + line + "\r\n");
+                    stream.Write(bytes, 0, bytes.Length);
+                    Thread.Sleep(gapMs);
+                }
+            }, null);
+
+            var context = new ApplicationContext();
+            var sensors = new SensorManagement();
+            context.AddService(sensors);
+            _sensorManagements.Add(sensors);
+            var queue = new DatasetTelegramQueue(context);
+            sensors.RegisterSensor(new PortConfig("127.0.0.1", port, id, PortConfig.SensorInterfaceCode.Ethernet));
+            for (int i = 0; i < 100 && queue.GetTotalCount() < lines.Length; i++)
+                Thread.Sleep(50);
+            Assert.Equal(lines.Length, queue.GetTotalCount());
+            return queue;
+        }
+
+        /// <summary>
+        /// Every callback's result, gathered until a while after the first one.
+        /// </summary>
+        private static List<IList<IDataContainer>> GetData(DataAdapter adapter, DateTime start, DateTime end)
+        {
+            var results = new List<IList<IDataContainer>>();
+            var called = new ManualResetEvent(false);
+            adapter.GetDataThreaded(start, end, ar =>
+            {
+                lock (results)
+                    results.Add(((DataAdapter.DataRequestDelegate)ar.AsyncState).EndInvoke(ar));
+                called.Set();
+            });
+            Assert.True(called.WaitOne(2000));
+            Thread.Sleep(200);
+            return results;
+        }
+
+        [Fact]
+        public void RangeOfTwoSourcesComesInOneCallbackSortedByTime()
+        {
+            var older = Source(6311, "SDI-13A", 30, "0,1,1.5", "0,2,2.5");
+            var newer = Source(6312, "SDI-13B", 30, "0,3,3.5");
+
+            var data = Assert.Single(GetData(new DataAdapter(new IDataSource[] { newer, older }), DateTime.Now.AddMinutes(-1), DateTime.Now));
+            Assert.Equal(new[] { "SDI-13A", "SDI-13A", "SDI-13B" }, data.Select(c => c.Origin.ID));
+        }
+
+        [Fact]
+        public void RangeKeepsToItsEndAndBeforeTheOldestEntryIsEmpty()
+        {
+            var queue = Source(6313, "SDI-13C", 30, "0,1,1.5", "0,2,2.5", "0,3,3.5");
+            var adapter = new DataAdapter(new IDataSource[] { queue });
+            var buffered = queue.GetTelegrams();
+            DateTime oldest = buffered[0].SystemTimestamp;
+
+            Assert.Equal(buffered.Take(2), Assert.Single(GetData(adapter, oldest.AddSeconds(-1), buffered[1].SystemTimestamp)));
+            Assert.Empty(Assert.Single(GetData(adapter, oldest.AddSeconds(-2), oldest.AddSeconds(-1))));
+        }
+
+        [Fact]
+        public void LatestValueIsTheNewestAcrossSources()
+        {
+            var older = Source(6314, "SDI-13D", 30, "0,1,1.5");
+            var newer = Source(6315, "SDI-13D", 30, "0,2,2.5");
+            List<DataItem> items = null;
+            var called = new ManualResetEvent(false);
+
+            new DataAdapter(new IDataSource[] { older, newer }).GetMultipleLatestValues(
+                new List<ValueIdentifier> { new ValueIdentifier("SDI-13D", "DS0,0", 6) }, ar =>
+                {
+                    items = ((DataAdapter.MultipleLatestRequestDelegate)ar.AsyncState).EndInvoke(ar);
+                    called.Set();
+                });
+            Assert.True(called.WaitOne(2000));
+            Assert.Equal(2.5, Assert.Single(items).Value);
+        }
+
+        [Fact]
+        public void ContainingQueryKeepsToItsGroupAndSpan()
+        {
+            // Subformat 1 is another data group of the same sensor; the first data set is older
+            // than the span.
+            var queue = Source(6316, "SDI-13E", 600, "0,1,1.5", "1,2,2.5", "0,3,3.5");
+            var descriptor = new ValueDescriptor { Origin = queue.GetTelegrams()[0].Origin, DataIdentifier = "DS0,0", ValueIndex = 6 };
+            IEnumerable<IDataContainer> found = null;
+            var called = new ManualResetEvent(false);
+
+            new DataAdapter(new IDataSource[] { queue }).AsyncGetDataContaining(descriptor, TimeSpan.FromMilliseconds(900), ar =>
+            {
+                found = ((DataAdapter.DataContainingDelegate)ar.AsyncState).EndInvoke(ar);
+                called.Set();
+            });
+            Assert.True(called.WaitOne(2000));
+            Assert.Equal(3, Assert.Single(found).GetValues()[5]);
+        }
+    }
+}

@@ -147,7 +147,7 @@ namespace OceanView.Dialog
             this.tsbCopyToClipboard});
             this.toolStrip1.Location = new System.Drawing.Point(3, 0);
             this.toolStrip1.Name = "toolStrip1";
-            this.toolStrip1.Size = new System.Drawing.Size(87, 25);
+            this.toolStrip1.Size = new System.Drawing.Size(120, 25);
             this.toolStrip1.TabIndex = 0;
             // 
             // tsbAddNote

@@ -1480,11 +1480,13 @@ namespace OceanView.Dialog
                 if (correctSensor)
                 {
                     // The import changes only the sensor in memory. The message below tells the
-                    // user that Save is still needed to write it to disk. The name box shows the
-                    // imported name, because Save takes the name from it.
+                    // user that Save is still needed to write it to disk. The name box and the
+                    // configurations list show what was imported, because Save takes the name
+                    // from the box.
                     if (SelectedSensor is VirtualSensor) _sensorManagement.LoadSensorConfig(SelectedSensor as VirtualSensor, fileDialog1_filename);
                     else _sensorManagement.LoadSensorConfig(SelectedSensor, fileDialog1_filename);
                     UpdateInfoPage(SelectedSensor);
+                    updateComboBoxNewConfig();
                     trvSensorDatafields.Enabled = false;
                     //Set Updated informatation on fields
                     trvSensorDatafields.Nodes.Clear();

@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using OceanView.Control;
+using OceanView.Interfaces;
+using OceanView.Model;
+using OceanView.Model.Helpers;
+using OceanView.Model.Helpers.SerializableClasses;
+using Xunit;
+
+namespace OceanView.Tests
+{
+    /// <summary>
+    /// Virtual sensors computing a formula over values of sensors read over TCP from 127.0.0.1,
+    /// their files in the Sensors folder and their return with a workspace, and the formula parser.
+    /// </summary>
+    public class VirtualSensorTests : IDisposable
+    {
+        private readonly List<TcpListener> _devices = new List<TcpListener>();
+        private readonly List<SensorManagement> _managements = new List<SensorManagement>();
+        private readonly List<string> _leftovers = new List<string>();
+
+        private ApplicationContext Build()
+        {
+            var context = new ApplicationContext();
+            var sensors = new SensorManagement();
+            context.AddService(sensors);
+            context.AddService(new SerialPortManager());
+            context.AddService(new AlertManagement(sensors));
+            context.AddService(new InputPinManagement());
+            context.AddService(new TriggeredResponsesManagement(context));
+            context.AddService(new DataAdapter(new List<IDataSource>()));
+            _managements.Add(sensors);
+            return context;
+        }
+
+        /// <summary>
+        /// A device on 127.0.0.1:port that sends one data set once connected.
+        /// </summary>
+        private void Connect(SensorManagement sensors, int port, string id, string body)
+        {
+            var device = new TcpListener(IPAddress.Loopback, port);
+            device.Start();
+            _devices.Add(device);
+            device.BeginAcceptTcpClient(ar =>
+            {
+                var bytes = Encoding.ASCII.GetBytes(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)));
+                device.EndAcceptTcpClient(ar).GetStream().Write(bytes, 0, bytes.Length);
+            }, null);
+            sensors.RegisterSensor(new PortConfig("127.0.0.1", port, id, PortConfig.SensorInterfaceCode.Ethernet));
+        }
+
+        public void Dispose()
+        {
+            _managements.ForEach(s => s.UnregisterAllSensors());
+            _devices.ForEach(d => d.Stop());
+            _leftovers.ForEach(f => { if (Directory.Exists(f)) Directory.Delete(f, true); else File.Delete(f); });
+        }
+
+        [Fact]
+        public void VirtualSensorFedTwoTelegramsEmitsTheFormulasResult()
+        {
+            var context = Build();
+            var sensors = context.GetService<SensorManagement>();
+            var sensor = new VirtualSensor(context);
+            sensors.RegisterSensor(sensor);
+            sensor.infixFormula = "val(SDI-H1.6)*(val(SDI-H2.6)+1)-0.25";
+            sensor.Unit = "K";
+            NmeaTelegram result = null;
+            sensors.SensorTelegramReceived += (s, t) => { if (s == sensor) result = t; };
+
+            Connect(sensors, 5411, "SDI-H1", "$PSDS0,0,1,W,0,1,12.500");
+            Connect(sensors, 5412, "SDI-H2", "$PSDS0,0,1,W,0,2,2.000");
+            for (int i = 0; i < 80 && result == null; i++)
+                Thread.Sleep(50);
+
+            Assert.NotNull(result);
+            var descriptor = sensor.DescriptorCollection["$PMIR"].Single(d => d.Name == "result");
+            Assert.True(result.HasValue(descriptor));
+            Assert.Equal(37.25, result.DataFields[descriptor.ValueIndex]);
+            Assert.Equal("K", descriptor.Unit);
+        }
+
+        [Fact]
+        public void SavedVirtualSensorComesBackWithTheWorkspaceAndANewOneTakesAnotherId()
+        {
+            WorkspaceManagement.CheckBasicFolderStructure();
+            string name = "h14test" + Guid.NewGuid().ToString("N");
+            string lastLoaded = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), "LastLoaded.xml");
+            string lastLoadedBefore = File.Exists(lastLoaded) ? File.ReadAllText(lastLoaded) : null;
+            var saved = new VirtualSensor(Build()) { infixFormula = "val(SDI-H3.6)*2", Unit = "K", CustomName = "double" };
+            string file = Path.Combine(SensorManagement.SensorConfigPath, saved.ID + ".xml");
+            _leftovers.Add(file);
+            _leftovers.Add(Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), name));
+            Serializer.Serialize(new VirtualSensorSaver(saved), file);
+            try
+            {
+                // A new run counts virtual sensors from 0 again.
+                typeof(VirtualSensor).GetField("_instanceCounter", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+                var context = Build();
+                var workspaces = new WorkspaceManagement(context);
+                workspaces.CreateWorkspace(name);
+                Assert.NotNull(workspaces.LoadWorkspace(name));
+
+                var restored = (VirtualSensor)context.GetService<SensorManagement>().GetSensorById(saved.ID);
+                Assert.Equal("val(SDI-H3.6)*2", restored.infixFormula);
+                Assert.Equal("double", restored.CustomName);
+                var fresh = new VirtualSensor(context);
+                Assert.False(File.Exists(Path.Combine(SensorManagement.SensorConfigPath, fresh.ID + ".xml")));
+            }
+            finally
+            {
+                if (lastLoadedBefore != null)
+                    File.WriteAllText(lastLoaded, lastLoadedBefore);
+                else
+                    File.Delete(lastLoaded);
+            }
+        }
+
+        [Fact]
+        public void MathParserComputesWithPrecedenceAndParenthesesAndRefusesAMalformedFormula()
+        {
+            var parser = new MathParser();
+            Assert.Equal(-13.5, parser.Parse("2+3*(4-1)/2*-(5-2)-2", false));
+            Assert.True(parser.checkinfixformula("(val(SDI-1.6)+val(SDI-1.7))*2", true));
+            Assert.False(parser.checkinfixformula("(val(SDI-1.6)+*val(SDI-1.7)", true));
+            Assert.False(parser.checkinfixformula("val(SDI-1.6)*2", false));
+        }
+    }
+}

@@ -65,6 +65,9 @@ namespace OceanView
             setBMSmenuEntryState_delegate = SetBmsMenuEntryState;
             _winchControl.enableStateHandler = SetWinchMenuEntryState;
             Context.GetService<LoggerWindowManager>().WindowSync += LoggerWindowManagerOnWindowSync;
+            // Without WPF (Mono) these windows cannot be created, and opening one would end the program.
+            if (Type.GetType("System.Windows.UIElement, PresentationCore, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") == null)
+                realtimeDataViewerToolStripMenuItem.Enabled = valueDisplayToolStripMenuItem.Enabled = chooseWorkspaceToolStripMenuItem.Enabled = false;
 
             _connectionsDisplay = new ConnectionsDisplay(Context) { Dock = DockStyle.Left };
             Controls.Add(_connectionsDisplay);

@@ -124,7 +124,7 @@ namespace OceanView.Control
         
         /// <summary>
         /// Thins a sorted list down to countLimit evenly spaced elements. E.g. 10 items, limit 4:
-        /// step 2.5 gives indices 8, 5, 3, 0, which are sorted again afterwards.
+        /// step 2.5 gives indices 8, 5, 2, 0 (Math.Round rounds 2.5 to even), which are sorted again afterwards.
         /// </summary>
         private static IList<IDataContainer> LimitListLength(List<IDataContainer> list, int countLimit)
         {

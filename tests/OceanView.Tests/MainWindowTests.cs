@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using OceanView.Control;
+using OceanView.Control.Services;
+using OceanView.Ethernet;
+using OceanView.Interfaces;
+using OceanView.Model.DradaNex_Winch;
+using Xunit;
+
+namespace OceanView.Tests
+{
+    /// <summary>
+    /// The start as Program.Main does it: the services in Program's order, then the main window.
+    /// A workspace made here has a unique name and is deleted again, and LastLoaded.xml is put back.
+    /// </summary>
+    public class MainWindowTests : IDisposable
+    {
+        private readonly string _name = "maintest" + Guid.NewGuid().ToString("N");
+        private readonly string _lastLoaded = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), "LastLoaded.xml");
+        private readonly string _lastLoadedBefore;
+        private readonly List<ApplicationContext> _contexts = new List<ApplicationContext>();
+
+        public MainWindowTests()
+        {
+            WorkspaceManagement.CheckBasicFolderStructure();
+            _lastLoadedBefore = File.Exists(_lastLoaded) ? File.ReadAllText(_lastLoaded) : null;
+        }
+
+        public void Dispose()
+        {
+            _contexts.ForEach(c => c.GetService<SensorManagement>().UnregisterAllSensors());
+            string workspace = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), _name);
+            if (Directory.Exists(workspace))
+                Directory.Delete(workspace, true);
+            if (_lastLoadedBefore != null)
+                File.WriteAllText(_lastLoaded, _lastLoadedBefore);
+            else
+                File.Delete(_lastLoaded);
+        }
+
+        /// <summary>
+        /// The services in the order Program.Main registers them; returns them in that order.
+        /// </summary>
+        private List<object> BuildAsProgram(ApplicationContext context)
+        {
+            var services = new List<object>();
+            Action<object> add = s => services.Add(s);
+            var notifications = new NotificationService(); context.AddService(notifications); add(notifications);
+            var serialPortManager = new SerialPortManager(); context.AddService(serialPortManager); add(serialPortManager);
+            var sensorManager = new SensorManagement(); context.AddService(sensorManager); add(sensorManager);
+            var alertManager = new AlertManagement(sensorManager); context.AddService(alertManager); add(alertManager);
+            var inputPins = new InputPinManagement(); context.AddService(inputPins); add(inputPins);
+            var responses = new TriggeredResponsesManagement(context); context.AddService(responses); add(responses);
+            var outputPins = new OutputPinManagement(serialPortManager, alertManager); context.AddService(outputPins); add(outputPins);
+            var loggerWindows = new LoggerWindowManager(); context.AddService(loggerWindows); add(loggerWindows);
+            var workspaces = new WorkspaceManagement(context); context.AddService(workspaces); add(workspaces);
+            var getDataSources = typeof(DataAdapter).Assembly.GetType("OceanView.Program")
+                .GetMethod("GetDataSources", BindingFlags.NonPublic | BindingFlags.Static);
+            var dataAdapter = new DataAdapter((IEnumerable<IDataSource>)getDataSources.Invoke(null, new object[] { context }));
+            context.AddService(dataAdapter); add(dataAdapter);
+            var logsWriter = new LogsWriter(sensorManager); context.AddService(logsWriter); add(logsWriter);
+            var userLogs = new UserLogsWriter(context); context.AddService(userLogs); add(userLogs);
+            var catalogger = new BackgroundLogCatalogger(context); context.AddService(catalogger); add(catalogger);
+            var modem = new SatelliteModemManager(context); context.AddService(modem); add(modem);
+            var winch = new WinchControlClass(); context.AddService(winch); add(winch);
+            var ether = new EthernetClientManagement(context); context.AddService(ether); add(ether);
+            _contexts.Add(context);
+            return services;
+        }
+
+        [Fact]
+        public void EachServiceOfTheStartIsFoundByItsType()
+        {
+            var context = new ApplicationContext();
+            foreach (var service in BuildAsProgram(context))
+            {
+                Assert.Same(service, context.GetService(service.GetType()));
+            }
+        }
+
+        [Fact]
+        public void MainWindowSavesItsPlaceOnCloseAndTakesItBackAtTheNextStart()
+        {
+            // The window runs on a thread of its own, as on Program's [STAThread] main thread.
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                try { OpenCloseAndReopen(); }
+                catch (Exception ex) { failure = ex; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(60)));
+            if (failure != null)
+                throw new Exception("Main window", failure);
+        }
+
+        private void OpenCloseAndReopen()
+        {
+            var context = new ApplicationContext();
+            BuildAsProgram(context);
+            context.GetService<WorkspaceManagement>().CreateWorkspace(_name);
+            // Recorded as the last loaded workspace, which the main window opens at start.
+            context.GetService<WorkspaceManagement>().LoadWorkspace(_name);
+
+            var main = new FrmMain { Context = context };
+            main.Show();
+            Application.DoEvents();
+            Assert.EndsWith(_name, context.GetService<WorkspaceManagement>().CurrentWorkspace);
+            main.WindowState = FormWindowState.Normal;
+            main.Bounds = new Rectangle(40, 50, 700, 500);
+            main.Close();
+            Assert.True(File.Exists(Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), _name, "Config", "Main.xml")));
+
+            var restarted = new ApplicationContext();
+            BuildAsProgram(restarted);
+            var again = new FrmMain { Context = restarted };
+            again.Show();
+            Application.DoEvents();
+            Assert.Equal(FormWindowState.Normal, again.WindowState);
+            Assert.Equal(new Rectangle(40, 50, 700, 500), again.Bounds);
+            again.Close();
+        }
+    }
+}

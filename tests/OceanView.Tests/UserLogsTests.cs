@@ -45,7 +45,7 @@ namespace OceanView.Tests
         }
 
         /// <summary>
-        /// Connects SDI-U1, which sends one data set, and waits until its fields are described.
+        /// Connects SDI-U1, which sends its data set, and waits until its fields are described.
         /// </summary>
         private void ConnectSensor(int port)
         {
@@ -53,9 +53,15 @@ namespace OceanView.Tests
             var bytes = Encoding.ASCII.GetBytes(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)));
             _device = new TcpListener(IPAddress.Loopback, port);
             _device.Start();
-            _device.BeginAcceptTcpClient(ar => _device.EndAcceptTcpClient(ar).GetStream().Write(bytes, 0, bytes.Length), null);
+            _device.BeginAcceptTcpClient(ar =>
+            {
+                // Sends its data set every 200 ms, as a device does, until the sensor disconnects.
+                var stream = _device.EndAcceptTcpClient(ar).GetStream();
+                try { while (true) { stream.Write(bytes, 0, bytes.Length); Thread.Sleep(200); } }
+                catch (Exception) { }
+            }, null);
             _sensors.RegisterSensor(new PortConfig("127.0.0.1", port, "SDI-U1", PortConfig.SensorInterfaceCode.Ethernet));
-            for (int i = 0; i < 100 && _sensors.GetSensorById("SDI-U1").GetFieldName(_second) == null; i++)
+            for (int i = 0; i < 200 && _sensors.GetSensorById("SDI-U1").GetFieldName(_second) == null; i++)
                 Thread.Sleep(50);
         }
 

@@ -22,6 +22,8 @@ namespace OceanView.Tests
     {
         private readonly SensorManagement _sensors = new SensorManagement();
         private TcpListener _device;
+        // Held so the device side stays open: a collected client resets the link with its unread data.
+        private TcpClient _client;
 
         public void Dispose()
         {
@@ -36,7 +38,7 @@ namespace OceanView.Tests
             var bytes = Encoding.ASCII.GetBytes(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)));
             _device = new TcpListener(IPAddress.Loopback, 5991);
             _device.Start();
-            _device.BeginAcceptTcpClient(ar => _device.EndAcceptTcpClient(ar).GetStream().Write(bytes, 0, bytes.Length), null);
+            _device.BeginAcceptTcpClient(ar => (_client = _device.EndAcceptTcpClient(ar)).GetStream().Write(bytes, 0, bytes.Length), null);
             _sensors.RegisterSensor(new PortConfig("127.0.0.1", 5991, "SDI-T9", PortConfig.SensorInterfaceCode.Ethernet));
             var sensor = (SmartDi)_sensors.GetSensorById("SDI-T9");
             for (int i = 0; i < 100 && (sensor.GetFirstDataFieldGroup() == null || sensor.GetFirstDataFieldGroup().Count < 7); i++)

@@ -26,6 +26,8 @@ namespace OceanView.Tests
         private readonly List<IDataSource> _sources;
         private readonly DataAdapter _adapter;
         private TcpListener _device;
+        // Held so the device side stays open: a collected client resets the link with its unread data.
+        private TcpClient _client;
 
         public SensorDataPathTests()
         {
@@ -51,7 +53,7 @@ namespace OceanView.Tests
             _device.BeginAcceptTcpClient(ar =>
             {
                 var bytes = Encoding.ASCII.GetBytes(string.Concat(lines));
-                _device.EndAcceptTcpClient(ar).GetStream().Write(bytes, 0, bytes.Length);
+                (_client = _device.EndAcceptTcpClient(ar)).GetStream().Write(bytes, 0, bytes.Length);
             }, null);
             _sensors.RegisterSensor(new PortConfig("127.0.0.1", port, id, PortConfig.SensorInterfaceCode.Ethernet));
             return _sensors.GetSensorById(id);

@@ -25,6 +25,8 @@ namespace OceanView.Tests
         private readonly string _lastLoadedBefore;
         private readonly ApplicationContext _context = new ApplicationContext();
         private TcpListener _device;
+        // Held so the device side stays open: a collected client resets the link with its unread data.
+        private TcpClient _client;
 
         public ServicesTests()
         {
@@ -94,7 +96,7 @@ namespace OceanView.Tests
             {
                 string body = "$PSDS0,0,1,W,0,3,1.500";
                 var bytes = Encoding.ASCII.GetBytes(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)));
-                _device.EndAcceptTcpClient(ar).GetStream().Write(bytes, 0, bytes.Length);
+                (_client = _device.EndAcceptTcpClient(ar)).GetStream().Write(bytes, 0, bytes.Length);
             }, null);
             _context.GetService<SensorManagement>().RegisterSensor(new PortConfig("127.0.0.1", 5501, "SDI-CAT_1", PortConfig.SensorInterfaceCode.Ethernet));
             // LogsWriter writes every 5 s.

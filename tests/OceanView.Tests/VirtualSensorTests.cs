@@ -23,6 +23,8 @@ namespace OceanView.Tests
     public class VirtualSensorTests : IDisposable
     {
         private readonly List<TcpListener> _devices = new List<TcpListener>();
+        // Held so the device side stays open: a collected client resets the link with its unread data.
+        private readonly List<TcpClient> _clients = new List<TcpClient>();
         private readonly List<SensorManagement> _managements = new List<SensorManagement>();
         private readonly List<string> _leftovers = new List<string>();
 
@@ -51,7 +53,9 @@ namespace OceanView.Tests
             device.BeginAcceptTcpClient(ar =>
             {
                 var bytes = Encoding.ASCII.GetBytes(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)));
-                device.EndAcceptTcpClient(ar).GetStream().Write(bytes, 0, bytes.Length);
+                var client = device.EndAcceptTcpClient(ar);
+                lock (_clients) _clients.Add(client);
+                client.GetStream().Write(bytes, 0, bytes.Length);
             }, null);
             sensors.RegisterSensor(new PortConfig("127.0.0.1", port, id, PortConfig.SensorInterfaceCode.Ethernet));
         }

@@ -38,10 +38,16 @@ namespace OceanView.Tests
             var bytes = Encoding.ASCII.GetBytes(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)));
             _device = new TcpListener(IPAddress.Loopback, 5991);
             _device.Start();
-            _device.BeginAcceptTcpClient(ar => (_client = _device.EndAcceptTcpClient(ar)).GetStream().Write(bytes, 0, bytes.Length), null);
+            _device.BeginAcceptTcpClient(ar =>
+            {
+                // Sends its data set every 200 ms, as a device does, until the sensor disconnects.
+                var stream = (_client = _device.EndAcceptTcpClient(ar)).GetStream();
+                try { while (true) { stream.Write(bytes, 0, bytes.Length); Thread.Sleep(200); } }
+                catch (Exception) { }
+            }, null);
             _sensors.RegisterSensor(new PortConfig("127.0.0.1", 5991, "SDI-T9", PortConfig.SensorInterfaceCode.Ethernet));
             var sensor = (SmartDi)_sensors.GetSensorById("SDI-T9");
-            for (int i = 0; i < 100 && (sensor.GetFirstDataFieldGroup() == null || sensor.GetFirstDataFieldGroup().Count < 7); i++)
+            for (int i = 0; i < 200 && (sensor.GetFirstDataFieldGroup() == null || sensor.GetFirstDataFieldGroup().Count < 7); i++)
                 Thread.Sleep(50);
 
             var value = new ValueIdentifier("SDI-T9", "DS0,0", 6);

@@ -43,41 +43,11 @@ namespace OceanView.Tests
                 File.Delete(_lastLoaded);
         }
 
-        /// <summary>
-        /// The services in the order Program.Main registers them; returns them in that order.
-        /// </summary>
-        private List<object> BuildAsProgram(ApplicationContext context)
-        {
-            var services = new List<object>();
-            Action<object> add = s => services.Add(s);
-            var notifications = new NotificationService(); context.AddService(notifications); add(notifications);
-            var serialPortManager = new SerialPortManager(); context.AddService(serialPortManager); add(serialPortManager);
-            var sensorManager = new SensorManagement(); context.AddService(sensorManager); add(sensorManager);
-            var alertManager = new AlertManagement(sensorManager); context.AddService(alertManager); add(alertManager);
-            var inputPins = new InputPinManagement(); context.AddService(inputPins); add(inputPins);
-            var responses = new TriggeredResponsesManagement(context); context.AddService(responses); add(responses);
-            var outputPins = new OutputPinManagement(serialPortManager, alertManager); context.AddService(outputPins); add(outputPins);
-            var loggerWindows = new LoggerWindowManager(); context.AddService(loggerWindows); add(loggerWindows);
-            var workspaces = new WorkspaceManagement(context); context.AddService(workspaces); add(workspaces);
-            var getDataSources = typeof(DataAdapter).Assembly.GetType("OceanView.Program")
-                .GetMethod("GetDataSources", BindingFlags.NonPublic | BindingFlags.Static);
-            var dataAdapter = new DataAdapter((IEnumerable<IDataSource>)getDataSources.Invoke(null, new object[] { context }));
-            context.AddService(dataAdapter); add(dataAdapter);
-            var logsWriter = new LogsWriter(sensorManager); context.AddService(logsWriter); add(logsWriter);
-            var userLogs = new UserLogsWriter(context); context.AddService(userLogs); add(userLogs);
-            var catalogger = new BackgroundLogCatalogger(context); context.AddService(catalogger); add(catalogger);
-            var modem = new SatelliteModemManager(context); context.AddService(modem); add(modem);
-            var winch = new WinchControlClass(); context.AddService(winch); add(winch);
-            var ether = new EthernetClientManagement(context); context.AddService(ether); add(ether);
-            _contexts.Add(context);
-            return services;
-        }
-
         [Fact]
         public void EachServiceOfTheStartIsFoundByItsType()
         {
             var context = new ApplicationContext();
-            foreach (var service in BuildAsProgram(context))
+            foreach (var service in ProgramServices.Build(context))
             {
                 Assert.Same(service, context.GetService(service.GetType()));
             }
@@ -103,7 +73,8 @@ namespace OceanView.Tests
         private void OpenCloseAndReopen()
         {
             var context = new ApplicationContext();
-            BuildAsProgram(context);
+            _contexts.Add(context);
+            ProgramServices.Build(context);
             context.GetService<WorkspaceManagement>().CreateWorkspace(_name);
             // Recorded as the last loaded workspace, which the main window opens at start.
             context.GetService<WorkspaceManagement>().LoadWorkspace(_name);
@@ -118,7 +89,8 @@ namespace OceanView.Tests
             Assert.True(File.Exists(Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), _name, "Config", "Main.xml")));
 
             var restarted = new ApplicationContext();
-            BuildAsProgram(restarted);
+            _contexts.Add(restarted);
+            ProgramServices.Build(restarted);
             var again = new FrmMain { Context = restarted };
             again.Show();
             Application.DoEvents();

@@ -32,22 +32,7 @@ namespace OceanView.Tests
         {
             WorkspaceManagement.CheckBasicFolderStructure();
             _lastLoadedBefore = File.Exists(_lastLoaded) ? File.ReadAllText(_lastLoaded) : null;
-            _context.AddService(new NotificationService());
-            var serialPortManager = new SerialPortManager();
-            _context.AddService(serialPortManager);
-            var sensorManager = new SensorManagement();
-            _context.AddService(sensorManager);
-            var alertManager = new AlertManagement(sensorManager);
-            _context.AddService(alertManager);
-            _context.AddService(new InputPinManagement());
-            _context.AddService(new TriggeredResponsesManagement(_context));
-            _context.AddService(new OutputPinManagement(serialPortManager, alertManager));
-            _context.AddService(new WorkspaceManagement(_context));
-            var getDataSources = typeof(DataAdapter).Assembly.GetType("OceanView.Program")
-                .GetMethod("GetDataSources", BindingFlags.NonPublic | BindingFlags.Static);
-            _context.AddService(new DataAdapter((IEnumerable<IDataSource>)getDataSources.Invoke(null, new object[] { _context })));
-            _context.AddService(new LogsWriter(sensorManager));
-            _context.AddService(new SatelliteModemManager(_context));
+            ProgramServices.Build(_context);
         }
 
         public void Dispose()

@@ -66,7 +66,7 @@ namespace OceanView
             _winchControl.enableStateHandler = SetWinchMenuEntryState;
             Context.GetService<LoggerWindowManager>().WindowSync += LoggerWindowManagerOnWindowSync;
             // Without WPF (Mono) these windows cannot be created, and opening one would end the program.
-            if (Type.GetType("System.Windows.UIElement, PresentationCore, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") == null)
+            if (Screensets.WpfMissing)
                 realtimeDataViewerToolStripMenuItem.Enabled = valueDisplayToolStripMenuItem.Enabled = chooseWorkspaceToolStripMenuItem.Enabled = false;
 
             _connectionsDisplay = new ConnectionsDisplay(Context) { Dock = DockStyle.Left };
@@ -118,13 +118,7 @@ namespace OceanView
         private void ShowWindows(IEnumerable<Form> windows)
         {
             foreach (var window in windows)
-            {
-                // Screensets gives the communication viewer no context, and its Load needs one.
-                var formBase = window as FormBase;
-                if (formBase != null && formBase.Context == null)
-                    formBase.Context = Context;
                 window.Show();
-            }
         }
 
         private void CloseViewWindows()

@@ -27,7 +27,7 @@ namespace OceanView.Control
         /// Without WPF (Mono) no logger or value display can be open, and code naming their types
         /// throws TypeLoadException, so their files are neither written nor read there.
         /// </summary>
-        private static readonly bool WpfMissing = System.Type.GetType("System.Windows.UIElement, PresentationCore, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") == null;
+        internal static readonly bool WpfMissing = System.Type.GetType("System.Windows.UIElement, PresentationCore, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") == null;
 
         /// <summary>
         /// Returns the folder names under basePath, creating basePath if absent, or null when

@@ -558,7 +558,7 @@ namespace OceanView.Model.DradaNex_Winch
                 DateTime frameEnd = DateTime.Now.AddMilliseconds(Timeout.Interval);
                 while (null != _serialPort && _serialPort.IsOpen && (_serialPort.BytesToRead > 0 || (start > 0 && DateTime.Now < frameEnd)))
                 {
-                    if (_serialPort.BytesToRead == 0) continue;
+                    if (_serialPort.BytesToRead == 0) { System.Threading.Thread.Sleep(1); continue; }
                     char ch = (char)_serialPort.ReadByte();
                     // STX, NAK or ACK starts a new frame and discards anything collected before
                     // it.

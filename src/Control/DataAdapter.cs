@@ -8,8 +8,8 @@ using OceanView.Model.VelvaVio;
 namespace OceanView.Control
 {
     /// <summary>
-    /// Combines several data sources behind one interface. The threaded methods query every
-    /// source in one asynchronous call, so the callback fires once with the merged result.
+    /// Combines several data sources behind one interface. The threaded methods start one
+    /// asynchronous call per source, so the callback fires once per source.
     /// </summary>
     internal class DataAdapter
     {
@@ -35,29 +35,22 @@ namespace OceanView.Control
 
         public void GetDataThreaded(DateTime start, DateTime end, AsyncCallback callback)
         {
-            DataRequestDelegate d = (s, e) => Merge(_dataSources.Select(source => source.GetData(s, e)));
-            // The delegate is passed as the state object so the callback can call EndInvoke on
-            // it. Delegate BeginInvoke needs the .NET Framework.
-            d.BeginInvoke(start, end, callback, d);
+            foreach (IDataSource source in _dataSources)
+            {
+                DataRequestDelegate d = source.GetData;
+                // The delegate is passed as the state object so the callback can call EndInvoke on
+                // it. Delegate BeginInvoke needs the .NET Framework.
+                d.BeginInvoke(start, end, callback, d);
+            }
         }
 
         public void AsyncGetDataContaining(ValueDescriptor v, TimeSpan span, AsyncCallback callback)
         {
-            DataContainingDelegate d = (value, s) => Merge(_dataSources.Select(source => source.GetDataContaining(value, s)));
-            d.BeginInvoke(v, span, callback, d);
-        }
-
-        /// <summary>
-        /// Joins the sources' results sorted by time; null when no source returned a list.
-        /// </summary>
-        private static List<IDataContainer> Merge(IEnumerable<IEnumerable<IDataContainer>> results)
-        {
-            List<IEnumerable<IDataContainer>> lists = results.Where(list => list != null).ToList();
-            if (lists.Count == 0)
-                return null;
-            List<IDataContainer> data = lists.SelectMany(list => list).ToList();
-            data.Sort();
-            return data;
+            foreach (IDataSource source in _dataSources)
+            {
+                DataContainingDelegate d = source.GetDataContaining;
+                d.BeginInvoke(v, span, callback, d);
+            }
         }
 
         public void GetMultipleLatestValues(IList<ValueIdentifier> valueIdentifiers, AsyncCallback callback)
@@ -73,15 +66,16 @@ namespace OceanView.Control
         private List<DataItem> GetMultipleLatestValuesHandler(IList<ValueIdentifier> valueIdentifiers)
         {
             List<IDataContainer> latestDataContainers = new List<IDataContainer>();
+            string last = string.Empty;
+            string lasts = string.Empty;
 
             foreach (IDataSource source in _dataSources)
             {
-                string last = string.Empty;
-                string lasts = string.Empty;
                 foreach (ValueIdentifier v in valueIdentifiers)
                 {
                     // Skips an identifier when it equals the last one found, so back-to-back
-                    // duplicates are queried once per source.
+                    // duplicates are queried once. The memory lasts across sources, so the second
+                    // source may skip the last identifier the first one matched.
                     if (last != v.DataIdentifier || lasts != v.SensorID)
                     {
                         IDataContainer d = source.GetLatestByIdentifier(v);

@@ -74,8 +74,7 @@ namespace OceanView.Control
                     if (positionOfHexId >= 0)
                     {
 
-                        // The value id ends at the next operator, bracket or blank, or at the end of the formula.
-                        int positionOfSecondPoint = formulaTemp.IndexOfAny("+-*/() ".ToCharArray(), positionOfHexId + hexSensorId.Length + 1);
+                        int positionOfSecondPoint = formulaTemp.IndexOf(hexSensorId, positionOfHexId);
 
                         int lenghtOfHexId = hexSensorId.Length;
 
@@ -83,7 +82,7 @@ namespace OceanView.Control
                         // index 0 gives a start of 3.
                         int startpoint = positionOfHexId + lenghtOfHexId + 1;
 
-                        int endpoint = (positionOfSecondPoint < 0 ? formulaTemp.Length : positionOfSecondPoint) - startpoint;
+                        int endpoint = positionOfSecondPoint - startpoint;
 
                         string valueId = formulaTemp.Substring(startpoint, endpoint);
 

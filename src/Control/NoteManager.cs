@@ -20,11 +20,6 @@ namespace OceanView.Control
             _notes = Serializer.Deserialize<List<Note>>(_filename) ?? new List<Note>();
         }
 
-        public string Filename
-        {
-            get { return _filename; }
-        }
-
         public void AddNote(Note note)
         {
             _notes.Add(note);

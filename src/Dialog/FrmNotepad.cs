@@ -21,10 +21,10 @@ namespace OceanView.Dialog
 
         private void FrmNotepadLoad(object sender, EventArgs e)
         {
-            // The NoteManager is shared through the context by the forms showing the same file;
-            // a form for another file replaces it.
+            // The NoteManager is shared through the context: the first form to load creates it
+            // from _filename and registers it, and later forms reuse it whatever their filename.
             _noteManager = Context.GetService<NoteManager>();
-            if (_noteManager == null || _noteManager.Filename != _filename)
+            if (_noteManager == null)
             {
                 _noteManager = new NoteManager(_filename);
                 Context.AddService(_noteManager);

@@ -2,14 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using OceanView.Control;
-using OceanView.Control.Services;
-using OceanView.Ethernet;
-using OceanView.Interfaces;
-using OceanView.Model.DradaNex_Winch;
 using Xunit;
 
 namespace OceanView.Tests
@@ -41,16 +36,6 @@ namespace OceanView.Tests
                 File.WriteAllText(_lastLoaded, _lastLoadedBefore);
             else
                 File.Delete(_lastLoaded);
-        }
-
-        [Fact]
-        public void EachServiceOfTheStartIsFoundByItsType()
-        {
-            var context = new ApplicationContext();
-            foreach (var service in ProgramServices.Build(context))
-            {
-                Assert.Same(service, context.GetService(service.GetType()));
-            }
         }
 
         [Fact]

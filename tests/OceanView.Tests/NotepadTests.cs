@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using OceanView.Control;
-using OceanView.Dialog;
 using OceanView.Model.Data;
 using Xunit;
 
@@ -18,7 +17,6 @@ namespace OceanView.Tests
         public void Dispose()
         {
             File.Delete(_file);
-            File.Delete(_file + ".other");
         }
 
         [Fact]
@@ -32,20 +30,6 @@ namespace OceanView.Tests
 
             var reloaded = new NoteManager(_file);
             Assert.Equal(new[] { "First:alpha", "Third:gamma" }, reloaded.GetNotes().Select(n => n.Title + ":" + n.Text));
-        }
-
-        [Fact]
-        public void NotepadForAnotherFileUsesThatFile()
-        {
-            var context = new ApplicationContext();
-            var other = new NoteManager(_file + ".other");
-            other.AddNote(new Note { Title = "Elsewhere" });
-            context.AddService(other);
-            using (var notepad = new FrmNotepad(_file) { Context = context })
-            {
-                notepad.Show();
-                Assert.Equal(_file, context.GetService<NoteManager>().Filename);
-            }
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Reflection;
 using OceanView.Control;
@@ -15,32 +14,32 @@ namespace OceanView.Tests
     internal static class ProgramServices
     {
         /// <summary>
-        /// The services in the order Program.Main registers them; returns them in that order.
+        /// Registers the services in the order Program.Main registers them; returns the context.
         /// </summary>
-        public static List<object> Build(ApplicationContext context)
+        public static ApplicationContext Build(ApplicationContext context)
         {
-            var services = new List<object>();
-            Action<object> add = s => services.Add(s);
-            var notifications = new NotificationService(); context.AddService(notifications); add(notifications);
-            var serialPortManager = new SerialPortManager(); context.AddService(serialPortManager); add(serialPortManager);
-            var sensorManager = new SensorManagement(); context.AddService(sensorManager); add(sensorManager);
-            var alertManager = new AlertManagement(sensorManager); context.AddService(alertManager); add(alertManager);
-            var inputPins = new InputPinManagement(); context.AddService(inputPins); add(inputPins);
-            var responses = new TriggeredResponsesManagement(context); context.AddService(responses); add(responses);
-            var outputPins = new OutputPinManagement(serialPortManager, alertManager); context.AddService(outputPins); add(outputPins);
-            var loggerWindows = new LoggerWindowManager(); context.AddService(loggerWindows); add(loggerWindows);
-            var workspaces = new WorkspaceManagement(context); context.AddService(workspaces); add(workspaces);
+            var serialPortManager = new SerialPortManager();
+            var sensorManager = new SensorManagement();
+            var alertManager = new AlertManagement(sensorManager);
+            context.AddService(new NotificationService());
+            context.AddService(serialPortManager);
+            context.AddService(sensorManager);
+            context.AddService(alertManager);
+            context.AddService(new InputPinManagement());
+            context.AddService(new TriggeredResponsesManagement(context));
+            context.AddService(new OutputPinManagement(serialPortManager, alertManager));
+            context.AddService(new LoggerWindowManager());
+            context.AddService(new WorkspaceManagement(context));
             var getDataSources = typeof(DataAdapter).Assembly.GetType("OceanView.Program")
                 .GetMethod("GetDataSources", BindingFlags.NonPublic | BindingFlags.Static);
-            var dataAdapter = new DataAdapter((IEnumerable<IDataSource>)getDataSources.Invoke(null, new object[] { context }));
-            context.AddService(dataAdapter); add(dataAdapter);
-            var logsWriter = new LogsWriter(sensorManager); context.AddService(logsWriter); add(logsWriter);
-            var userLogs = new UserLogsWriter(context); context.AddService(userLogs); add(userLogs);
-            var catalogger = new BackgroundLogCatalogger(context); context.AddService(catalogger); add(catalogger);
-            var modem = new SatelliteModemManager(context); context.AddService(modem); add(modem);
-            var winch = new WinchControlClass(); context.AddService(winch); add(winch);
-            var ether = new EthernetClientManagement(context); context.AddService(ether); add(ether);
-            return services;
+            context.AddService(new DataAdapter((IEnumerable<IDataSource>)getDataSources.Invoke(null, new object[] { context })));
+            context.AddService(new LogsWriter(sensorManager));
+            context.AddService(new UserLogsWriter(context));
+            context.AddService(new BackgroundLogCatalogger(context));
+            context.AddService(new SatelliteModemManager(context));
+            context.AddService(new WinchControlClass());
+            context.AddService(new EthernetClientManagement(context));
+            return context;
         }
     }
 }

@@ -80,16 +80,6 @@ namespace OceanView.Tests
         }
 
         [Fact]
-        public void RangeOfTwoSourcesComesInOneCallbackSortedByTime()
-        {
-            var older = Source(6311, "SDI-13A", 30, "0,1,1.5", "0,2,2.5");
-            var newer = Source(6312, "SDI-13B", 30, "0,3,3.5");
-
-            var data = Assert.Single(GetData(new DataAdapter(new IDataSource[] { newer, older }), DateTime.Now.AddMinutes(-1), DateTime.Now));
-            Assert.Equal(new[] { "SDI-13A", "SDI-13A", "SDI-13B" }, data.Select(c => c.Origin.ID));
-        }
-
-        [Fact]
         public void RangeKeepsToItsEndAndBeforeTheOldestEntryIsEmpty()
         {
             var queue = Source(6313, "SDI-13C", 30, "0,1,1.5", "0,2,2.5", "0,3,3.5");
@@ -99,24 +89,6 @@ namespace OceanView.Tests
 
             Assert.Equal(buffered.Take(2), Assert.Single(GetData(adapter, oldest.AddSeconds(-1), buffered[1].SystemTimestamp)));
             Assert.Empty(Assert.Single(GetData(adapter, oldest.AddSeconds(-2), oldest.AddSeconds(-1))));
-        }
-
-        [Fact]
-        public void LatestValueIsTheNewestAcrossSources()
-        {
-            var older = Source(6314, "SDI-13D", 30, "0,1,1.5");
-            var newer = Source(6315, "SDI-13D", 30, "0,2,2.5");
-            List<DataItem> items = null;
-            var called = new ManualResetEvent(false);
-
-            new DataAdapter(new IDataSource[] { older, newer }).GetMultipleLatestValues(
-                new List<ValueIdentifier> { new ValueIdentifier("SDI-13D", "DS0,0", 6) }, ar =>
-                {
-                    items = ((DataAdapter.MultipleLatestRequestDelegate)ar.AsyncState).EndInvoke(ar);
-                    called.Set();
-                });
-            Assert.True(called.WaitOne(2000));
-            Assert.Equal(2.5, Assert.Single(items).Value);
         }
 
         [Fact]

@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using OceanView.Control;
-using OceanView.Interfaces;
 using OceanView.Model;
 using OceanView.Model.Helpers;
 using OceanView.Model.Helpers.SerializableClasses;
@@ -25,20 +24,13 @@ namespace OceanView.Tests
         private readonly List<TcpListener> _devices = new List<TcpListener>();
         // Held so the device side stays open: a collected client resets the link with its unread data.
         private readonly List<TcpClient> _clients = new List<TcpClient>();
-        private readonly List<SensorManagement> _managements = new List<SensorManagement>();
+        private readonly List<ApplicationContext> _contexts = new List<ApplicationContext>();
         private readonly List<string> _leftovers = new List<string>();
 
         private ApplicationContext Build()
         {
-            var context = new ApplicationContext();
-            var sensors = new SensorManagement();
-            context.AddService(sensors);
-            context.AddService(new SerialPortManager());
-            context.AddService(new AlertManagement(sensors));
-            context.AddService(new InputPinManagement());
-            context.AddService(new TriggeredResponsesManagement(context));
-            context.AddService(new DataAdapter(new List<IDataSource>()));
-            _managements.Add(sensors);
+            var context = ProgramServices.Build(new ApplicationContext());
+            _contexts.Add(context);
             return context;
         }
 
@@ -62,7 +54,8 @@ namespace OceanView.Tests
 
         public void Dispose()
         {
-            _managements.ForEach(s => s.UnregisterAllSensors());
+            _contexts.ForEach(c => c.GetService<SensorManagement>().UnregisterAllSensors());
+            _contexts.ForEach(c => c.GetService<LogsWriter>().Shutdown());
             _devices.ForEach(d => d.Stop());
             _leftovers.ForEach(f => { if (Directory.Exists(f)) Directory.Delete(f, true); else File.Delete(f); });
         }

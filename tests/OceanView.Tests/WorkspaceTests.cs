@@ -5,15 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Windows.Forms;
 using OceanView.Control;
-using OceanView.Control.Services;
 using OceanView.Dialog;
-using OceanView.Interfaces;
 using OceanView.Model;
 using OceanView.Model.Data;
-using OceanView.Model.DradaNex_Winch;
 using OceanView.Model.Helpers;
 using OceanView.Model.Helpers.SerializableClasses;
 using OceanView.Model.VelvaVio;
@@ -44,6 +40,7 @@ namespace OceanView.Tests
         public void Dispose()
         {
             _contexts.ForEach(c => c.GetService<SensorManagement>().UnregisterAllSensors());
+            _contexts.ForEach(c => c.GetService<LogsWriter>().Shutdown());
             _device?.Stop();
             string workspace = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), _name);
             if (Directory.Exists(workspace))
@@ -57,23 +54,7 @@ namespace OceanView.Tests
 
         private ApplicationContext Build()
         {
-            var context = new ApplicationContext();
-            context.AddService(new NotificationService());
-            var serialPortManager = new SerialPortManager();
-            context.AddService(serialPortManager);
-            var sensorManager = new SensorManagement();
-            context.AddService(sensorManager);
-            var alertManager = new AlertManagement(sensorManager);
-            context.AddService(alertManager);
-            context.AddService(new InputPinManagement());
-            context.AddService(new TriggeredResponsesManagement(context));
-            context.AddService(new OutputPinManagement(serialPortManager, alertManager));
-            context.AddService(new WorkspaceManagement(context));
-            var getDataSources = typeof(DataAdapter).Assembly.GetType("OceanView.Program")
-                .GetMethod("GetDataSources", BindingFlags.NonPublic | BindingFlags.Static);
-            context.AddService(new DataAdapter((IEnumerable<IDataSource>)getDataSources.Invoke(null, new object[] { context })));
-            context.AddService(new SatelliteModemManager(context));
-            context.AddService(new WinchControlClass());
+            var context = ProgramServices.Build(new ApplicationContext());
             _contexts.Add(context);
             return context;
         }

@@ -376,8 +376,8 @@ namespace OceanView
             string name = e.ClickedItem.Text;
             if (InputBox.ShowInputBox("Rename Screenset", "Enter a new name for the screenset.", false, ref name) != DialogResult.OK || name == string.Empty)
                 return;
-            Screensets.RenameScreenset(_workspaceManagement.GetScreensetFolder(), e.ClickedItem.Text, name);
-            if (_lastScreenset == e.ClickedItem.Text)
+            if (Screensets.RenameScreenset(_workspaceManagement.GetScreensetFolder(), e.ClickedItem.Text, name)
+                && _lastScreenset == e.ClickedItem.Text)
                 _lastScreenset = name;
         }
 

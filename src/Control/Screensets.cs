@@ -208,19 +208,25 @@ namespace OceanView.Control
             return valueDisplays;
         }
         /// <summary>
-        /// Directory.Move throws if newName already exists.
+        /// Refuses a missing old folder and a newName that already exists; returns whether it renamed.
         /// </summary>
-        public static void RenameScreenset(string basePath, string oldName, string newName)
+        public static bool RenameScreenset(string basePath, string oldName, string newName)
         {
             var path = basePath;
             var oldPath = Path.Combine(path, oldName);
             if (!Directory.Exists(oldPath))
             {
                 MessageBox.Show("Missing old screenset folder", "Folder Missing", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
+                return false;
             }
             var newPath = Path.Combine(path, newName);
+            if (Directory.Exists(newPath))
+            {
+                MessageBox.Show("A screenset with this name already exists", "Screenset Exists", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
             Directory.Move(oldPath, newPath);
+            return true;
         }
 
         public static ViewSetup LoadOnExitSaveScreenset(IApplicationContext windowContext, string basePath)

@@ -287,10 +287,13 @@ namespace OceanView.Dialog
             }
 
 
-            if (checkBoxLANsearch.Checked)
+            // An entry that is no port number is left out; with no port left the LAN part is skipped.
+            var ports = textBoxIPports.Text.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(port => int.TryParse(port.Trim(), out int number) ? number : IPEndPoint.MinPort)
+                .Where(port => port > IPEndPoint.MinPort && port <= IPEndPoint.MaxPort).ToArray();
+            if (checkBoxLANsearch.Checked && ports.Length > 0)
             {
                 var addresses = listViewLANdevices.CheckedItems.Cast<ListViewItem>().Select(item => IPAddress.Parse(item.SubItems[1].Text)).ToList();
-                var ports = textBoxIPports.Text.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(port => int.Parse(port.Trim())).ToArray();
                 _LANsensorSearch = new LANsensorSearch(addresses, ports);
                 _LANsensorSearch.SearchComplete += SearchOnSearchComplete;
                 // Start blocks until every address is searched, so it runs on its own thread.

@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using OceanView.Control;
+using OceanView.Dialog;
+using OceanView.Model;
+using Xunit;
+
+namespace OceanView.Tests
+{
+    /// <summary>
+    /// Sensors > Search Sensors, LAN part, with a device on 127.0.0.1 that answers the ID request.
+    /// </summary>
+    public class SensorSearchTests : IDisposable
+    {
+        private readonly ApplicationContext _context = ProgramServices.Build(new ApplicationContext());
+        private readonly TcpListener _device = new TcpListener(IPAddress.Loopback, 5821);
+
+        public void Dispose()
+        {
+            _context.GetService<LogsWriter>().Shutdown();
+            _device.Stop();
+        }
+
+        [Fact]
+        public void PortsEntriesThatAreNoPortNumberAreLeftOut()
+        {
+            _device.Start();
+            _device.BeginAcceptTcpClient(ar =>
+            {
+                var stream = _device.EndAcceptTcpClient(ar).GetStream();
+                stream.Read(new byte[64], 0, 64);
+                string body = "$PSDPV,0,1,W,0,SDI-S1,1.0,1.0";
+                var reply = Encoding.ASCII.GetBytes(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)));
+                stream.Write(reply, 0, reply.Length);
+            }, null);
+
+            using (var search = new FrmSearchSensors(new List<int> { 9600 }) { Context = _context })
+            {
+                search.Show();
+                search.Controls.Find("grpPorts", true)[0].Controls.OfType<PortBox>().ToList().ForEach(box => box.Checked = false);
+                ((CheckBox)search.Controls.Find("checkBoxLANsearch", true)[0]).Checked = true;
+                ((ListView)search.Controls.Find("listViewLANdevices", true)[0]).Items.Add(
+                    new ListViewItem(new[] { string.Empty, "127.0.0.1", string.Empty, string.Empty }) { Checked = true });
+                search.Controls.Find("textBoxIPports", true)[0].Text = "abc, 99999, 5821";
+
+                ((Button)search.Controls.Find("btnSearch", true)[0]).PerformClick();
+                var results = search.Controls.Find("grpResults", true)[0];
+                for (int i = 0; i < 100 && !results.Controls.OfType<CheckBox>().Any(); i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                Assert.Equal("127.0.0.1:5821 - SDI-S1", Assert.Single(results.Controls.OfType<CheckBox>()).Text);
+            }
+        }
+    }
+}

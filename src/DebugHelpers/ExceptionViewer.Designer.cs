@@ -36,69 +36,69 @@ namespace OceanView.DebugHelpers
         /// </summary>
         private void InitializeComponent()
         {
-            lblMessage = new System.Windows.Forms.Label();
-            txtException = new System.Windows.Forms.TextBox();
-            cmdCopy = new System.Windows.Forms.Button();
-            cmdClose = new System.Windows.Forms.Button();
-            SuspendLayout();
+            this.lblMessage = new System.Windows.Forms.Label();
+            this.txtException = new System.Windows.Forms.TextBox();
+            this.cmdCopy = new System.Windows.Forms.Button();
+            this.cmdClose = new System.Windows.Forms.Button();
+            this.SuspendLayout();
             // 
             // lblMessage
             // 
-            lblMessage.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            lblMessage.Location = new Point(12, 9);
-            lblMessage.Name = "lblMessage";
-            lblMessage.Size = new Size(560, 65);
-            lblMessage.TabIndex = 3;
+            this.lblMessage.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.lblMessage.Location = new System.Drawing.Point(12, 9);
+            this.lblMessage.Name = "lblMessage";
+            this.lblMessage.Size = new System.Drawing.Size(560, 65);
+            this.lblMessage.TabIndex = 3;
             // 
             // txtException
             // 
-            txtException.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            txtException.Location = new Point(12, 77);
-            txtException.Multiline = true;
-            txtException.Name = "txtException";
-            txtException.ReadOnly = true;
-            txtException.ScrollBars = ScrollBars.Both;
-            txtException.Size = new Size(560, 283);
-            txtException.TabIndex = 2;
-            txtException.WordWrap = false;
+            this.txtException.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            this.txtException.Location = new System.Drawing.Point(12, 77);
+            this.txtException.Multiline = true;
+            this.txtException.Name = "txtException";
+            this.txtException.ReadOnly = true;
+            this.txtException.ScrollBars = ScrollBars.Both;
+            this.txtException.Size = new System.Drawing.Size(560, 283);
+            this.txtException.TabIndex = 2;
+            this.txtException.WordWrap = false;
             // 
             // cmdCopy
             // 
-            cmdCopy.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            cmdCopy.Location = new Point(12, 370);
-            cmdCopy.Name = "cmdCopy";
-            cmdCopy.Size = new Size(120, 23);
-            cmdCopy.TabIndex = 0;
-            cmdCopy.Text = "Copy to clipboard";
-            cmdCopy.UseVisualStyleBackColor = true;
-            cmdCopy.Click += CmdCopyClick;
+            this.cmdCopy.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.cmdCopy.Location = new System.Drawing.Point(12, 370);
+            this.cmdCopy.Name = "cmdCopy";
+            this.cmdCopy.Size = new System.Drawing.Size(120, 23);
+            this.cmdCopy.TabIndex = 0;
+            this.cmdCopy.Text = "Copy to clipboard";
+            this.cmdCopy.UseVisualStyleBackColor = true;
+            this.cmdCopy.Click += new System.EventHandler(this.CmdCopyClick);
             // 
             // cmdClose
             // 
-            cmdClose.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            cmdClose.Location = new Point(497, 370);
-            cmdClose.Name = "cmdClose";
-            cmdClose.Size = new Size(75, 23);
-            cmdClose.TabIndex = 1;
-            cmdClose.Text = "Close";
-            cmdClose.UseVisualStyleBackColor = true;
-            cmdClose.Click += CmdCloseClick;
+            this.cmdClose.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.cmdClose.Location = new System.Drawing.Point(497, 370);
+            this.cmdClose.Name = "cmdClose";
+            this.cmdClose.Size = new System.Drawing.Size(75, 23);
+            this.cmdClose.TabIndex = 1;
+            this.cmdClose.Text = "Close";
+            this.cmdClose.UseVisualStyleBackColor = true;
+            this.cmdClose.Click += new System.EventHandler(this.CmdCloseClick);
             // 
             // ExceptionViewer
             // 
-            AutoScaleDimensions = new SizeF(6F, 13F);
-            AutoScaleMode = AutoScaleMode.Font;
-            CancelButton = cmdClose;
-            ClientSize = new Size(584, 405);
-            Controls.Add(cmdClose);
-            Controls.Add(cmdCopy);
-            Controls.Add(txtException);
-            Controls.Add(lblMessage);
-            Name = "ExceptionViewer";
-            StartPosition = FormStartPosition.CenterScreen;
-            Text = @"Exception";
-            ResumeLayout(false);
-            PerformLayout();
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.CancelButton = this.cmdClose;
+            this.ClientSize = new System.Drawing.Size(584, 405);
+            this.Controls.Add(this.cmdClose);
+            this.Controls.Add(this.cmdCopy);
+            this.Controls.Add(this.txtException);
+            this.Controls.Add(this.lblMessage);
+            this.Name = "ExceptionViewer";
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.Text = @"Exception";
+            this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

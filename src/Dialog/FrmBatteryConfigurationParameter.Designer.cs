@@ -54,278 +54,278 @@ namespace OceanView.Dialog
         /// </summary>
         private void InitializeComponent()
         {
-            lblCellsP = new System.Windows.Forms.Label();
-            numCellsP = new System.Windows.Forms.NumericUpDown();
-            lblLayersS = new System.Windows.Forms.Label();
-            numLayersS = new System.Windows.Forms.NumericUpDown();
-            lblBatteriesP = new System.Windows.Forms.Label();
-            numBatteriesP = new System.Windows.Forms.NumericUpDown();
-            lblBlocksS = new System.Windows.Forms.Label();
-            numBlocksS = new System.Windows.Forms.NumericUpDown();
-            lblTemp = new System.Windows.Forms.Label();
-            numTemp = new System.Windows.Forms.NumericUpDown();
-            lblCapacity = new System.Windows.Forms.Label();
-            numCapacity = new System.Windows.Forms.NumericUpDown();
-            lblMaxChargeCurrent = new System.Windows.Forms.Label();
-            numMaxChargeCurrent = new System.Windows.Forms.NumericUpDown();
-            lblMaxDischargeCurrent = new System.Windows.Forms.Label();
-            numMaxDischargeCurrent = new System.Windows.Forms.NumericUpDown();
-            lblUcellMin = new System.Windows.Forms.Label();
-            numUcellMin = new System.Windows.Forms.NumericUpDown();
-            lblUcellMax = new System.Windows.Forms.Label();
-            numUcellMax = new System.Windows.Forms.NumericUpDown();
-            cmdOk = new System.Windows.Forms.Button();
-            cmdCancel = new System.Windows.Forms.Button();
-            ((System.ComponentModel.ISupportInitialize)(numCellsP)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(numLayersS)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(numBatteriesP)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(numBlocksS)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(numTemp)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(numCapacity)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(numMaxChargeCurrent)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(numMaxDischargeCurrent)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(numUcellMin)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(numUcellMax)).BeginInit();
-            SuspendLayout();
+            this.lblCellsP = new System.Windows.Forms.Label();
+            this.numCellsP = new System.Windows.Forms.NumericUpDown();
+            this.lblLayersS = new System.Windows.Forms.Label();
+            this.numLayersS = new System.Windows.Forms.NumericUpDown();
+            this.lblBatteriesP = new System.Windows.Forms.Label();
+            this.numBatteriesP = new System.Windows.Forms.NumericUpDown();
+            this.lblBlocksS = new System.Windows.Forms.Label();
+            this.numBlocksS = new System.Windows.Forms.NumericUpDown();
+            this.lblTemp = new System.Windows.Forms.Label();
+            this.numTemp = new System.Windows.Forms.NumericUpDown();
+            this.lblCapacity = new System.Windows.Forms.Label();
+            this.numCapacity = new System.Windows.Forms.NumericUpDown();
+            this.lblMaxChargeCurrent = new System.Windows.Forms.Label();
+            this.numMaxChargeCurrent = new System.Windows.Forms.NumericUpDown();
+            this.lblMaxDischargeCurrent = new System.Windows.Forms.Label();
+            this.numMaxDischargeCurrent = new System.Windows.Forms.NumericUpDown();
+            this.lblUcellMin = new System.Windows.Forms.Label();
+            this.numUcellMin = new System.Windows.Forms.NumericUpDown();
+            this.lblUcellMax = new System.Windows.Forms.Label();
+            this.numUcellMax = new System.Windows.Forms.NumericUpDown();
+            this.cmdOk = new System.Windows.Forms.Button();
+            this.cmdCancel = new System.Windows.Forms.Button();
+            ((System.ComponentModel.ISupportInitialize)(this.numCellsP)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numLayersS)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numBatteriesP)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numBlocksS)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numTemp)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numCapacity)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numMaxChargeCurrent)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numMaxDischargeCurrent)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numUcellMin)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numUcellMax)).BeginInit();
+            this.SuspendLayout();
             // 
             // lblCellsP
             // 
-            lblCellsP.AutoSize = true;
-            lblCellsP.Location = new Point(12, 14);
-            lblCellsP.Name = "lblCellsP";
-            lblCellsP.TabIndex = 20;
-            lblCellsP.Text = "Cells per Layer:";
+            this.lblCellsP.AutoSize = true;
+            this.lblCellsP.Location = new System.Drawing.Point(12, 14);
+            this.lblCellsP.Name = "lblCellsP";
+            this.lblCellsP.TabIndex = 20;
+            this.lblCellsP.Text = "Cells per Layer:";
             // 
             // numCellsP
             // 
-            numCellsP.Location = new Point(190, 12);
-            numCellsP.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
-            numCellsP.Name = "numCellsP";
-            numCellsP.Size = new Size(100, 20);
-            numCellsP.TabIndex = 0;
-            numCellsP.TextAlign = HorizontalAlignment.Right;
+            this.numCellsP.Location = new System.Drawing.Point(190, 12);
+            this.numCellsP.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.numCellsP.Name = "numCellsP";
+            this.numCellsP.Size = new System.Drawing.Size(100, 20);
+            this.numCellsP.TabIndex = 0;
+            this.numCellsP.TextAlign = HorizontalAlignment.Right;
             // 
             // lblLayersS
             // 
-            lblLayersS.AutoSize = true;
-            lblLayersS.Location = new Point(12, 40);
-            lblLayersS.Name = "lblLayersS";
-            lblLayersS.TabIndex = 21;
-            lblLayersS.Text = "Layers per Battery:";
+            this.lblLayersS.AutoSize = true;
+            this.lblLayersS.Location = new System.Drawing.Point(12, 40);
+            this.lblLayersS.Name = "lblLayersS";
+            this.lblLayersS.TabIndex = 21;
+            this.lblLayersS.Text = "Layers per Battery:";
             // 
             // numLayersS
             // 
-            numLayersS.Location = new Point(190, 38);
-            numLayersS.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
-            numLayersS.Name = "numLayersS";
-            numLayersS.Size = new Size(100, 20);
-            numLayersS.TabIndex = 1;
-            numLayersS.TextAlign = HorizontalAlignment.Right;
+            this.numLayersS.Location = new System.Drawing.Point(190, 38);
+            this.numLayersS.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.numLayersS.Name = "numLayersS";
+            this.numLayersS.Size = new System.Drawing.Size(100, 20);
+            this.numLayersS.TabIndex = 1;
+            this.numLayersS.TextAlign = HorizontalAlignment.Right;
             // 
             // lblBatteriesP
             // 
-            lblBatteriesP.AutoSize = true;
-            lblBatteriesP.Location = new Point(12, 66);
-            lblBatteriesP.Name = "lblBatteriesP";
-            lblBatteriesP.TabIndex = 22;
-            lblBatteriesP.Text = "Batteries per Block:";
+            this.lblBatteriesP.AutoSize = true;
+            this.lblBatteriesP.Location = new System.Drawing.Point(12, 66);
+            this.lblBatteriesP.Name = "lblBatteriesP";
+            this.lblBatteriesP.TabIndex = 22;
+            this.lblBatteriesP.Text = "Batteries per Block:";
             // 
             // numBatteriesP
             // 
-            numBatteriesP.Location = new Point(190, 64);
-            numBatteriesP.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
-            numBatteriesP.Name = "numBatteriesP";
-            numBatteriesP.Size = new Size(100, 20);
-            numBatteriesP.TabIndex = 2;
-            numBatteriesP.TextAlign = HorizontalAlignment.Right;
+            this.numBatteriesP.Location = new System.Drawing.Point(190, 64);
+            this.numBatteriesP.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.numBatteriesP.Name = "numBatteriesP";
+            this.numBatteriesP.Size = new System.Drawing.Size(100, 20);
+            this.numBatteriesP.TabIndex = 2;
+            this.numBatteriesP.TextAlign = HorizontalAlignment.Right;
             // 
             // lblBlocksS
             // 
-            lblBlocksS.AutoSize = true;
-            lblBlocksS.Location = new Point(12, 92);
-            lblBlocksS.Name = "lblBlocksS";
-            lblBlocksS.TabIndex = 23;
-            lblBlocksS.Text = "Blocks:";
+            this.lblBlocksS.AutoSize = true;
+            this.lblBlocksS.Location = new System.Drawing.Point(12, 92);
+            this.lblBlocksS.Name = "lblBlocksS";
+            this.lblBlocksS.TabIndex = 23;
+            this.lblBlocksS.Text = "Blocks:";
             // 
             // numBlocksS
             // 
-            numBlocksS.Location = new Point(190, 90);
-            numBlocksS.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
-            numBlocksS.Name = "numBlocksS";
-            numBlocksS.Size = new Size(100, 20);
-            numBlocksS.TabIndex = 3;
-            numBlocksS.TextAlign = HorizontalAlignment.Right;
+            this.numBlocksS.Location = new System.Drawing.Point(190, 90);
+            this.numBlocksS.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.numBlocksS.Name = "numBlocksS";
+            this.numBlocksS.Size = new System.Drawing.Size(100, 20);
+            this.numBlocksS.TabIndex = 3;
+            this.numBlocksS.TextAlign = HorizontalAlignment.Right;
             // 
             // lblTemp
             // 
-            lblTemp.AutoSize = true;
-            lblTemp.Location = new Point(12, 118);
-            lblTemp.Name = "lblTemp";
-            lblTemp.TabIndex = 24;
-            lblTemp.Text = "Temperature sensors per Block:";
+            this.lblTemp.AutoSize = true;
+            this.lblTemp.Location = new System.Drawing.Point(12, 118);
+            this.lblTemp.Name = "lblTemp";
+            this.lblTemp.TabIndex = 24;
+            this.lblTemp.Text = "Temperature sensors per Block:";
             // 
             // numTemp
             // 
-            numTemp.Location = new Point(190, 116);
-            numTemp.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
-            numTemp.Name = "numTemp";
-            numTemp.Size = new Size(100, 20);
-            numTemp.TabIndex = 4;
-            numTemp.TextAlign = HorizontalAlignment.Right;
+            this.numTemp.Location = new System.Drawing.Point(190, 116);
+            this.numTemp.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.numTemp.Name = "numTemp";
+            this.numTemp.Size = new System.Drawing.Size(100, 20);
+            this.numTemp.TabIndex = 4;
+            this.numTemp.TextAlign = HorizontalAlignment.Right;
             // 
             // lblCapacity
             // 
-            lblCapacity.AutoSize = true;
-            lblCapacity.Location = new Point(12, 144);
-            lblCapacity.Name = "lblCapacity";
-            lblCapacity.TabIndex = 25;
-            lblCapacity.Text = "Capacity per Cell (mAh):";
+            this.lblCapacity.AutoSize = true;
+            this.lblCapacity.Location = new System.Drawing.Point(12, 144);
+            this.lblCapacity.Name = "lblCapacity";
+            this.lblCapacity.TabIndex = 25;
+            this.lblCapacity.Text = "Capacity per Cell (mAh):";
             // 
             // numCapacity
             // 
-            numCapacity.Location = new Point(190, 142);
-            numCapacity.Maximum = new decimal(new int[] { 10000000, 0, 0, 0 });
-            numCapacity.Name = "numCapacity";
-            numCapacity.Size = new Size(100, 20);
-            numCapacity.TabIndex = 5;
-            numCapacity.TextAlign = HorizontalAlignment.Right;
+            this.numCapacity.Location = new System.Drawing.Point(190, 142);
+            this.numCapacity.Maximum = new decimal(new int[] { 10000000, 0, 0, 0 });
+            this.numCapacity.Name = "numCapacity";
+            this.numCapacity.Size = new System.Drawing.Size(100, 20);
+            this.numCapacity.TabIndex = 5;
+            this.numCapacity.TextAlign = HorizontalAlignment.Right;
             // 
             // lblMaxChargeCurrent
             // 
-            lblMaxChargeCurrent.AutoSize = true;
-            lblMaxChargeCurrent.Location = new Point(12, 170);
-            lblMaxChargeCurrent.Name = "lblMaxChargeCurrent";
-            lblMaxChargeCurrent.TabIndex = 26;
-            lblMaxChargeCurrent.Text = "Maximum charge current (A):";
+            this.lblMaxChargeCurrent.AutoSize = true;
+            this.lblMaxChargeCurrent.Location = new System.Drawing.Point(12, 170);
+            this.lblMaxChargeCurrent.Name = "lblMaxChargeCurrent";
+            this.lblMaxChargeCurrent.TabIndex = 26;
+            this.lblMaxChargeCurrent.Text = "Maximum charge current (A):";
             // 
             // numMaxChargeCurrent
             // 
-            numMaxChargeCurrent.DecimalPlaces = 2;
-            numMaxChargeCurrent.Location = new Point(190, 168);
-            numMaxChargeCurrent.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
-            numMaxChargeCurrent.Name = "numMaxChargeCurrent";
-            numMaxChargeCurrent.Size = new Size(100, 20);
-            numMaxChargeCurrent.TabIndex = 6;
-            numMaxChargeCurrent.TextAlign = HorizontalAlignment.Right;
+            this.numMaxChargeCurrent.DecimalPlaces = 2;
+            this.numMaxChargeCurrent.Location = new System.Drawing.Point(190, 168);
+            this.numMaxChargeCurrent.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
+            this.numMaxChargeCurrent.Name = "numMaxChargeCurrent";
+            this.numMaxChargeCurrent.Size = new System.Drawing.Size(100, 20);
+            this.numMaxChargeCurrent.TabIndex = 6;
+            this.numMaxChargeCurrent.TextAlign = HorizontalAlignment.Right;
             // 
             // lblMaxDischargeCurrent
             // 
-            lblMaxDischargeCurrent.AutoSize = true;
-            lblMaxDischargeCurrent.Location = new Point(12, 196);
-            lblMaxDischargeCurrent.Name = "lblMaxDischargeCurrent";
-            lblMaxDischargeCurrent.TabIndex = 27;
-            lblMaxDischargeCurrent.Text = "Maximum discharge current (A):";
+            this.lblMaxDischargeCurrent.AutoSize = true;
+            this.lblMaxDischargeCurrent.Location = new System.Drawing.Point(12, 196);
+            this.lblMaxDischargeCurrent.Name = "lblMaxDischargeCurrent";
+            this.lblMaxDischargeCurrent.TabIndex = 27;
+            this.lblMaxDischargeCurrent.Text = "Maximum discharge current (A):";
             // 
             // numMaxDischargeCurrent
             // 
-            numMaxDischargeCurrent.DecimalPlaces = 2;
-            numMaxDischargeCurrent.Location = new Point(190, 194);
-            numMaxDischargeCurrent.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
-            numMaxDischargeCurrent.Name = "numMaxDischargeCurrent";
-            numMaxDischargeCurrent.Size = new Size(100, 20);
-            numMaxDischargeCurrent.TabIndex = 7;
-            numMaxDischargeCurrent.TextAlign = HorizontalAlignment.Right;
+            this.numMaxDischargeCurrent.DecimalPlaces = 2;
+            this.numMaxDischargeCurrent.Location = new System.Drawing.Point(190, 194);
+            this.numMaxDischargeCurrent.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
+            this.numMaxDischargeCurrent.Name = "numMaxDischargeCurrent";
+            this.numMaxDischargeCurrent.Size = new System.Drawing.Size(100, 20);
+            this.numMaxDischargeCurrent.TabIndex = 7;
+            this.numMaxDischargeCurrent.TextAlign = HorizontalAlignment.Right;
             // 
             // lblUcellMin
             // 
-            lblUcellMin.AutoSize = true;
-            lblUcellMin.Location = new Point(12, 222);
-            lblUcellMin.Name = "lblUcellMin";
-            lblUcellMin.TabIndex = 28;
-            lblUcellMin.Text = "Minimum cell voltage (V):";
+            this.lblUcellMin.AutoSize = true;
+            this.lblUcellMin.Location = new System.Drawing.Point(12, 222);
+            this.lblUcellMin.Name = "lblUcellMin";
+            this.lblUcellMin.TabIndex = 28;
+            this.lblUcellMin.Text = "Minimum cell voltage (V):";
             // 
             // numUcellMin
             // 
-            numUcellMin.DecimalPlaces = 3;
-            numUcellMin.Location = new Point(190, 220);
-            numUcellMin.Maximum = new decimal(new int[] { 100, 0, 0, 0 });
-            numUcellMin.Name = "numUcellMin";
-            numUcellMin.Size = new Size(100, 20);
-            numUcellMin.TabIndex = 8;
-            numUcellMin.TextAlign = HorizontalAlignment.Right;
+            this.numUcellMin.DecimalPlaces = 3;
+            this.numUcellMin.Location = new System.Drawing.Point(190, 220);
+            this.numUcellMin.Maximum = new decimal(new int[] { 100, 0, 0, 0 });
+            this.numUcellMin.Name = "numUcellMin";
+            this.numUcellMin.Size = new System.Drawing.Size(100, 20);
+            this.numUcellMin.TabIndex = 8;
+            this.numUcellMin.TextAlign = HorizontalAlignment.Right;
             // 
             // lblUcellMax
             // 
-            lblUcellMax.AutoSize = true;
-            lblUcellMax.Location = new Point(12, 248);
-            lblUcellMax.Name = "lblUcellMax";
-            lblUcellMax.TabIndex = 29;
-            lblUcellMax.Text = "Maximum cell voltage (V):";
+            this.lblUcellMax.AutoSize = true;
+            this.lblUcellMax.Location = new System.Drawing.Point(12, 248);
+            this.lblUcellMax.Name = "lblUcellMax";
+            this.lblUcellMax.TabIndex = 29;
+            this.lblUcellMax.Text = "Maximum cell voltage (V):";
             // 
             // numUcellMax
             // 
-            numUcellMax.DecimalPlaces = 3;
-            numUcellMax.Location = new Point(190, 246);
-            numUcellMax.Maximum = new decimal(new int[] { 100, 0, 0, 0 });
-            numUcellMax.Name = "numUcellMax";
-            numUcellMax.Size = new Size(100, 20);
-            numUcellMax.TabIndex = 9;
-            numUcellMax.TextAlign = HorizontalAlignment.Right;
+            this.numUcellMax.DecimalPlaces = 3;
+            this.numUcellMax.Location = new System.Drawing.Point(190, 246);
+            this.numUcellMax.Maximum = new decimal(new int[] { 100, 0, 0, 0 });
+            this.numUcellMax.Name = "numUcellMax";
+            this.numUcellMax.Size = new System.Drawing.Size(100, 20);
+            this.numUcellMax.TabIndex = 9;
+            this.numUcellMax.TextAlign = HorizontalAlignment.Right;
             // 
             // cmdOk
             // 
-            cmdOk.Location = new Point(134, 278);
-            cmdOk.Name = "cmdOk";
-            cmdOk.Size = new Size(75, 23);
-            cmdOk.TabIndex = 10;
-            cmdOk.Text = "Ok";
-            cmdOk.UseVisualStyleBackColor = true;
-            cmdOk.Click += CmdOkClick;
+            this.cmdOk.Location = new System.Drawing.Point(134, 278);
+            this.cmdOk.Name = "cmdOk";
+            this.cmdOk.Size = new System.Drawing.Size(75, 23);
+            this.cmdOk.TabIndex = 10;
+            this.cmdOk.Text = "Ok";
+            this.cmdOk.UseVisualStyleBackColor = true;
+            this.cmdOk.Click += new System.EventHandler(this.CmdOkClick);
             // 
             // cmdCancel
             // 
-            cmdCancel.DialogResult = DialogResult.Cancel;
-            cmdCancel.Location = new Point(215, 278);
-            cmdCancel.Name = "cmdCancel";
-            cmdCancel.Size = new Size(75, 23);
-            cmdCancel.TabIndex = 11;
-            cmdCancel.Text = "Cancel";
-            cmdCancel.UseVisualStyleBackColor = true;
+            this.cmdCancel.DialogResult = DialogResult.Cancel;
+            this.cmdCancel.Location = new System.Drawing.Point(215, 278);
+            this.cmdCancel.Name = "cmdCancel";
+            this.cmdCancel.Size = new System.Drawing.Size(75, 23);
+            this.cmdCancel.TabIndex = 11;
+            this.cmdCancel.Text = "Cancel";
+            this.cmdCancel.UseVisualStyleBackColor = true;
             // 
             // FrmBatteryConfigurationParameter
             // 
-            AcceptButton = cmdOk;
-            AutoScaleDimensions = new SizeF(6F, 13F);
-            AutoScaleMode = AutoScaleMode.Font;
-            CancelButton = cmdCancel;
-            ClientSize = new Size(304, 313);
-            Controls.Add(cmdCancel);
-            Controls.Add(cmdOk);
-            Controls.Add(numCellsP);
-            Controls.Add(lblCellsP);
-            Controls.Add(numLayersS);
-            Controls.Add(lblLayersS);
-            Controls.Add(numBatteriesP);
-            Controls.Add(lblBatteriesP);
-            Controls.Add(numBlocksS);
-            Controls.Add(lblBlocksS);
-            Controls.Add(numTemp);
-            Controls.Add(lblTemp);
-            Controls.Add(numCapacity);
-            Controls.Add(lblCapacity);
-            Controls.Add(numMaxChargeCurrent);
-            Controls.Add(lblMaxChargeCurrent);
-            Controls.Add(numMaxDischargeCurrent);
-            Controls.Add(lblMaxDischargeCurrent);
-            Controls.Add(numUcellMin);
-            Controls.Add(lblUcellMin);
-            Controls.Add(numUcellMax);
-            Controls.Add(lblUcellMax);
-            FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            Name = "FrmBatteryConfigurationParameter";
-            Text = @"Battery Configuration";
-            ((System.ComponentModel.ISupportInitialize)(numCellsP)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(numLayersS)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(numBatteriesP)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(numBlocksS)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(numTemp)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(numCapacity)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(numMaxChargeCurrent)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(numMaxDischargeCurrent)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(numUcellMin)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(numUcellMax)).EndInit();
-            ResumeLayout(false);
-            PerformLayout();
+            this.AcceptButton = this.cmdOk;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.CancelButton = this.cmdCancel;
+            this.ClientSize = new System.Drawing.Size(304, 313);
+            this.Controls.Add(this.cmdCancel);
+            this.Controls.Add(this.cmdOk);
+            this.Controls.Add(this.numCellsP);
+            this.Controls.Add(this.lblCellsP);
+            this.Controls.Add(this.numLayersS);
+            this.Controls.Add(this.lblLayersS);
+            this.Controls.Add(this.numBatteriesP);
+            this.Controls.Add(this.lblBatteriesP);
+            this.Controls.Add(this.numBlocksS);
+            this.Controls.Add(this.lblBlocksS);
+            this.Controls.Add(this.numTemp);
+            this.Controls.Add(this.lblTemp);
+            this.Controls.Add(this.numCapacity);
+            this.Controls.Add(this.lblCapacity);
+            this.Controls.Add(this.numMaxChargeCurrent);
+            this.Controls.Add(this.lblMaxChargeCurrent);
+            this.Controls.Add(this.numMaxDischargeCurrent);
+            this.Controls.Add(this.lblMaxDischargeCurrent);
+            this.Controls.Add(this.numUcellMin);
+            this.Controls.Add(this.lblUcellMin);
+            this.Controls.Add(this.numUcellMax);
+            this.Controls.Add(this.lblUcellMax);
+            this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            this.Name = "FrmBatteryConfigurationParameter";
+            this.Text = @"Battery Configuration";
+            ((System.ComponentModel.ISupportInitialize)(this.numCellsP)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numLayersS)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numBatteriesP)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numBlocksS)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numTemp)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numCapacity)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numMaxChargeCurrent)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numMaxDischargeCurrent)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numUcellMin)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numUcellMax)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

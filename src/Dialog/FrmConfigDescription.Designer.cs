@@ -38,84 +38,84 @@ namespace OceanView.Dialog
         /// </summary>
         private void InitializeComponent()
         {
-            lblConfigurationPath = new System.Windows.Forms.Label();
-            txtConfigurationPath = new System.Windows.Forms.TextBox();
-            lblDescription = new System.Windows.Forms.Label();
-            txtDescription = new System.Windows.Forms.TextBox();
-            cmdOk = new System.Windows.Forms.Button();
-            cmdCancel = new System.Windows.Forms.Button();
-            SuspendLayout();
+            this.lblConfigurationPath = new System.Windows.Forms.Label();
+            this.txtConfigurationPath = new System.Windows.Forms.TextBox();
+            this.lblDescription = new System.Windows.Forms.Label();
+            this.txtDescription = new System.Windows.Forms.TextBox();
+            this.cmdOk = new System.Windows.Forms.Button();
+            this.cmdCancel = new System.Windows.Forms.Button();
+            this.SuspendLayout();
             // 
             // lblConfigurationPath
             // 
-            lblConfigurationPath.AutoSize = true;
-            lblConfigurationPath.Location = new Point(12, 9);
-            lblConfigurationPath.Name = "lblConfigurationPath";
-            lblConfigurationPath.Size = new Size(94, 13);
-            lblConfigurationPath.TabIndex = 10;
-            lblConfigurationPath.Text = "Configuration file:";
+            this.lblConfigurationPath.AutoSize = true;
+            this.lblConfigurationPath.Location = new System.Drawing.Point(12, 9);
+            this.lblConfigurationPath.Name = "lblConfigurationPath";
+            this.lblConfigurationPath.Size = new System.Drawing.Size(94, 13);
+            this.lblConfigurationPath.TabIndex = 10;
+            this.lblConfigurationPath.Text = "Configuration file:";
             // 
             // txtConfigurationPath
             // 
-            txtConfigurationPath.Location = new Point(15, 25);
-            txtConfigurationPath.Name = "txtConfigurationPath";
-            txtConfigurationPath.Size = new Size(318, 20);
-            txtConfigurationPath.TabIndex = 0;
+            this.txtConfigurationPath.Location = new System.Drawing.Point(15, 25);
+            this.txtConfigurationPath.Name = "txtConfigurationPath";
+            this.txtConfigurationPath.Size = new System.Drawing.Size(318, 20);
+            this.txtConfigurationPath.TabIndex = 0;
             // 
             // lblDescription
             // 
-            lblDescription.AutoSize = true;
-            lblDescription.Location = new Point(12, 51);
-            lblDescription.Name = "lblDescription";
-            lblDescription.Size = new Size(63, 13);
-            lblDescription.TabIndex = 11;
-            lblDescription.Text = "Description:";
+            this.lblDescription.AutoSize = true;
+            this.lblDescription.Location = new System.Drawing.Point(12, 51);
+            this.lblDescription.Name = "lblDescription";
+            this.lblDescription.Size = new System.Drawing.Size(63, 13);
+            this.lblDescription.TabIndex = 11;
+            this.lblDescription.Text = "Description:";
             // 
             // txtDescription
             // 
-            txtDescription.Location = new Point(15, 67);
-            txtDescription.Name = "txtDescription";
-            txtDescription.Size = new Size(318, 20);
-            txtDescription.TabIndex = 1;
+            this.txtDescription.Location = new System.Drawing.Point(15, 67);
+            this.txtDescription.Name = "txtDescription";
+            this.txtDescription.Size = new System.Drawing.Size(318, 20);
+            this.txtDescription.TabIndex = 1;
             // 
             // cmdOk
             // 
-            cmdOk.DialogResult = DialogResult.OK;
-            cmdOk.Location = new Point(177, 93);
-            cmdOk.Name = "cmdOk";
-            cmdOk.Size = new Size(75, 23);
-            cmdOk.TabIndex = 2;
-            cmdOk.Text = "Ok";
-            cmdOk.UseVisualStyleBackColor = true;
+            this.cmdOk.DialogResult = DialogResult.OK;
+            this.cmdOk.Location = new System.Drawing.Point(177, 93);
+            this.cmdOk.Name = "cmdOk";
+            this.cmdOk.Size = new System.Drawing.Size(75, 23);
+            this.cmdOk.TabIndex = 2;
+            this.cmdOk.Text = "Ok";
+            this.cmdOk.UseVisualStyleBackColor = true;
             // 
             // cmdCancel
             // 
-            cmdCancel.DialogResult = DialogResult.Cancel;
-            cmdCancel.Location = new Point(258, 93);
-            cmdCancel.Name = "cmdCancel";
-            cmdCancel.Size = new Size(75, 23);
-            cmdCancel.TabIndex = 3;
-            cmdCancel.Text = "Cancel";
-            cmdCancel.UseVisualStyleBackColor = true;
+            this.cmdCancel.DialogResult = DialogResult.Cancel;
+            this.cmdCancel.Location = new System.Drawing.Point(258, 93);
+            this.cmdCancel.Name = "cmdCancel";
+            this.cmdCancel.Size = new System.Drawing.Size(75, 23);
+            this.cmdCancel.TabIndex = 3;
+            this.cmdCancel.Text = "Cancel";
+            this.cmdCancel.UseVisualStyleBackColor = true;
             // 
             // FrmConfigDescription
             // 
-            AcceptButton = cmdOk;
-            AutoScaleDimensions = new SizeF(6F, 13F);
-            AutoScaleMode = AutoScaleMode.Font;
-            CancelButton = cmdCancel;
-            ClientSize = new Size(351, 127);
-            Controls.Add(cmdCancel);
-            Controls.Add(cmdOk);
-            Controls.Add(txtDescription);
-            Controls.Add(lblDescription);
-            Controls.Add(txtConfigurationPath);
-            Controls.Add(lblConfigurationPath);
-            FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            Name = "FrmConfigDescription";
-            Text = @"Configuration description";
-            ResumeLayout(false);
-            PerformLayout();
+            this.AcceptButton = this.cmdOk;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.CancelButton = this.cmdCancel;
+            this.ClientSize = new System.Drawing.Size(351, 127);
+            this.Controls.Add(this.cmdCancel);
+            this.Controls.Add(this.cmdOk);
+            this.Controls.Add(this.txtDescription);
+            this.Controls.Add(this.lblDescription);
+            this.Controls.Add(this.txtConfigurationPath);
+            this.Controls.Add(this.lblConfigurationPath);
+            this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            this.Name = "FrmConfigDescription";
+            this.Text = @"Configuration description";
+            this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

@@ -35,52 +35,52 @@ namespace OceanView.Dialog
         /// </summary>
         private void InitializeComponent()
         {
-            lblPoint1 = new System.Windows.Forms.Label();
-            lblPoint2 = new System.Windows.Forms.Label();
-            lblDelta = new System.Windows.Forms.Label();
-            SuspendLayout();
+            this.lblPoint1 = new System.Windows.Forms.Label();
+            this.lblPoint2 = new System.Windows.Forms.Label();
+            this.lblDelta = new System.Windows.Forms.Label();
+            this.SuspendLayout();
             // 
             // lblPoint1
             // 
-            lblPoint1.AutoSize = true;
-            lblPoint1.Location = new Point(12, 9);
-            lblPoint1.Name = "lblPoint1";
-            lblPoint1.Size = new Size(45, 13);
-            lblPoint1.TabIndex = 0;
-            lblPoint1.Text = "Point 1:";
+            this.lblPoint1.AutoSize = true;
+            this.lblPoint1.Location = new System.Drawing.Point(12, 9);
+            this.lblPoint1.Name = "lblPoint1";
+            this.lblPoint1.Size = new System.Drawing.Size(45, 13);
+            this.lblPoint1.TabIndex = 0;
+            this.lblPoint1.Text = "Point 1:";
             // 
             // lblPoint2
             // 
-            lblPoint2.AutoSize = true;
-            lblPoint2.Location = new Point(12, 31);
-            lblPoint2.Name = "lblPoint2";
-            lblPoint2.Size = new Size(45, 13);
-            lblPoint2.TabIndex = 1;
-            lblPoint2.Text = "Point 2:";
+            this.lblPoint2.AutoSize = true;
+            this.lblPoint2.Location = new System.Drawing.Point(12, 31);
+            this.lblPoint2.Name = "lblPoint2";
+            this.lblPoint2.Size = new System.Drawing.Size(45, 13);
+            this.lblPoint2.TabIndex = 1;
+            this.lblPoint2.Text = "Point 2:";
             // 
             // lblDelta
             // 
-            lblDelta.AutoSize = true;
-            lblDelta.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-            lblDelta.Location = new Point(12, 53);
-            lblDelta.Name = "lblDelta";
-            lblDelta.Size = new Size(42, 13);
-            lblDelta.TabIndex = 2;
-            lblDelta.Text = "Delta:";
+            this.lblDelta.AutoSize = true;
+            this.lblDelta.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.lblDelta.Location = new System.Drawing.Point(12, 53);
+            this.lblDelta.Name = "lblDelta";
+            this.lblDelta.Size = new System.Drawing.Size(42, 13);
+            this.lblDelta.TabIndex = 2;
+            this.lblDelta.Text = "Delta:";
             // 
             // FrmDeltaView
             // 
-            AutoScaleDimensions = new SizeF(6F, 13F);
-            AutoScaleMode = AutoScaleMode.Font;
-            ClientSize = new Size(284, 77);
-            Controls.Add(lblDelta);
-            Controls.Add(lblPoint2);
-            Controls.Add(lblPoint1);
-            FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            Name = "FrmDeltaView";
-            Text = @"Delta";
-            ResumeLayout(false);
-            PerformLayout();
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(284, 77);
+            this.Controls.Add(this.lblDelta);
+            this.Controls.Add(this.lblPoint2);
+            this.Controls.Add(this.lblPoint1);
+            this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            this.Name = "FrmDeltaView";
+            this.Text = @"Delta";
+            this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

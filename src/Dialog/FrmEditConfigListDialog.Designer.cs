@@ -39,94 +39,94 @@ namespace OceanView.Dialog
         /// </summary>
         private void InitializeComponent()
         {
-            lvConfigs = new System.Windows.Forms.ListView();
-            colConfigFile = new System.Windows.Forms.ColumnHeader();
-            colDescription = new System.Windows.Forms.ColumnHeader();
-            cmdAdd = new System.Windows.Forms.Button();
-            cmdEdit = new System.Windows.Forms.Button();
-            cmdRemove = new System.Windows.Forms.Button();
-            cmdClose = new System.Windows.Forms.Button();
-            SuspendLayout();
+            this.lvConfigs = new System.Windows.Forms.ListView();
+            this.colConfigFile = new System.Windows.Forms.ColumnHeader();
+            this.colDescription = new System.Windows.Forms.ColumnHeader();
+            this.cmdAdd = new System.Windows.Forms.Button();
+            this.cmdEdit = new System.Windows.Forms.Button();
+            this.cmdRemove = new System.Windows.Forms.Button();
+            this.cmdClose = new System.Windows.Forms.Button();
+            this.SuspendLayout();
             // 
             // lvConfigs
             // 
-            lvConfigs.Columns.AddRange(new ColumnHeader[] { colConfigFile, colDescription });
-            lvConfigs.FullRowSelect = true;
-            lvConfigs.HideSelection = false;
-            lvConfigs.Location = new Point(12, 12);
-            lvConfigs.MultiSelect = false;
-            lvConfigs.Name = "lvConfigs";
-            lvConfigs.Size = new Size(410, 200);
-            lvConfigs.TabIndex = 0;
-            lvConfigs.UseCompatibleStateImageBehavior = false;
-            lvConfigs.View = View.Details;
-            lvConfigs.DoubleClick += CmdEditClick;
+            this.lvConfigs.Columns.AddRange(new ColumnHeader[] { this.colConfigFile, this.colDescription });
+            this.lvConfigs.FullRowSelect = true;
+            this.lvConfigs.HideSelection = false;
+            this.lvConfigs.Location = new System.Drawing.Point(12, 12);
+            this.lvConfigs.MultiSelect = false;
+            this.lvConfigs.Name = "lvConfigs";
+            this.lvConfigs.Size = new System.Drawing.Size(410, 200);
+            this.lvConfigs.TabIndex = 0;
+            this.lvConfigs.UseCompatibleStateImageBehavior = false;
+            this.lvConfigs.View = View.Details;
+            this.lvConfigs.DoubleClick += new System.EventHandler(this.CmdEditClick);
             // 
             // colConfigFile
             // 
-            colConfigFile.Text = "Configuration file";
-            colConfigFile.Width = 150;
+            this.colConfigFile.Text = "Configuration file";
+            this.colConfigFile.Width = 150;
             // 
             // colDescription
             // 
-            colDescription.Text = "Description";
-            colDescription.Width = 250;
+            this.colDescription.Text = "Description";
+            this.colDescription.Width = 250;
             // 
             // cmdAdd
             // 
-            cmdAdd.Location = new Point(12, 218);
-            cmdAdd.Name = "cmdAdd";
-            cmdAdd.Size = new Size(75, 23);
-            cmdAdd.TabIndex = 1;
-            cmdAdd.Text = "Add";
-            cmdAdd.UseVisualStyleBackColor = true;
-            cmdAdd.Click += CmdAddClick;
+            this.cmdAdd.Location = new System.Drawing.Point(12, 218);
+            this.cmdAdd.Name = "cmdAdd";
+            this.cmdAdd.Size = new System.Drawing.Size(75, 23);
+            this.cmdAdd.TabIndex = 1;
+            this.cmdAdd.Text = "Add";
+            this.cmdAdd.UseVisualStyleBackColor = true;
+            this.cmdAdd.Click += new System.EventHandler(this.CmdAddClick);
             // 
             // cmdEdit
             // 
-            cmdEdit.Location = new Point(93, 218);
-            cmdEdit.Name = "cmdEdit";
-            cmdEdit.Size = new Size(75, 23);
-            cmdEdit.TabIndex = 2;
-            cmdEdit.Text = "Edit";
-            cmdEdit.UseVisualStyleBackColor = true;
-            cmdEdit.Click += CmdEditClick;
+            this.cmdEdit.Location = new System.Drawing.Point(93, 218);
+            this.cmdEdit.Name = "cmdEdit";
+            this.cmdEdit.Size = new System.Drawing.Size(75, 23);
+            this.cmdEdit.TabIndex = 2;
+            this.cmdEdit.Text = "Edit";
+            this.cmdEdit.UseVisualStyleBackColor = true;
+            this.cmdEdit.Click += new System.EventHandler(this.CmdEditClick);
             // 
             // cmdRemove
             // 
-            cmdRemove.Location = new Point(174, 218);
-            cmdRemove.Name = "cmdRemove";
-            cmdRemove.Size = new Size(75, 23);
-            cmdRemove.TabIndex = 3;
-            cmdRemove.Text = "Remove";
-            cmdRemove.UseVisualStyleBackColor = true;
-            cmdRemove.Click += CmdRemoveClick;
+            this.cmdRemove.Location = new System.Drawing.Point(174, 218);
+            this.cmdRemove.Name = "cmdRemove";
+            this.cmdRemove.Size = new System.Drawing.Size(75, 23);
+            this.cmdRemove.TabIndex = 3;
+            this.cmdRemove.Text = "Remove";
+            this.cmdRemove.UseVisualStyleBackColor = true;
+            this.cmdRemove.Click += new System.EventHandler(this.CmdRemoveClick);
             // 
             // cmdClose
             // 
-            cmdClose.DialogResult = DialogResult.OK;
-            cmdClose.Location = new Point(347, 218);
-            cmdClose.Name = "cmdClose";
-            cmdClose.Size = new Size(75, 23);
-            cmdClose.TabIndex = 4;
-            cmdClose.Text = "Close";
-            cmdClose.UseVisualStyleBackColor = true;
+            this.cmdClose.DialogResult = DialogResult.OK;
+            this.cmdClose.Location = new System.Drawing.Point(347, 218);
+            this.cmdClose.Name = "cmdClose";
+            this.cmdClose.Size = new System.Drawing.Size(75, 23);
+            this.cmdClose.TabIndex = 4;
+            this.cmdClose.Text = "Close";
+            this.cmdClose.UseVisualStyleBackColor = true;
             // 
             // FrmEditConfigListDialog
             // 
-            AutoScaleDimensions = new SizeF(6F, 13F);
-            AutoScaleMode = AutoScaleMode.Font;
-            CancelButton = cmdClose;
-            ClientSize = new Size(434, 253);
-            Controls.Add(cmdClose);
-            Controls.Add(cmdRemove);
-            Controls.Add(cmdEdit);
-            Controls.Add(cmdAdd);
-            Controls.Add(lvConfigs);
-            FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            Name = "FrmEditConfigListDialog";
-            Text = @"Edit configurations list";
-            ResumeLayout(false);
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.CancelButton = this.cmdClose;
+            this.ClientSize = new System.Drawing.Size(434, 253);
+            this.Controls.Add(this.cmdClose);
+            this.Controls.Add(this.cmdRemove);
+            this.Controls.Add(this.cmdEdit);
+            this.Controls.Add(this.cmdAdd);
+            this.Controls.Add(this.lvConfigs);
+            this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            this.Name = "FrmEditConfigListDialog";
+            this.Text = @"Edit configurations list";
+            this.ResumeLayout(false);
 
         }
 

@@ -479,8 +479,8 @@ namespace OceanView.Control
                 string newLogsFolder = Path.Combine(compatibilityFolder, "Logs");
                 if (Directory.Exists(newLogsFolder))
                 {
-                    // Only top-level files are moved; any subfolders stop the old folder from
-                    // being removed afterwards.
+                    // Only top-level files are moved; subfolders stay behind in the old folder,
+                    // which is then left in place.
                     foreach (string logFile in Directory.GetFiles(oldLogsFolder))
                     {
                         string filename = Path.GetFileName(logFile);
@@ -503,15 +503,15 @@ namespace OceanView.Control
 
 
         /// <summary>
-        /// Counts only files, so a folder holding just empty subfolders passes the check, but
-        /// Directory.Delete then throws because it is not recursive.
+        /// Removes the folder only when it holds nothing, neither files nor subfolders; otherwise
+        /// it is left in place.
         /// </summary>
         private static void RemoveEmptyFolder(string folder)
         {
             if (!Directory.Exists(folder))
                 return;
 
-            if (Directory.GetFiles(folder).Length == 0)
+            if (Directory.GetFileSystemEntries(folder).Length == 0)
             {
                 Directory.Delete(folder);
             }

@@ -132,7 +132,8 @@ namespace OceanView.Control
         {
             this._writeTimeout.Stop();
             this._sensorManagement.SensorDatasetTelegramReceived -= this.SensorManagementOnSensorDatasetTelegramReceived;
-            // Telegrams still in _outBuffer at shutdown are not written.
+            // Telegrams still waiting in _outBuffer are written before the files close.
+            this.WriteLogs();
             foreach (StreamWriter f in this._files.Values)
             {
                 f.Flush();

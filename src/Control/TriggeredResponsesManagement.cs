@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Text;
 using OceanView.Control.Services;
 using OceanView.Model;
+using OceanView.SerialPortExtensions;
 
 namespace OceanView.Control
 {
@@ -47,6 +49,18 @@ namespace OceanView.Control
 	            sb.AppendFormat("This system does not have a comport named {0}", t.Trigger.PortName);
 				_notificationService.Notify(new SystemNotification(sb.ToString()));
                 return;
+            }
+            // The port raises PinChanged only while open; a port that fails to open stays closed.
+            if (!port.IsOpen)
+            {
+                try
+                {
+                    SerialPortFixer.Execute(port.PortName);
+                    port.Open();
+                }
+                catch (Exception)
+                {
+                }
             }
             // A new pin object is made from the trigger's port, pin and target state; it replaces
             // the trigger, so UnregisterTrigger unhooks the pin that was registered.

@@ -176,8 +176,9 @@ namespace OceanView.Dialog
 
                     foreach (var tele in _telegrams)
                     {
-                        // A new origin or direction starts a new line with a header. Consecutive
-                        // entries from the same source continue on the current line.
+                        // A new origin or direction starts a new line with a header, and so does
+                        // an entry after one that ended with its line end. A piece without a line
+                        // end is continued by the next entry from the same source.
                         if (_lastOrigin != tele.Origin || _lastDirection != tele.Direction)
                         {
                             InsertOriginAndDirectionId(tele);
@@ -199,6 +200,10 @@ namespace OceanView.Dialog
                                 {
                                     InsertOriginAndDirectionId(tele);
                                     rtbComView.AppendText(splitted[i]);
+                                }
+                                if (msg.EndsWith("\r") || msg.EndsWith("\n"))
+                                {
+                                    _lastOrigin = "";
                                 }
                             }
                             else

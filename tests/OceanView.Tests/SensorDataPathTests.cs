@@ -72,8 +72,11 @@ namespace OceanView.Tests
             _device?.Stop();
         }
 
-        [Fact]
-        public void DataSetReachesDataAdapterAndTheLogFileWithItsOrigin()
+        /// <summary>
+        /// The raw log a LogsWriter joined to the sensors writes of a device sending line: read after
+        /// the writer's first timed write, or, without waitForWrite, right after Shutdown.
+        /// </summary>
+        private string RawLog(int port, string id, string line, bool waitForWrite)
         {
             var logs = new LogsWriter(_sensors);
             string folder = Path.Combine(Path.GetTempPath(), "h8logs" + Guid.NewGuid().ToString("N"));
@@ -81,26 +84,39 @@ namespace OceanView.Tests
             logs.WritesLogs = true;
             try
             {
-                string line = Line("$PSDS0,0,1,W,0,7,12.500,35.100");
-                var sensor = Connect(5801, "SDI-T1", line);
+                var sensor = Connect(port, id, line);
                 WaitForCount(1);
 
-                var latest = _adapter.GetLatestContainingValue(new ValueIdentifier("SDI-T1", "DS0,0", 6));
+                var latest = _adapter.GetLatestContainingValue(new ValueIdentifier(id, "DS0,0", 6));
                 Assert.Same(sensor, latest.Origin);
-                Assert.Equal(12.5, latest.GetValue(new ValueIdentifier("SDI-T1", "DS0,0", 6)));
-
-                // LogsWriter writes every 5 s.
-                for (int i = 0; i < 80 && !(Directory.Exists(folder) && Directory.GetFiles(folder).Any(f => new FileInfo(f).Length > 0)); i++)
+                // The writer takes the data set after the buffer does; it writes every 5 s.
+                Thread.Sleep(100);
+                for (int i = 0; i < 80 && waitForWrite && !(Directory.Exists(folder) && Directory.GetFiles(folder).Any(f => new FileInfo(f).Length > 0)); i++)
                     Thread.Sleep(100);
                 logs.Shutdown();
                 string file = Directory.GetFiles(folder).Single();
-                Assert.StartsWith("SDI-T1_", Path.GetFileName(file));
-                Assert.EndsWith("]" + line, File.ReadAllText(file));
+                Assert.StartsWith(id + "_", Path.GetFileName(file));
+                return File.ReadAllText(file);
             }
             finally
             {
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
             }
+        }
+
+        [Fact]
+        public void DataSetReachesDataAdapterAndTheLogFileWithItsOrigin()
+        {
+            string line = Line("$PSDS0,0,1,W,0,7,12.500,35.100");
+            Assert.EndsWith("]" + line, RawLog(5801, "SDI-T1", line, true));
+            Assert.Equal(12.5, _adapter.GetLatestContainingValue(new ValueIdentifier("SDI-T1", "DS0,0", 6)).GetValue(new ValueIdentifier("SDI-T1", "DS0,0", 6)));
+        }
+
+        [Fact]
+        public void DataSetStillWaitingAtShutdownIsWritten()
+        {
+            string line = Line("$PSDS0,0,1,W,0,9,3.250");
+            Assert.EndsWith("]" + line, RawLog(5805, "SDI-T5", line, false));
         }
 
         [Fact]

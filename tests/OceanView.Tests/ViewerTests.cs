@@ -5,7 +5,9 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using OceanView.Control;
+using OceanView.Dialog;
 using OceanView.Interfaces;
 using OceanView.Model;
 using OceanView.Model.Data;
@@ -35,6 +37,24 @@ namespace OceanView.Tests
         /// </summary>
         private DatasetTelegramQueue Source(int port, string id, int gapMs, params string[] lines)
         {
+            Device(port, gapMs, lines);
+            var context = new ApplicationContext();
+            var sensors = new SensorManagement();
+            context.AddService(sensors);
+            _sensorManagements.Add(sensors);
+            var queue = new DatasetTelegramQueue(context);
+            sensors.RegisterSensor(new PortConfig("127.0.0.1", port, id, PortConfig.SensorInterfaceCode.Ethernet));
+            for (int i = 0; i < 100 && queue.GetTotalCount() < lines.Length; i++)
+                Thread.Sleep(50);
+            Assert.Equal(lines.Length, queue.GetTotalCount());
+            return queue;
+        }
+
+        /// <summary>
+        /// A device that sends the data set lines gapMs apart once connected.
+        /// </summary>
+        private void Device(int port, int gapMs, string[] lines)
+        {
             var device = new TcpListener(IPAddress.Loopback, port);
             device.Start();
             _devices.Add(device);
@@ -48,17 +68,6 @@ namespace OceanView.Tests
                     Thread.Sleep(gapMs);
                 }
             }, null);
-
-            var context = new ApplicationContext();
-            var sensors = new SensorManagement();
-            context.AddService(sensors);
-            _sensorManagements.Add(sensors);
-            var queue = new DatasetTelegramQueue(context);
-            sensors.RegisterSensor(new PortConfig("127.0.0.1", port, id, PortConfig.SensorInterfaceCode.Ethernet));
-            for (int i = 0; i < 100 && queue.GetTotalCount() < lines.Length; i++)
-                Thread.Sleep(50);
-            Assert.Equal(lines.Length, queue.GetTotalCount());
-            return queue;
         }
 
         /// <summary>
@@ -89,6 +98,29 @@ namespace OceanView.Tests
 
             Assert.Equal(buffered.Take(2), Assert.Single(GetData(adapter, oldest.AddSeconds(-1), buffered[1].SystemTimestamp)));
             Assert.Empty(Assert.Single(GetData(adapter, oldest.AddSeconds(-2), oldest.AddSeconds(-1))));
+        }
+
+        [Fact]
+        public void CommunicationViewerShowsEachTelegramOnItsOwnHeadedLine()
+        {
+            var context = new ApplicationContext();
+            var sensors = new SensorManagement();
+            context.AddService(sensors);
+            _sensorManagements.Add(sensors);
+            using (var view = new FrmComView { Context = context })
+            {
+                view.Show();
+                Device(6317, 100, new[] { "0,1,1.5", "0,2,2.5" });
+                sensors.RegisterSensor(new PortConfig("127.0.0.1", 6317, "SDI-13F", PortConfig.SensorInterfaceCode.Ethernet));
+                var text = view.Controls.Find("rtbComView", true)[0];
+                for (int i = 0; i < 60 && !text.Text.Contains("2.5"); i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                Assert.Equal(new[] { "127.0.0.1:6317 <- $PSDS0,0,1,W,0,1,1.5", "127.0.0.1:6317 <- $PSDS0,0,1,W,0,2,2.5" },
+                    text.Text.Split('\n').Where(line => line.Contains("$PSDS0")).Select(line => line.Trim()));
+            }
         }
 
         [Fact]

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using OceanView.Control;
 using OceanView.Model;
@@ -21,30 +18,19 @@ namespace OceanView.Tests
     public class SensorConfigTests : IDisposable
     {
         private readonly SensorManagement _sensors = new SensorManagement();
-        private TcpListener _device;
-        // Held so the device side stays open: a collected client resets the link with its unread data.
-        private TcpClient _client;
+        private TcpDevice _device;
 
         public void Dispose()
         {
             _sensors.UnregisterAllSensors();
-            _device?.Stop();
+            _device?.Dispose();
         }
 
         [Fact]
         public void SensorFileOfAConnectedSensorRestoresNameFieldsUnitsAndConfigurations()
         {
-            string body = "$PSDS0,0,1,W,0,7,12.500";
-            var bytes = Encoding.ASCII.GetBytes(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)));
-            _device = new TcpListener(IPAddress.Loopback, 5991);
-            _device.Start();
-            _device.BeginAcceptTcpClient(ar =>
-            {
-                // Sends its data set every 200 ms, as a device does, until the sensor disconnects.
-                var stream = (_client = _device.EndAcceptTcpClient(ar)).GetStream();
-                try { while (true) { stream.Write(bytes, 0, bytes.Length); Thread.Sleep(200); } }
-                catch (Exception) { }
-            }, null);
+            // Sends its data set every 200 ms, as a device does, until the sensor disconnects.
+            _device = new TcpDevice(5991, 200, true, TcpDevice.Line("$PSDS0,0,1,W,0,7,12.500"));
             _sensors.RegisterSensor(new PortConfig("127.0.0.1", 5991, "SDI-T9", PortConfig.SensorInterfaceCode.Ethernet));
             var sensor = (SmartDi)_sensors.GetSensorById("SDI-T9");
             for (int i = 0; i < 200 && (sensor.GetFirstDataFieldGroup() == null || sensor.GetFirstDataFieldGroup().Count < 7); i++)

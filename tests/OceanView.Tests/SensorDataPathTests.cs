@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using OceanView.Control;
 using OceanView.Interfaces;
@@ -25,9 +22,7 @@ namespace OceanView.Tests
         private readonly SensorManagement _sensors = new SensorManagement();
         private readonly List<IDataSource> _sources;
         private readonly DataAdapter _adapter;
-        private TcpListener _device;
-        // Held so the device side stays open: a collected client resets the link with its unread data.
-        private TcpClient _client;
+        private TcpDevice _device;
 
         public SensorDataPathTests()
         {
@@ -38,23 +33,12 @@ namespace OceanView.Tests
             _adapter = new DataAdapter(_sources);
         }
 
-        private static string Line(string body)
-        {
-            return string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body));
-        }
-
         /// <summary>
         /// A device on 127.0.0.1:port that sends the given lines once connected.
         /// </summary>
         private NmeaSensor Connect(int port, string id, params string[] lines)
         {
-            _device = new TcpListener(IPAddress.Loopback, port);
-            _device.Start();
-            _device.BeginAcceptTcpClient(ar =>
-            {
-                var bytes = Encoding.ASCII.GetBytes(string.Concat(lines));
-                (_client = _device.EndAcceptTcpClient(ar)).GetStream().Write(bytes, 0, bytes.Length);
-            }, null);
+            _device = new TcpDevice(port, 0, false, lines);
             _sensors.RegisterSensor(new PortConfig("127.0.0.1", port, id, PortConfig.SensorInterfaceCode.Ethernet));
             return _sensors.GetSensorById(id);
         }
@@ -69,7 +53,7 @@ namespace OceanView.Tests
         public void Dispose()
         {
             _sensors.UnregisterAllSensors();
-            _device?.Stop();
+            _device?.Dispose();
         }
 
         /// <summary>
@@ -107,7 +91,7 @@ namespace OceanView.Tests
         [Fact]
         public void DataSetReachesDataAdapterAndTheLogFileWithItsOrigin()
         {
-            string line = Line("$PSDS0,0,1,W,0,7,12.500,35.100");
+            string line = TcpDevice.Line("$PSDS0,0,1,W,0,7,12.500,35.100");
             Assert.EndsWith("]" + line, RawLog(5801, "SDI-T1", line, true));
             Assert.Equal(12.5, _adapter.GetLatestContainingValue(new ValueIdentifier("SDI-T1", "DS0,0", 6)).GetValue(new ValueIdentifier("SDI-T1", "DS0,0", 6)));
         }
@@ -115,14 +99,14 @@ namespace OceanView.Tests
         [Fact]
         public void DataSetStillWaitingAtShutdownIsWritten()
         {
-            string line = Line("$PSDS0,0,1,W,0,9,3.250");
+            string line = TcpDevice.Line("$PSDS0,0,1,W,0,9,3.250");
             Assert.EndsWith("]" + line, RawLog(5805, "SDI-T5", line, false));
         }
 
         [Fact]
         public void SimTelegramOfAMicroDiDoesNotBreakTheBuffer()
         {
-            Connect(5802, "UDI-T2", Line("$PSSIM,0,1,W,0,Orientation stored"), Line("$PSDS0,0,1,W,0,8,1.250"));
+            Connect(5802, "UDI-T2", TcpDevice.Line("$PSSIM,0,1,W,0,Orientation stored"), TcpDevice.Line("$PSDS0,0,1,W,0,8,1.250"));
             WaitForCount(2);
 
             var latest = _adapter.GetLatestContainingValue(new ValueIdentifier("UDI-T2", "DS0,0", 6));
@@ -135,7 +119,7 @@ namespace OceanView.Tests
         public void TelegramWithABadChecksumIsRefused()
         {
             Assert.NotEqual(0, NmeaTelegram.calcChecksum("$PSDS0,0,1,W,0,1,99.000"));
-            Connect(5803, "SDI-T3", "$PSDS0,0,1,W,0,1,99.000*00\r\n", Line("$PSDS0,0,1,W,0,2,2.000"));
+            Connect(5803, "SDI-T3", "$PSDS0,0,1,W,0,1,99.000*00\r\n", TcpDevice.Line("$PSDS0,0,1,W,0,2,2.000"));
             WaitForCount(1);
             Thread.Sleep(200);
 
@@ -148,7 +132,7 @@ namespace OceanView.Tests
         public void DataAdapterReturnsTheBufferedRangeSortedAndThinned()
         {
             DateTime start = DateTime.Now;
-            Connect(5804, "SDI-T4", Enumerable.Range(1, 10).Select(i => Line("$PSDS0,0,1,W,0," + i)).ToArray());
+            Connect(5804, "SDI-T4", Enumerable.Range(1, 10).Select(i => TcpDevice.Line("$PSDS0,0,1,W,0," + i)).ToArray());
             WaitForCount(10);
 
             // The sources' containers are collected in a HashSet, so only the sort restores their order.

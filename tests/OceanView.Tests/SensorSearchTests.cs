@@ -1,45 +1,31 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using OceanView.Control;
 using OceanView.Dialog;
-using OceanView.Model;
 using Xunit;
 
 namespace OceanView.Tests
 {
     /// <summary>
-    /// Sensors > Search Sensors, LAN part, with a device on 127.0.0.1 that answers the ID request.
+    /// Sensors > Search Sensors, LAN part, with a device on 127.0.0.1 that sends its ID answer.
     /// </summary>
     public class SensorSearchTests : IDisposable
     {
         private readonly ApplicationContext _context = ProgramServices.Build(new ApplicationContext());
-        private readonly TcpListener _device = new TcpListener(IPAddress.Loopback, 5821);
+        private readonly TcpDevice _device = new TcpDevice(5821, 0, false, TcpDevice.Line("$PSDPV,0,1,W,0,SDI-S1,1.0,1.0"));
 
         public void Dispose()
         {
             _context.GetService<LogsWriter>().Shutdown();
-            _device.Stop();
+            _device.Dispose();
         }
 
         [Fact]
         public void PortsEntriesThatAreNoPortNumberAreLeftOut()
         {
-            _device.Start();
-            _device.BeginAcceptTcpClient(ar =>
-            {
-                var stream = _device.EndAcceptTcpClient(ar).GetStream();
-                stream.Read(new byte[64], 0, 64);
-                string body = "$PSDPV,0,1,W,0,SDI-S1,1.0,1.0";
-                var reply = Encoding.ASCII.GetBytes(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)));
-                stream.Write(reply, 0, reply.Length);
-            }, null);
-
             using (var search = new FrmSearchSensors(new List<int> { 9600 }) { Context = _context })
             {
                 search.Show();

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
-using System.Text;
 using System.Threading;
 using OceanView.Control;
 using OceanView.Control.Services;
@@ -24,9 +20,7 @@ namespace OceanView.Tests
         private readonly string _lastLoaded = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), "LastLoaded.xml");
         private readonly string _lastLoadedBefore;
         private readonly ApplicationContext _context = new ApplicationContext();
-        private TcpListener _device;
-        // Held so the device side stays open: a collected client resets the link with its unread data.
-        private TcpClient _client;
+        private TcpDevice _device;
 
         public ServicesTests()
         {
@@ -39,7 +33,7 @@ namespace OceanView.Tests
         {
             _context.GetService<SensorManagement>().UnregisterAllSensors();
             _context.GetService<LogsWriter>().Shutdown();
-            _device?.Stop();
+            _device?.Dispose();
             string workspace = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), _name);
             if (Directory.Exists(workspace))
                 Directory.Delete(workspace, true);
@@ -75,14 +69,7 @@ namespace OceanView.Tests
             Directory.CreateDirectory(logs);
             File.WriteAllText(Path.Combine(logs, "notes.txt"), "not a log");
 
-            _device = new TcpListener(IPAddress.Loopback, 5501);
-            _device.Start();
-            _device.BeginAcceptTcpClient(ar =>
-            {
-                string body = "$PSDS0,0,1,W,0,3,1.500";
-                var bytes = Encoding.ASCII.GetBytes(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)));
-                (_client = _device.EndAcceptTcpClient(ar)).GetStream().Write(bytes, 0, bytes.Length);
-            }, null);
+            _device = new TcpDevice(5501, 0, false, TcpDevice.Line("$PSDS0,0,1,W,0,3,1.500"));
             _context.GetService<SensorManagement>().RegisterSensor(new PortConfig("127.0.0.1", 5501, "SDI-CAT_1", PortConfig.SensorInterfaceCode.Ethernet));
             // LogsWriter writes every 5 s.
             for (int i = 0; i < 80 && Directory.GetFiles(logs, "SDI-CAT_1_*").Length == 0; i++)

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using OceanView.Control;
 using OceanView.Interfaces;
@@ -28,7 +25,7 @@ namespace OceanView.Tests
         private readonly ValueIdentifier _missing = new ValueIdentifier("SDI-U9", "DS0,0", 6);
         private readonly ValueIdentifier _second = new ValueIdentifier("SDI-U1", "DS0,0", 7);
         private UserLogsWriter _writer;
-        private TcpListener _device;
+        private TcpDevice _device;
 
         public UserLogsTests()
         {
@@ -40,7 +37,7 @@ namespace OceanView.Tests
         {
             _writer?.Stop();
             _sensors.UnregisterAllSensors();
-            _device?.Stop();
+            _device?.Dispose();
             if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
         }
 
@@ -49,17 +46,8 @@ namespace OceanView.Tests
         /// </summary>
         private void ConnectSensor(int port)
         {
-            string body = "$PSDS0,0,1,W,0,7,12.500,35.100";
-            var bytes = Encoding.ASCII.GetBytes(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)));
-            _device = new TcpListener(IPAddress.Loopback, port);
-            _device.Start();
-            _device.BeginAcceptTcpClient(ar =>
-            {
-                // Sends its data set every 200 ms, as a device does, until the sensor disconnects.
-                var stream = _device.EndAcceptTcpClient(ar).GetStream();
-                try { while (true) { stream.Write(bytes, 0, bytes.Length); Thread.Sleep(200); } }
-                catch (Exception) { }
-            }, null);
+            // Sends its data set every 200 ms, as a device does, until the sensor disconnects.
+            _device = new TcpDevice(port, 200, true, TcpDevice.Line("$PSDS0,0,1,W,0,7,12.500,35.100"));
             _sensors.RegisterSensor(new PortConfig("127.0.0.1", port, "SDI-U1", PortConfig.SensorInterfaceCode.Ethernet));
             for (int i = 0; i < 200 && _sensors.GetSensorById("SDI-U1").GetFieldName(_second) == null; i++)
                 Thread.Sleep(50);

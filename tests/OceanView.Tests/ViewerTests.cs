@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using OceanView.Control;
@@ -23,13 +20,13 @@ namespace OceanView.Tests
     /// </summary>
     public class ViewerTests : IDisposable
     {
-        private readonly List<TcpListener> _devices = new List<TcpListener>();
+        private readonly List<TcpDevice> _devices = new List<TcpDevice>();
         private readonly List<SensorManagement> _sensorManagements = new List<SensorManagement>();
 
         public void Dispose()
         {
             _sensorManagements.ForEach(s => s.UnregisterAllSensors());
-            _devices.ForEach(d => d.Stop());
+            _devices.ForEach(d => d.Dispose());
         }
 
         /// <summary>
@@ -55,19 +52,7 @@ namespace OceanView.Tests
         /// </summary>
         private void Device(int port, int gapMs, string[] lines)
         {
-            var device = new TcpListener(IPAddress.Loopback, port);
-            device.Start();
-            _devices.Add(device);
-            device.BeginAcceptTcpClient(ar =>
-            {
-                var stream = device.EndAcceptTcpClient(ar).GetStream();
-                foreach (var line in lines)
-                {
-                    var bytes = Encoding.ASCII.GetBytes("$PSDS0,0,1,W," + line + "\r\n");
-                    stream.Write(bytes, 0, bytes.Length);
-                    Thread.Sleep(gapMs);
-                }
-            }, null);
+            _devices.Add(new TcpDevice(port, gapMs, false, lines.Select(line => "$PSDS0,0,1,W," + line + "\r\n").ToArray()));
         }
 
         /// <summary>

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using OceanView.Control;
 using OceanView.Model;
@@ -21,9 +18,7 @@ namespace OceanView.Tests
     /// </summary>
     public class VirtualSensorTests : IDisposable
     {
-        private readonly List<TcpListener> _devices = new List<TcpListener>();
-        // Held so the device side stays open: a collected client resets the link with its unread data.
-        private readonly List<TcpClient> _clients = new List<TcpClient>();
+        private readonly List<TcpDevice> _devices = new List<TcpDevice>();
         private readonly List<ApplicationContext> _contexts = new List<ApplicationContext>();
         private readonly List<string> _leftovers = new List<string>();
 
@@ -39,16 +34,7 @@ namespace OceanView.Tests
         /// </summary>
         private void Connect(SensorManagement sensors, int port, string id, string body)
         {
-            var device = new TcpListener(IPAddress.Loopback, port);
-            device.Start();
-            _devices.Add(device);
-            device.BeginAcceptTcpClient(ar =>
-            {
-                var bytes = Encoding.ASCII.GetBytes(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)));
-                var client = device.EndAcceptTcpClient(ar);
-                lock (_clients) _clients.Add(client);
-                client.GetStream().Write(bytes, 0, bytes.Length);
-            }, null);
+            _devices.Add(new TcpDevice(port, 0, false, TcpDevice.Line(body)));
             sensors.RegisterSensor(new PortConfig("127.0.0.1", port, id, PortConfig.SensorInterfaceCode.Ethernet));
         }
 
@@ -56,7 +42,7 @@ namespace OceanView.Tests
         {
             _contexts.ForEach(c => c.GetService<SensorManagement>().UnregisterAllSensors());
             _contexts.ForEach(c => c.GetService<LogsWriter>().Shutdown());
-            _devices.ForEach(d => d.Stop());
+            _devices.ForEach(d => d.Dispose());
             _leftovers.ForEach(f => { if (Directory.Exists(f)) Directory.Delete(f, true); else File.Delete(f); });
         }
 

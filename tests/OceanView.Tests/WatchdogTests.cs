@@ -36,19 +36,27 @@ namespace OceanView.Tests
             Name = Marshal.PtrToStringAnsi(ptsname(_master));
         }
 
-        public string ReadLine()
+        public string ReadLine(char lineEnd = '\r')
         {
             var line = new StringBuilder();
             var buffer = new byte[1];
-            DateTime end = DateTime.Now.AddSeconds(3);
-            while (!line.ToString().EndsWith("\r"))
+            DateTime end = DateTime.Now.AddSeconds(4);
+            while (!line.ToString().EndsWith(lineEnd.ToString()))
             {
                 short[] fds = { (short)_master, 0, 1, 0 }; // struct pollfd { int fd; short events (POLLIN); short revents; }
-                Assert.True(poll(fds, 1, Math.Max(0, (int)(end - DateTime.Now).TotalMilliseconds)) > 0, "nothing more after: " + line);
+                int left = (int)(end - DateTime.Now).TotalMilliseconds;
+                Assert.True(left > 0, "nothing more after: " + line);
+                if (poll(fds, 1, left) <= 0) continue; // Mono's signals interrupt poll
                 read(_master, buffer, (IntPtr)1);
                 line.Append((char)buffer[0]);
             }
             return line.ToString();
+        }
+
+        public void Write(string text)
+        {
+            byte[] data = Encoding.ASCII.GetBytes(text);
+            write(_master, data, (IntPtr)data.Length);
         }
 
         /// <summary>
@@ -57,9 +65,8 @@ namespace OceanView.Tests
         /// </summary>
         public void Answer(SerialPort port, string text)
         {
-            byte[] data = Encoding.ASCII.GetBytes(text);
-            write(_master, data, (IntPtr)data.Length);
-            for (int i = 0; i < 200 && port.BytesToRead < data.Length; i++)
+            Write(text);
+            for (int i = 0; i < 200 && port.BytesToRead < text.Length; i++)
                 Thread.Sleep(10);
             typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(SerialDataReceivedEventArgs) }, null)
                 .Invoke(port, new object[] { null });

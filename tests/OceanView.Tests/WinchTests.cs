@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.IO.Ports;
-using System.Runtime.InteropServices;
-using System.Text;
 using System.Threading;
 using OceanView.Model;
 using OceanView.Model.DradaNex_Winch;
@@ -16,27 +14,13 @@ namespace OceanView.Tests
     /// </summary>
     public class WinchTests : IDisposable
     {
-        [DllImport("libc")] static extern int posix_openpt(int flags);
-        [DllImport("libc")] static extern int grantpt(int fd);
-        [DllImport("libc")] static extern int unlockpt(int fd);
-        [DllImport("libc")] static extern IntPtr ptsname(int fd);
-        [DllImport("libc")] static extern int poll(short[] fds, int count, int timeout);
-        [DllImport("libc")] static extern int read(int fd, byte[] buffer, IntPtr count);
-        [DllImport("libc")] static extern IntPtr write(int fd, byte[] buffer, IntPtr count);
-        [DllImport("libc")] static extern int close(int fd);
-
-        private readonly int _master;
-        private readonly string _slave;
+        private readonly PtyPeer _plc = new PtyPeer();
         private readonly WinchControlClass _winch = new Winch();
         private WinchEventArgs _received;
         private readonly ManualResetEvent _decoded = new ManualResetEvent(false);
 
         public WinchTests()
         {
-            _master = posix_openpt(2 | 0x100); // O_RDWR | O_NOCTTY
-            grantpt(_master);
-            unlockpt(_master);
-            _slave = Marshal.PtrToStringAnsi(ptsname(_master));
             _winch.DataRecievdHandler += (sender, e) => { _received = e; _decoded.Set(); };
         }
 
@@ -51,39 +35,16 @@ namespace OceanView.Tests
         public void Dispose()
         {
             // A frame still waiting is answered, so the port is closed between two exchanges.
-            Reply("\u000600FF\r\n");
+            _plc.Write("\u000600FF\r\n");
             lock (Winch.Locker)
                 _winch.StopCommunication();
-            close(_master);
+            _plc.Dispose();
         }
 
         private void Start(bool q)
         {
             _winch.isQPLCprotocol = q;
-            _winch.StartCommunication(new SerialPort(_slave, 9600, Parity.None, 8, StopBits.One));
-        }
-
-        private string ReadFrame()
-        {
-            var frame = new StringBuilder();
-            var buffer = new byte[1];
-            DateTime end = DateTime.Now.AddSeconds(4);
-            while (!frame.ToString().EndsWith("\n"))
-            {
-                short[] fds = { (short)_master, 0, 1, 0 }; // struct pollfd { int fd; short events (POLLIN); short revents; }
-                int left = (int)(end - DateTime.Now).TotalMilliseconds;
-                Assert.True(left > 0, "no frame from the winch: " + frame);
-                if (poll(fds, 1, left) <= 0) continue; // Mono's signals interrupt poll
-                read(_master, buffer, (IntPtr)1);
-                frame.Append((char)buffer[0]);
-            }
-            return frame.ToString();
-        }
-
-        private void Reply(string text)
-        {
-            byte[] data = Encoding.ASCII.GetBytes(text);
-            write(_master, data, (IntPtr)data.Length);
+            _winch.StartCommunication(new SerialPort(_plc.Name, 9600, Parity.None, 8, StopBits.One));
         }
 
         [Theory]
@@ -96,11 +57,11 @@ namespace OceanView.Tests
             _winch.resetCableLength();
             Start(q);
 
-            Assert.Equal(start, ReadFrame());
-            Reply("\u000600FF\r\n");
-            Assert.Equal(speed, ReadFrame());
-            Reply("\u000600FF\r\n");
-            Assert.Equal(reset, ReadFrame());
+            Assert.Equal(start, _plc.ReadLine('\n'));
+            _plc.Write("\u000600FF\r\n");
+            Assert.Equal(speed, _plc.ReadLine('\n'));
+            _plc.Write("\u000600FF\r\n");
+            Assert.Equal(reset, _plc.ReadLine('\n'));
         }
 
         [Fact]
@@ -108,9 +69,9 @@ namespace OceanView.Tests
         {
             Start(true);
 
-            Assert.Equal("\u000500FFQR000D160005" + "8F\r\n", ReadFrame());
+            Assert.Equal("\u000500FFQR000D160005" + "8F\r\n", _plc.ReadLine('\n'));
             // running, emergency stop, Ain error, haul in (bits 7-8), fault level wind position
-            Reply("\u000200FF0113FFEC0064000202A3\x03" + "2A\r\n");
+            _plc.Write("\u000200FF0113FFEC0064000202A3\x03" + "2A\r\n");
 
             Assert.True(_decoded.WaitOne(2000));
             Assert.Equal(275, _received.Tension);
@@ -129,7 +90,7 @@ namespace OceanView.Tests
             string file = Path.GetTempFileName();
             try
             {
-                _winch.Config = new WincConfig { ComportName = _slave, Baudrate = 19200, Enabled = true, isQprotocol = false };
+                _winch.Config = new WincConfig { ComportName = _plc.Name, Baudrate = 19200, Enabled = true, isQprotocol = false };
                 _winch.SaveWinchConfig(file);
                 _winch.isQPLCprotocol = true;
                 _winch.LoadWinchConfig(file);
@@ -140,11 +101,11 @@ namespace OceanView.Tests
             }
             Assert.Equal(19200, _winch.SerialPort.BaudRate);
 
-            Assert.Equal("\u000500FFWR0D160005" + "35\r\n", ReadFrame());
+            Assert.Equal("\u000500FFWR0D160005" + "35\r\n", _plc.ReadLine('\n'));
             // inverter fault, Aout error, pay out (bits 10-11)
-            Reply("\u000200FF0113FFEC");
+            _plc.Write("\u000200FF0113FFEC");
             Thread.Sleep(100);
-            Reply("006400020830\x03" + "1F\r\n");
+            _plc.Write("006400020830\x03" + "1F\r\n");
 
             Assert.True(_decoded.WaitOne(2000));
             Assert.True(_winch.InverterFault && _received.AoutErrorState);
@@ -158,9 +119,9 @@ namespace OceanView.Tests
         {
             Start(true);
 
-            ReadFrame();
-            Reply("\u000200FF0113FFEC0064000202A3\x03" + "2B\r\n");
-            ReadFrame();
+            _plc.ReadLine('\n');
+            _plc.Write("\u000200FF0113FFEC0064000202A3\x03" + "2B\r\n");
+            _plc.ReadLine('\n');
 
             Assert.False(_decoded.WaitOne(0));
         }
@@ -170,8 +131,8 @@ namespace OceanView.Tests
         {
             Start(true);
 
-            ReadFrame();
-            ReadFrame(); // sent after the 2 s reply timeout
+            _plc.ReadLine('\n');
+            _plc.ReadLine('\n'); // sent after the 2 s reply timeout
 
             Assert.Equal(ConnectionStates.PossibleLoss, _winch.CommunicationError);
         }

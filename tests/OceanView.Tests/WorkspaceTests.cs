@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using OceanView.Control;
 using OceanView.Dialog;
@@ -29,7 +27,7 @@ namespace OceanView.Tests
         private readonly string _lastLoadedBefore;
         private readonly List<ApplicationContext> _contexts = new List<ApplicationContext>();
         private readonly List<string> _leftovers = new List<string>();
-        private TcpListener _device;
+        private TcpDevice _device;
 
         public WorkspaceTests()
         {
@@ -41,7 +39,7 @@ namespace OceanView.Tests
         {
             _contexts.ForEach(c => c.GetService<SensorManagement>().UnregisterAllSensors());
             _contexts.ForEach(c => c.GetService<LogsWriter>().Shutdown());
-            _device?.Stop();
+            _device?.Dispose();
             string workspace = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), _name);
             if (Directory.Exists(workspace))
                 Directory.Delete(workspace, true);
@@ -62,8 +60,7 @@ namespace OceanView.Tests
         [Fact]
         public void SaveSetupThenLoadWorkspaceRestoresConnectionsAlertsAndTriggers()
         {
-            _device = new TcpListener(IPAddress.Loopback, 6250);
-            _device.Start();
+            _device = new TcpDevice(6250, 0, false);
             var context = Build();
             var workspaces = context.GetService<WorkspaceManagement>();
             workspaces.CreateWorkspace(_name);

@@ -180,17 +180,13 @@ namespace OceanView.Tests
         [Fact]
         public void LastRemovedConditionAndTriggerStayRemovedAfterAReload()
         {
-            string name = "h10test" + Guid.NewGuid().ToString("N");
-            string workspace = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), name);
-            string lastLoaded = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), "LastLoaded.xml");
-            WorkspaceManagement.CheckBasicFolderStructure();
-            string lastLoadedBefore = File.Exists(lastLoaded) ? File.ReadAllText(lastLoaded) : null;
-            _context.AddService(new DataAdapter(new IDataSource[0]));
-            _context.AddService(new WinchControlClass());
-            var workspaces = new WorkspaceManagement(_context);
-            workspaces.CreateWorkspace(name);
-            try
+            using (var workspace = new TestWorkspace())
             {
+                _context.AddService(new DataAdapter(new IDataSource[0]));
+                _context.AddService(new WinchControlClass());
+                var workspaces = new WorkspaceManagement(_context);
+                string name = workspace.Name;
+                workspaces.CreateWorkspace(name);
                 workspaces.LoadWorkspace(name);
                 var condition = new AlertCondition(_value, CompareMethod.GreaterThan, 10.0);
                 var trigger = RingTrigger("COM99", "$PSRTC,0,0,R,0");
@@ -207,14 +203,6 @@ namespace OceanView.Tests
 
                 Assert.Empty(_alerts.Conditions);
                 Assert.Empty(_triggers.GetAll());
-            }
-            finally
-            {
-                Directory.Delete(workspace, true);
-                if (lastLoadedBefore != null)
-                    File.WriteAllText(lastLoaded, lastLoadedBefore);
-                else
-                    File.Delete(lastLoaded);
             }
         }
     }

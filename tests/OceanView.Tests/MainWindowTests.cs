@@ -15,27 +15,13 @@ namespace OceanView.Tests
     /// </summary>
     public class MainWindowTests : IDisposable
     {
-        private readonly string _name = "maintest" + Guid.NewGuid().ToString("N");
-        private readonly string _lastLoaded = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), "LastLoaded.xml");
-        private readonly string _lastLoadedBefore;
+        private readonly TestWorkspace _workspace = new TestWorkspace();
         private readonly List<ApplicationContext> _contexts = new List<ApplicationContext>();
-
-        public MainWindowTests()
-        {
-            WorkspaceManagement.CheckBasicFolderStructure();
-            _lastLoadedBefore = File.Exists(_lastLoaded) ? File.ReadAllText(_lastLoaded) : null;
-        }
 
         public void Dispose()
         {
             _contexts.ForEach(c => c.GetService<SensorManagement>().UnregisterAllSensors());
-            string workspace = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), _name);
-            if (Directory.Exists(workspace))
-                Directory.Delete(workspace, true);
-            if (_lastLoadedBefore != null)
-                File.WriteAllText(_lastLoaded, _lastLoadedBefore);
-            else
-                File.Delete(_lastLoaded);
+            _workspace.Dispose();
         }
 
         [Fact]
@@ -60,18 +46,18 @@ namespace OceanView.Tests
             var context = new ApplicationContext();
             _contexts.Add(context);
             ProgramServices.Build(context);
-            context.GetService<WorkspaceManagement>().CreateWorkspace(_name);
+            context.GetService<WorkspaceManagement>().CreateWorkspace(_workspace.Name);
             // Recorded as the last loaded workspace, which the main window opens at start.
-            context.GetService<WorkspaceManagement>().LoadWorkspace(_name);
+            context.GetService<WorkspaceManagement>().LoadWorkspace(_workspace.Name);
 
             var main = new FrmMain { Context = context };
             main.Show();
             Application.DoEvents();
-            Assert.EndsWith(_name, context.GetService<WorkspaceManagement>().CurrentWorkspace);
+            Assert.EndsWith(_workspace.Name, context.GetService<WorkspaceManagement>().CurrentWorkspace);
             main.WindowState = FormWindowState.Normal;
             main.Bounds = new Rectangle(40, 50, 700, 500);
             main.Close();
-            Assert.True(File.Exists(Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), _name, "Config", "Main.xml")));
+            Assert.True(File.Exists(Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), _workspace.Name, "Config", "Main.xml")));
 
             var restarted = new ApplicationContext();
             _contexts.Add(restarted);

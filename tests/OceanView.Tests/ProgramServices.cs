@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using OceanView.Control;
 using OceanView.Control.Services;
@@ -40,6 +42,34 @@ namespace OceanView.Tests
             context.AddService(new WinchControlClass());
             context.AddService(new EthernetClientManagement(context));
             return context;
+        }
+    }
+
+    /// <summary>
+    /// A workspace name of its own; Dispose deletes that workspace and puts the program's
+    /// LastLoaded.xml back as it was.
+    /// </summary>
+    internal sealed class TestWorkspace : IDisposable
+    {
+        private readonly string _lastLoaded = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), "LastLoaded.xml");
+        private readonly string _lastLoadedBefore;
+        public readonly string Name = "test" + Guid.NewGuid().ToString("N");
+
+        public TestWorkspace()
+        {
+            WorkspaceManagement.CheckBasicFolderStructure();
+            _lastLoadedBefore = File.Exists(_lastLoaded) ? File.ReadAllText(_lastLoaded) : null;
+        }
+
+        public void Dispose()
+        {
+            string workspace = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), Name);
+            if (Directory.Exists(workspace))
+                Directory.Delete(workspace, true);
+            if (_lastLoadedBefore != null)
+                File.WriteAllText(_lastLoaded, _lastLoadedBefore);
+            else
+                File.Delete(_lastLoaded);
         }
     }
 }

@@ -16,16 +16,12 @@ namespace OceanView.Tests
     /// </summary>
     public class ServicesTests : IDisposable
     {
-        private readonly string _name = "svctest" + Guid.NewGuid().ToString("N");
-        private readonly string _lastLoaded = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), "LastLoaded.xml");
-        private readonly string _lastLoadedBefore;
+        private readonly TestWorkspace _workspace = new TestWorkspace();
         private readonly ApplicationContext _context = new ApplicationContext();
         private TcpDevice _device;
 
         public ServicesTests()
         {
-            WorkspaceManagement.CheckBasicFolderStructure();
-            _lastLoadedBefore = File.Exists(_lastLoaded) ? File.ReadAllText(_lastLoaded) : null;
             ProgramServices.Build(_context);
         }
 
@@ -34,13 +30,7 @@ namespace OceanView.Tests
             _context.GetService<SensorManagement>().UnregisterAllSensors();
             _context.GetService<LogsWriter>().Shutdown();
             _device?.Dispose();
-            string workspace = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), _name);
-            if (Directory.Exists(workspace))
-                Directory.Delete(workspace, true);
-            if (_lastLoadedBefore != null)
-                File.WriteAllText(_lastLoaded, _lastLoadedBefore);
-            else
-                File.Delete(_lastLoaded);
+            _workspace.Dispose();
         }
 
         [Fact]
@@ -63,8 +53,8 @@ namespace OceanView.Tests
         public void LogCatalogueListsTheFilesLogsWriterWroteAndSkipsOthers()
         {
             var workspaces = _context.GetService<WorkspaceManagement>();
-            workspaces.CreateWorkspace(_name);
-            workspaces.LoadWorkspace(_name);
+            workspaces.CreateWorkspace(_workspace.Name);
+            workspaces.LoadWorkspace(_workspace.Name);
             string logs = workspaces.GetLogsFolder();
             Directory.CreateDirectory(logs);
             File.WriteAllText(Path.Combine(logs, "notes.txt"), "not a log");

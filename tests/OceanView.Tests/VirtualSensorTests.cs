@@ -73,36 +73,24 @@ namespace OceanView.Tests
         [Fact]
         public void SavedVirtualSensorComesBackWithTheWorkspaceAndANewOneTakesAnotherId()
         {
-            WorkspaceManagement.CheckBasicFolderStructure();
-            string name = "h14test" + Guid.NewGuid().ToString("N");
-            string lastLoaded = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), "LastLoaded.xml");
-            string lastLoadedBefore = File.Exists(lastLoaded) ? File.ReadAllText(lastLoaded) : null;
             var saved = new VirtualSensor(Build()) { infixFormula = "val(SDI-H3.6)*2", Unit = "K", CustomName = "double" };
             string file = Path.Combine(SensorManagement.SensorConfigPath, saved.ID + ".xml");
             _leftovers.Add(file);
-            _leftovers.Add(Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), name));
             Serializer.Serialize(new VirtualSensorSaver(saved), file);
-            try
+            using (var workspace = new TestWorkspace())
             {
                 // A new run counts virtual sensors from 0 again.
                 typeof(VirtualSensor).GetField("_instanceCounter", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
                 var context = Build();
                 var workspaces = new WorkspaceManagement(context);
-                workspaces.CreateWorkspace(name);
-                Assert.NotNull(workspaces.LoadWorkspace(name));
+                workspaces.CreateWorkspace(workspace.Name);
+                Assert.NotNull(workspaces.LoadWorkspace(workspace.Name));
 
                 var restored = (VirtualSensor)context.GetService<SensorManagement>().GetSensorById(saved.ID);
                 Assert.Equal("val(SDI-H3.6)*2", restored.infixFormula);
                 Assert.Equal("double", restored.CustomName);
                 var fresh = new VirtualSensor(context);
                 Assert.False(File.Exists(Path.Combine(SensorManagement.SensorConfigPath, fresh.ID + ".xml")));
-            }
-            finally
-            {
-                if (lastLoadedBefore != null)
-                    File.WriteAllText(lastLoaded, lastLoadedBefore);
-                else
-                    File.Delete(lastLoaded);
             }
         }
 

@@ -22,31 +22,17 @@ namespace OceanView.Tests
     /// </summary>
     public class WorkspaceTests : IDisposable
     {
-        private readonly string _name = "h12test" + Guid.NewGuid().ToString("N");
-        private readonly string _lastLoaded = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), "LastLoaded.xml");
-        private readonly string _lastLoadedBefore;
+        private readonly TestWorkspace _workspace = new TestWorkspace();
         private readonly List<ApplicationContext> _contexts = new List<ApplicationContext>();
         private readonly List<string> _leftovers = new List<string>();
         private TcpDevice _device;
-
-        public WorkspaceTests()
-        {
-            WorkspaceManagement.CheckBasicFolderStructure();
-            _lastLoadedBefore = File.Exists(_lastLoaded) ? File.ReadAllText(_lastLoaded) : null;
-        }
 
         public void Dispose()
         {
             _contexts.ForEach(c => c.GetService<SensorManagement>().UnregisterAllSensors());
             _contexts.ForEach(c => c.GetService<LogsWriter>().Shutdown());
             _device?.Dispose();
-            string workspace = Path.Combine(WorkspaceManagement.GetWorkspacesFolder(), _name);
-            if (Directory.Exists(workspace))
-                Directory.Delete(workspace, true);
-            if (_lastLoadedBefore != null)
-                File.WriteAllText(_lastLoaded, _lastLoadedBefore);
-            else
-                File.Delete(_lastLoaded);
+            _workspace.Dispose();
             _leftovers.ForEach(f => { if (Directory.Exists(f)) Directory.Delete(f, true); else File.Delete(f); });
         }
 
@@ -63,8 +49,8 @@ namespace OceanView.Tests
             _device = new TcpDevice(6250, 0, false);
             var context = Build();
             var workspaces = context.GetService<WorkspaceManagement>();
-            workspaces.CreateWorkspace(_name);
-            Assert.NotNull(workspaces.LoadWorkspace(_name));
+            workspaces.CreateWorkspace(_workspace.Name);
+            Assert.NotNull(workspaces.LoadWorkspace(_workspace.Name));
 
             var sensors = context.GetService<SensorManagement>();
             sensors.RegisterSensor(new PortConfig("127.0.0.1", 6250, "SDI-4711", PortConfig.SensorInterfaceCode.Ethernet));
@@ -80,7 +66,7 @@ namespace OceanView.Tests
             workspaces.SaveSetup(new ViewSetup { MainWindowSetup = new MainWindowSetup() });
 
             var restarted = Build();
-            Assert.NotNull(restarted.GetService<WorkspaceManagement>().LoadWorkspace(_name));
+            Assert.NotNull(restarted.GetService<WorkspaceManagement>().LoadWorkspace(_workspace.Name));
             var sensor = Assert.Single(restarted.GetService<SensorManagement>().Sensors);
             Assert.Equal("SDI-4711", sensor.ID);
             Assert.Equal(condition, Assert.Single(restarted.GetService<AlertManagement>().Conditions));

@@ -74,10 +74,7 @@ namespace OceanView.Tests
             {
                 var stream = _device.AcceptTcpClient().GetStream();
                 var bytes = Encoding.ASCII.GetBytes(string.Concat(values.Select(v =>
-                {
-                    string body = string.Format(CultureInfo.InvariantCulture, "$PSDS0,0,1,W,0,{0:0.000}", v);
-                    return string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body));
-                })));
+                    TcpDevice.Line(string.Format(CultureInfo.InvariantCulture, "$PSDS0,0,1,W,0,{0:0.000}", v)))));
                 stream.Write(bytes, 0, bytes.Length);
                 var buffer = new byte[256];
                 int n;

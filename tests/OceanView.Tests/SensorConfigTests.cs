@@ -69,8 +69,7 @@ namespace OceanView.Tests
         {
             var telegram = new AlarmTimerIntervalTelegram(true, 0, 0, new List<object> { 10, 500, 1, 3 });
 
-            string body = "$PSATI,0,0,W,10,500,1,3";
-            Assert.Equal(string.Format("{0}*{1:X2}\r\n", body, NmeaTelegram.calcChecksum(body)), telegram.WriteString);
+            Assert.Equal(TcpDevice.Line("$PSATI,0,0,W,10,500,1,3"), telegram.WriteString);
         }
     }
 }

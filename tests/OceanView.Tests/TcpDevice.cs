@@ -21,6 +21,7 @@ namespace OceanView.Tests
         {
             _listener = new TcpListener(IPAddress.Loopback, port);
             _listener.Start();
+            var data = Array.ConvertAll(lines, Encoding.ASCII.GetBytes);
             _listener.BeginAcceptTcpClient(ar =>
             {
                 var stream = (_client = _listener.EndAcceptTcpClient(ar)).GetStream();
@@ -28,7 +29,7 @@ namespace OceanView.Tests
                 {
                     do
                     {
-                        foreach (var bytes in Array.ConvertAll(lines, Encoding.ASCII.GetBytes))
+                        foreach (var bytes in data)
                         {
                             stream.Write(bytes, 0, bytes.Length);
                             Thread.Sleep(gapMs);

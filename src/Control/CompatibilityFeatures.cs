@@ -479,8 +479,8 @@ namespace OceanView.Control
                 string newLogsFolder = Path.Combine(compatibilityFolder, "Logs");
                 if (Directory.Exists(newLogsFolder))
                 {
-                    // Only top-level files are moved; subfolders stay behind in the old folder,
-                    // which is then left in place.
+                    // Files and subfolders are moved one by one, so the emptied old folder is
+                    // removed afterwards.
                     foreach (string logFile in Directory.GetFiles(oldLogsFolder))
                     {
                         string filename = Path.GetFileName(logFile);
@@ -488,6 +488,9 @@ namespace OceanView.Control
                         if (filename != null)
                             File.Move(logFile, Path.Combine(newLogsFolder, filename));
                     }
+
+                    foreach (string logFolder in Directory.GetDirectories(oldLogsFolder))
+                        Directory.Move(logFolder, Path.Combine(newLogsFolder, Path.GetFileName(logFolder)));
 
                     RemoveEmptyFolder(oldLogsFolder);
                 }

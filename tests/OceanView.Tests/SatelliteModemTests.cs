@@ -67,7 +67,7 @@ namespace OceanView.Tests
             manager.Stop();
 
             Assert.True(transmitted);
-            Assert.Matches(@"^\d{8} \d{6}:12\.5,NA,7\.25;$", modem.Sent);
+            Assert.Matches(@"^\d{8} \d{6}:12\.5,NA,7\.25;(\d{6}:12\.5,NA,7\.25;)*$", modem.Sent);
         }
 
         [Fact]

@@ -33,7 +33,8 @@ namespace OceanView.Tests
             _device = new TcpDevice(5991, 200, true, TcpDevice.Line("$PSDS0,0,1,W,0,7,12.500"));
             _sensors.RegisterSensor(new PortConfig("127.0.0.1", 5991, "SDI-T9", PortConfig.SensorInterfaceCode.Ethernet));
             var sensor = (SmartDi)_sensors.GetSensorById("SDI-T9");
-            for (int i = 0; i < 200 && (sensor.GetFirstDataFieldGroup() == null || sensor.GetFirstDataFieldGroup().Count < 7); i++)
+            // Polled by key: enumerating the descriptors while the first data set adds its key throws.
+            for (int i = 0; i < 200 && !(sensor.DescriptorCollection.TryGetValue("DS0,0", out var fields) && fields.Count >= 7); i++)
                 Thread.Sleep(50);
 
             var value = new ValueIdentifier("SDI-T9", "DS0,0", 6);

@@ -92,6 +92,9 @@ namespace OceanView.Tests
             var sensors = new SensorManagement();
             context.AddService(sensors);
             _sensorManagements.Add(sensors);
+            // Mono starts the view's update timer only on a thread that already has a message
+            // queue, as the program's UI thread does; a test thread gets one here.
+            Application.DoEvents();
             using (var view = new FrmComView { Context = context })
             {
                 view.Show();

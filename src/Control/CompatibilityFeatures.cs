@@ -77,9 +77,11 @@ namespace OceanView.Control
                     if (Serializer.CanDeserializeInto<List<SerLoggerWindow>>(xmlFile)           // If the file is compatible
                         && Path.GetExtension(xmlFile) != ".bkp")                                // and we didn't exclude this file from migration by the custom extension ".bkp"
                     {
-                        // The result is null when no Connections.xml exists, and null is then
-                        // written as the new file's content.
+                        // The result is null when no Connections.xml exists; the file then stays
+                        // as it is.
                         List<SerLoggerWindowV2> loggerV2 = ConvertToV2Logger(Serializer.Deserialize<List<SerLoggerWindow>>(xmlFile));
+                        if (loggerV2 == null)
+                            continue;
 
                         string newXmlFile = Path.ChangeExtension(xmlFile, ".bkp");
 
@@ -255,8 +257,8 @@ namespace OceanView.Control
         }
 
         /// <summary>
-        /// Renames Systems to Workspaces. An existing Workspaces folder is deleted with all its
-        /// contents first, because Directory.Move fails when the target exists.
+        /// Renames Systems to Workspaces. When Workspaces already exists, the folders in Systems are
+        /// moved beside its workspaces instead; one whose name is taken stays in Systems.
         /// </summary>
         private static void CheckForChangeFromSystemsToWorkspaces()
         {
@@ -269,10 +271,19 @@ namespace OceanView.Control
 
                 if (Directory.Exists(workspaceFolder))
                 {
-                    Directory.Delete(workspaceFolder, true);
-                }
+                    foreach (string folder in Directory.GetDirectories(systemFolder))
+                    {
+                        string target = Path.Combine(workspaceFolder, Path.GetFileName(folder));
+                        if (!Directory.Exists(target))
+                            Directory.Move(folder, target);
+                    }
 
-                Directory.Move(systemFolder, workspaceFolder);
+                    RemoveEmptyFolder(systemFolder);
+                }
+                else
+                {
+                    Directory.Move(systemFolder, workspaceFolder);
+                }
             }
         }
 

@@ -121,5 +121,24 @@ namespace OceanView.Tests
             Assert.Equal("CTD", sensor.CustomName);
             Assert.Equal(new[] { "Temperature", "Pressure" }, sensor.DatafieldIdentifiers["DS1,0"]);
         }
+
+        [Fact]
+        public void MigrationOfAnOldSystemsFolderKeepsTheExistingWorkspaces()
+        {
+            string workspaces = WorkspaceManagement.GetWorkspacesFolder();
+            string old = "h28old" + Guid.NewGuid().ToString("N");
+            string oldFile = Path.Combine(WorkspaceManagement.GetVelvaVioFolder(), "Systems", old, "Config", "a.txt");
+            string mine = Path.Combine(workspaces, _workspace.Name, "Config", "a.txt");
+            _leftovers.Add(Path.Combine(workspaces, old));
+            Directory.CreateDirectory(Path.GetDirectoryName(oldFile));
+            File.WriteAllText(oldFile, "old");
+            Directory.CreateDirectory(Path.GetDirectoryName(mine));
+            File.WriteAllText(mine, "mine");
+
+            CompatibilityFeatures.RunCompatibilityMeasures();
+
+            Assert.Equal("mine", File.ReadAllText(mine));
+            Assert.Equal("old", File.ReadAllText(Path.Combine(workspaces, old, "Config", "a.txt")));
+        }
     }
 }

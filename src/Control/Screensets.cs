@@ -137,10 +137,12 @@ namespace OceanView.Control
         /// <summary>
         /// Detects unsaved changes by saving the current layout under a temporary tick-based name
         /// and comparing its files with the last loaded set. The temporary folder is deleted on
-        /// every path out.
+        /// every path out. A last loaded set that no longer exists counts as changed.
         /// </summary>
         public static bool CheckScreensetChanged(string basePath, ViewSetup setup, string lastLoaded)
         {
+            if (!Directory.Exists(Path.Combine(basePath, lastLoaded)))
+                return true;
             var now = System.DateTime.Now;
             // Ticks give a unique, digits-only folder name, for example 635000000000000000.
             var setName = now.Ticks.ToString(CultureInfo.InvariantCulture);

@@ -98,6 +98,11 @@ namespace OceanView.Tests
             Assert.Equal(new Rectangle(50, 60, 500, 300), loadedComView.Bounds);
             Assert.Equal(new Rectangle(600, 100, 400, 350), loaded.Single(w => w is FrmAlertMessageDisplay).Bounds);
             Assert.Equal(new[] { "Survey" }, Screensets.GetScreensetNames(folder));
+
+            // A last loaded set that was deleted since counts as changed, and no temporary set is left.
+            Screensets.DeleteScreenset(folder, "Survey");
+            Assert.True(Screensets.CheckScreensetChanged(folder, setup, "Survey"));
+            Assert.Empty(Screensets.GetScreensetNames(folder));
             loaded.Concat(setup.Windows).ToList().ForEach(w => w.Dispose());
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using OceanView.Interfaces;
 using OceanView.Model;
@@ -21,6 +22,10 @@ namespace OceanView.Control
         private readonly Timer _writeTimeout = new Timer(5000) { AutoReset = true, };
         private readonly List<IDataContainer> _outBuffer = new List<IDataContainer>();
         private readonly object _key = new object();
+        /// <summary>
+        /// Held while the writers are used, so a timed pass, ChangeFolder and Shutdown never overlap.
+        /// </summary>
+        private readonly object _writeKey = new object();
 
         public LogsWriter(SensorManagement sensorManagement)
         {
@@ -55,12 +60,22 @@ namespace OceanView.Control
 
         private void WriteTimeoutOnElapsed(object sender, System.Timers.ElapsedEventArgs elapsedEventArgs)
         {
-            this.WriteLogs();
+            // A tick while the last pass still writes, or shows its message box, is skipped.
+            if (!Monitor.TryEnter(this._writeKey))
+                return;
+            try
+            {
+                this.WriteLogs();
+            }
+            finally
+            {
+                Monitor.Exit(this._writeKey);
+            }
         }
 
         private void WriteLogs()
         {
-            // While logging is off, _outBuffer is never drained and keeps growing.
+            // While logging is off, the waiting telegrams are dropped, so _outBuffer does not grow.
             if (this.WritesLogs)
             {
                 if( this.FolderPath == null)
@@ -117,6 +132,11 @@ namespace OceanView.Control
                     }
                 }
             }
+            else
+            {
+                lock (this._key)
+                    this._outBuffer.Clear();
+            }
         }
 
         private static string AssembleLogEntry(IDataContainer dsTele)
@@ -132,12 +152,15 @@ namespace OceanView.Control
         {
             this._writeTimeout.Stop();
             this._sensorManagement.SensorDatasetTelegramReceived -= this.SensorManagementOnSensorDatasetTelegramReceived;
-            // Telegrams still waiting in _outBuffer are written before the files close.
-            this.WriteLogs();
-            foreach (StreamWriter f in this._files.Values)
+            lock (this._writeKey)
             {
-                f.Flush();
-                f.Close();
+                // Telegrams still waiting in _outBuffer are written before the files close.
+                this.WriteLogs();
+                foreach (StreamWriter f in this._files.Values)
+                {
+                    f.Flush();
+                    f.Close();
+                }
             }
             this._writeTimeout.Elapsed -= this.WriteTimeoutOnElapsed;
         }
@@ -147,8 +170,11 @@ namespace OceanView.Control
             this._writeTimeout.Stop();
             // Writers are closed so the next telegram per sensor opens a new file in the new
             // folder.
-            this.FlushAndCloseAll();
-            this.FolderPath = logsFolder;
+            lock (this._writeKey)
+            {
+                this.FlushAndCloseAll();
+                this.FolderPath = logsFolder;
+            }
             this._writeTimeout.Start();
         }
 

@@ -104,6 +104,28 @@ namespace OceanView.Tests
         }
 
         [Fact]
+        public void DataSetsReceivedWhileLoggingIsOffAreNotKept()
+        {
+            var logs = new LogsWriter(_sensors);
+            var waiting = (System.Collections.ICollection)typeof(LogsWriter).GetField("_outBuffer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(logs);
+            try
+            {
+                Connect(5806, "SDI-T6", TcpDevice.Line("$PSDS0,0,1,W,0,9,3.250"));
+                WaitForCount(1);
+                // The writer takes the data set after the buffer does, and its timed pass (every 5 s) drops it.
+                for (int i = 0; i < 40 && waiting.Count == 0; i++)
+                    Thread.Sleep(100);
+                for (int i = 0; i < 150 && waiting.Count > 0; i++)
+                    Thread.Sleep(100);
+                Assert.Equal(0, waiting.Count);
+            }
+            finally
+            {
+                logs.Shutdown();
+            }
+        }
+
+        [Fact]
         public void SimTelegramOfAMicroDiDoesNotBreakTheBuffer()
         {
             Connect(5802, "UDI-T2", TcpDevice.Line("$PSSIM,0,1,W,0,Orientation stored"), TcpDevice.Line("$PSDS0,0,1,W,0,8,1.250"));

@@ -75,7 +75,9 @@ namespace OceanView.Control
             {
                 _writeTimer.Interval = _settings.WriteIntervall;
                 _writeTimer.Start();
-                StartNewLogfile(); // StartNewFile on Settings changed
+                // Under the lock, so a tick or value callback never sees the file half replaced.
+                lock (_key)
+                    StartNewLogfile(); // StartNewFile on Settings changed
             }
         }       
 
@@ -268,10 +270,12 @@ namespace OceanView.Control
                     {
                         if (FileAccessSecurityCheck.DirectoryAccessPermitted(filePath))
                         {
-                            var sw = new StreamWriter(filePath, true);
-                            sw.WriteLine(sb.ToString());
-                            sw.Flush();
-                            sw.Close();
+                            using (var sw = new StreamWriter(filePath, true))
+                            {
+                                sw.WriteLine(sb.ToString());
+                                sw.Flush();
+                                sw.Close();
+                            }
                         }
                         else
                         {

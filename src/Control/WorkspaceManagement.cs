@@ -81,9 +81,8 @@ namespace OceanView.Control
                 var serializer = new XmlSerializer(typeof(LastSetup));
                 if (FileAccessSecurityCheck.DirectoryAccessPermitted(filename))
                 {
-                    var stream = new StreamWriter(filename, false);
-                    serializer.Serialize(stream, new LastSetup { NameOfLastSetup = name });
-                    stream.Close();
+                    using (var stream = new StreamWriter(filename, false))
+                        serializer.Serialize(stream, new LastSetup { NameOfLastSetup = name });
                 }
                 else
                 {
@@ -490,10 +489,10 @@ namespace OceanView.Control
             {
                 if (File.Exists(file))
                 {
-                    var stream = new StreamReader(file);
                     var serializer = new XmlSerializer(typeof(LastSetup));
-                    var lastSetup = (LastSetup)serializer.Deserialize(stream);
-                    stream.Close();
+                    LastSetup lastSetup;
+                    using (var stream = new StreamReader(file))
+                        lastSetup = (LastSetup)serializer.Deserialize(stream);
                     var setupParams = LoadWorkspace(lastSetup.NameOfLastSetup);
                     var screensetSetup = Screensets.LoadOnExitSaveScreenset(_context, GetScreensetFolder());
                     if (screensetSetup != null)

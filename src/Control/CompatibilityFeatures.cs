@@ -258,7 +258,7 @@ namespace OceanView.Control
 
         /// <summary>
         /// Renames Systems to Workspaces. When Workspaces already exists, the folders in Systems are
-        /// moved beside its workspaces instead; one whose name is taken stays in Systems.
+        /// moved beside its workspaces instead; one whose name is taken gets a number, e.g. "(2)".
         /// </summary>
         private static void CheckForChangeFromSystemsToWorkspaces()
         {
@@ -273,9 +273,11 @@ namespace OceanView.Control
                 {
                     foreach (string folder in Directory.GetDirectories(systemFolder))
                     {
-                        string target = Path.Combine(workspaceFolder, Path.GetFileName(folder));
-                        if (!Directory.Exists(target))
-                            Directory.Move(folder, target);
+                        string name = Path.Combine(workspaceFolder, Path.GetFileName(folder));
+                        string target = name;
+                        for (int i = 2; Directory.Exists(target); i++)
+                            target = name + " (" + i + ")";
+                        Directory.Move(folder, target);
                     }
 
                     RemoveEmptyFolder(systemFolder);

@@ -130,9 +130,10 @@ namespace OceanView.Tests
         [Fact]
         public void MigrationOfAnOldSystemsFolderKeepsTheExistingWorkspaces()
         {
+            // The old folder has the name of an existing workspace, as an earlier migration leaves it.
             string workspaces = WorkspaceManagement.GetWorkspacesFolder();
-            string old = "h28old" + Guid.NewGuid().ToString("N");
-            string oldFile = Path.Combine(WorkspaceManagement.GetVelvaVioFolder(), "Systems", old, "Config", "a.txt");
+            string old = _workspace.Name + " (2)";
+            string oldFile = Path.Combine(WorkspaceManagement.GetVelvaVioFolder(), "Systems", _workspace.Name, "Config", "a.txt");
             string mine = Path.Combine(workspaces, _workspace.Name, "Config", "a.txt");
             _leftovers.Add(Path.Combine(workspaces, old));
             Directory.CreateDirectory(Path.GetDirectoryName(oldFile));

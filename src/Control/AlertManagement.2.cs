@@ -41,7 +41,11 @@ namespace OceanView.Control
         /// </summary>
         private void SensorsOnSensorDatasetTelegramReceived(object sender, IDataContainer dsTele)
         {
-            foreach (AlertCondition c in _conditions)
+            // The conditions are copied under the lock, so a register or unregister meanwhile
+            // does not change the list being enumerated.
+            List<AlertCondition> conditions;
+            lock (_key) conditions = _conditions.ToList();
+            foreach (AlertCondition c in conditions)
             {
                 NmeaSensor originator = dsTele.Origin;
                 // A telegram without an origin ends the whole check, not just the current
@@ -126,25 +130,31 @@ namespace OceanView.Control
         }
 
         /// <summary>
-        /// Not locked, unlike the message handling; conditions may also be replaced wholesale
-        /// through the Conditions setter.
+        /// Locked like the message handling; conditions may also be replaced wholesale through
+        /// the Conditions setter.
         /// </summary>
         public void RegisterAlert(AlertCondition alertCondition)
         {
-            _conditions.Add(alertCondition);
+            lock (_key)
+            {
+                _conditions.Add(alertCondition);
+            }
         }
 
         public void UnregisterAlert(AlertCondition alertCondition)
         {
-            _conditions.Remove(alertCondition);
-
-            // Iterates backwards so removing entries does not skip the one after a removed
-            // element.
-            for (int q = _currentAlerts.Count - 1; q >= 0; q--)
+            lock (_key)
             {
-                AlertMessage s = _currentAlerts[q];
-                if (s.Condition.Equals(alertCondition))
-                    _currentAlerts.Remove(s);
+                _conditions.Remove(alertCondition);
+
+                // Iterates backwards so removing entries does not skip the one after a removed
+                // element.
+                for (int q = _currentAlerts.Count - 1; q >= 0; q--)
+                {
+                    AlertMessage s = _currentAlerts[q];
+                    if (s.Condition.Equals(alertCondition))
+                        _currentAlerts.Remove(s);
+                }
             }
         }
         
@@ -180,6 +190,10 @@ namespace OceanView.Control
             {
                 bool isRepeat = false;
                 int previousMessageIndex = -1;
+
+                // determine if alert condition has been removed while alarm was on; done first, so
+                // the index taken below is one of the list that the message is reinserted into
+                _currentAlerts.RemoveAll(m => !_conditions.Contains(m.Condition));
 
                 // At most one current alert per condition is kept; the loop finds it and decides
                 // whether the new message is a repeat.
@@ -222,9 +236,6 @@ namespace OceanView.Control
                     }
                 }
 
-                // determine if alert condition has been removed while alarm was on
-                _currentAlerts.RemoveAll(m => !_conditions.Contains(m.Condition));
-
                 if (!isRepeat)
                 {
                     _alertLog.Add(alertmessage);
@@ -237,8 +248,7 @@ namespace OceanView.Control
                     if (previousMessageIndex != -1)
                     {
                         // Reinserting at the old index keeps the current alert list in its
-                        // previous order. The index is taken before RemoveAll below, so it may be
-                        // past the new end; Insert would then throw.
+                        // previous order.
                         _currentAlerts.Insert(previousMessageIndex, alertmessage);
                     }
                     else

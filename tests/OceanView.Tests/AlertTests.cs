@@ -134,6 +134,25 @@ namespace OceanView.Tests
         }
 
         [Fact]
+        public void ChangedAlertOfAConditionKeptWhenTheConditionsAreReplacedTakesItsPlace()
+        {
+            var first = new AlertCondition(_value, CompareMethod.GreaterThan, 10.0);
+            var second = new AlertCondition(_value, CompareMethod.LessThan, 10.0);
+            _alerts.RegisterAlert(first);
+            _alerts.RegisterAlert(second);
+            _alerts.OnAlertMessageRaised(this, new TooHighAlertMessage(null, first, DateTime.Now, 12));
+            _alerts.OnAlertMessageRaised(this, new TooLowAlertMessage(null, second, DateTime.Now, 8));
+
+            // A workspace load replaces the conditions while the alerts are on.
+            _alerts.Conditions = new List<AlertCondition> { second };
+            var ok = new IsOkAlertMessage(null, second, DateTime.Now, 12);
+            _alerts.OnAlertMessageRaised(this, ok);
+
+            Assert.Equal(new AlertMessage[] { ok }, _alerts.GetCurrentAlerts());
+            Assert.Equal(ok, _alerts.GetAlertLog().Last());
+        }
+
+        [Fact]
         public void AlertPinIsSetOnAnAlertAndReleasedWhenOk()
         {
             using (var peer = new PtyPeer())

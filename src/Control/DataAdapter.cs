@@ -66,16 +66,15 @@ namespace OceanView.Control
         private List<DataItem> GetMultipleLatestValuesHandler(IList<ValueIdentifier> valueIdentifiers)
         {
             List<IDataContainer> latestDataContainers = new List<IDataContainer>();
-            string last = string.Empty;
-            string lasts = string.Empty;
 
             foreach (IDataSource source in _dataSources)
             {
+                string last = string.Empty;
+                string lasts = string.Empty;
                 foreach (ValueIdentifier v in valueIdentifiers)
                 {
                     // Skips an identifier when it equals the last one found, so back-to-back
-                    // duplicates are queried once. The memory lasts across sources, so the second
-                    // source may skip the last identifier the first one matched.
+                    // duplicates are queried once. The memory starts anew for each source.
                     if (last != v.DataIdentifier || lasts != v.SensorID)
                     {
                         IDataContainer d = source.GetLatestByIdentifier(v);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
+using System.Linq;
 using System.Threading;
 using OceanView.Control;
 using OceanView.Control.Services;
@@ -23,28 +24,58 @@ namespace OceanView.Tests
         private class RecordingModem : ModemBase
         {
             public string Sent;
+            public readonly List<string> All = new List<string>();
             public readonly ManualResetEvent Transmitted = new ManualResetEvent(false);
             public override void Connect(IConnectionParams p) { }
             public override void Disconnect() { }
             public override void SbdTransmit(string message)
             {
                 Sent = Sent ?? message;
+                lock (All) All.Add(message);
                 Transmitted.Set();
             }
         }
 
         /// <summary>
-        /// Holds one received data set.
+        /// Holds one received data set; answers a latest value request after Delay ms.
         /// </summary>
         private class OneTelegramSource : IDataSource
         {
             public IDataContainer Telegram;
+            public int Delay;
             public int GetTotalCount() => 1;
             public IEnumerable<IDataContainer> GetData(DateTime start) => null;
-            public IList<IDataContainer> GetData(DateTime start, DateTime end) => null;
+            public IList<IDataContainer> GetData(DateTime start, DateTime end) => new List<IDataContainer> { Telegram };
             public IEnumerable<IDataContainer> GetDataContaining(ValueDescriptor v, TimeSpan span) => null;
-            public IDataContainer GetLatestByIdentifier(ValueIdentifier identifier) => Telegram.HasValue(identifier) ? Telegram : null;
+            public IDataContainer GetLatestByIdentifier(ValueIdentifier identifier)
+            {
+                Thread.Sleep(Delay);
+                return Telegram.HasValue(identifier) ? Telegram : null;
+            }
             public void Reset() { }
+        }
+
+        private static DatasetTelegram Telegram(string line)
+        {
+            return new DatasetTelegram(line) { Origin = new NmeaSensor(new FakeConfig()) { ID = "SDI-1001" } };
+        }
+
+        /// <summary>
+        /// Starts the manager on the sources with the settings and returns what it sent once it
+        /// has sent count messages (or after 15 s).
+        /// </summary>
+        private static List<string> Transmissions(TransmissionSettings settings, int count, params IDataSource[] sources)
+        {
+            var context = new ApplicationContext();
+            context.AddService(new DataAdapter(sources));
+            var modem = new RecordingModem();
+            var manager = new SatelliteModemManager(context) { Modem = modem };
+            Func<List<string>> sent = () => { lock (modem.All) return modem.All.ToList(); };
+            manager.Start(settings);
+            for (int i = 0; i < 300 && sent().Count < count; i++)
+                Thread.Sleep(50);
+            manager.Stop();
+            return sent();
         }
 
         [Fact]
@@ -68,6 +99,42 @@ namespace OceanView.Tests
 
             Assert.True(transmitted);
             Assert.Matches(@"^\d{8} \d{6}:12\.5,NA,7\.25;(\d{6}:12\.5,NA,7\.25;)*$", modem.Sent);
+        }
+
+        [Fact]
+        public void NewerValueHeldOnlyByTheSecondSourceIsSent()
+        {
+            var older = Telegram("$PSDS0,0,1,W,1,12.5\r\n");
+            older.SystemTimestamp = DateTime.Now.AddMinutes(-1);
+            var values = new List<ValueIdentifier> { new ValueIdentifier("SDI-1001", "DS0,1", 5) };
+
+            var sent = Transmissions(new TransmissionSettings(0, 0, values) { DataEqualsTransmissionInterval = true }, 1,
+                new OneTelegramSource { Telegram = older }, new OneTelegramSource { Telegram = Telegram("$PSDS0,0,1,W,1,13.5\r\n") });
+
+            Assert.Matches(@"^\d{8} \d{6}:13\.5;", sent[0]);
+        }
+
+        [Fact]
+        public void SampleSlowerThanATickIsTakenAndSentOnceByOneTick()
+        {
+            var values = new List<ValueIdentifier> { new ValueIdentifier("SDI-1001", "DS0,1", 5) };
+
+            var sent = Transmissions(new TransmissionSettings(0, 0, values) { DataEqualsTransmissionInterval = true }, 2,
+                new OneTelegramSource { Telegram = Telegram("$PSDS0,0,1,W,1,12.5\r\n"), Delay = 2000 });
+
+            // Each message holds the one sample its tick took, and no two ticks send the same text.
+            Assert.True(sent.Count >= 2);
+            Assert.All(sent, m => Assert.Matches(@"^\d{8} \d{6}:12\.5;$", m));
+            Assert.NotEqual(sent[0], sent[1]);
+        }
+
+        [Fact]
+        public void AllDataModeSendsAtTransmissionTime()
+        {
+            var sent = Transmissions(new TransmissionSettings(0, 0, new List<ValueIdentifier>()) { AllDataInterval = true }, 1,
+                new OneTelegramSource { Telegram = Telegram("$PSDS0,0,1,W,1,12.5\r\n") });
+
+            Assert.Matches(@"^\d{8} \d{6}:$", sent[0]);
         }
 
         [Fact]

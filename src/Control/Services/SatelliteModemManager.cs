@@ -26,9 +26,13 @@ namespace OceanView.Control.Services
 
         /// <summary>
         /// Ticks every second on a thread-pool thread. AutoReset means a new tick can start while a
-        /// slow earlier handler is still running.
+        /// slow earlier handler is still running; such a tick skips the transmission part.
         /// </summary>
         private readonly System.Timers.Timer _workTimer = new System.Timers.Timer(1000.0);
+        /// <summary>
+        /// Held by the tick that samples and sends for the transmission interval.
+        /// </summary>
+        private readonly object _transmitting = new object();
         /// <summary>
         /// Used only to count message parts in the status report. For example, 250 characters gives
         /// 3 parts.
@@ -165,50 +169,58 @@ namespace OceanView.Control.Services
                 _nextSampleTime = _lastSampleTime.AddTicks(TransmissionSettings.SamplingIntervalTicks);
             }
 
-            // happens once per transmission interval
-            if (currentTime > _nextTransmissionTime)
+            // happens once per transmission interval; a tick that comes while an earlier one is
+            // still sampling or sending skips it, so nothing is sampled or sent twice
+            if (currentTime > _nextTransmissionTime && Monitor.TryEnter(_transmitting))
             {
-                // The sample is taken at transmission time, and this waits for its callback so the
-                // record is in the text before it is sent.
-                if (sendSameTime)
+                try
                 {
-                    // sample needs to happen now too
-                    _waitingForData = true;
-                Context.GetService<DataAdapter>().GetMultipleLatestValues(TransmissionSettings.ValueIdentifiers,
-                                                                          HandleValuesCallback);
-
-                _tookFirstSample = true;
-                _lastSampleTime = System.DateTime.Now;
-                // In this mode the sampling schedule follows the transmission interval.
-                _nextSampleTime = _lastSampleTime.AddTicks(TransmissionSettings.TransmissionIntervalTicks);
-
-                    // Busy-waits on the timer thread. If the callback never runs, this tick never
-                    // returns.
-                    while (_waitingForData)
+                    // The sample is taken at transmission time, and this waits for its callback so the
+                    // record is in the text before it is sent.
+                    if (sendSameTime)
                     {
-                        Thread.Sleep(10);
-                    }
-                }
+                        // sample needs to happen now too
+                        _waitingForData = true;
+                    Context.GetService<DataAdapter>().GetMultipleLatestValues(TransmissionSettings.ValueIdentifiers,
+                                                                              HandleValuesCallback);
 
-                if (sendAllData)
+                    _tookFirstSample = true;
+                    _lastSampleTime = System.DateTime.Now;
+                    // In this mode the sampling schedule follows the transmission interval.
+                    _nextSampleTime = _lastSampleTime.AddTicks(TransmissionSettings.TransmissionIntervalTicks);
+
+                        // Busy-waits on the timer thread. If the callback never runs, this tick never
+                        // returns.
+                        while (_waitingForData)
+                        {
+                            Thread.Sleep(10);
+                        }
+                    }
+
+                    if (sendAllData)
+                    {
+                        _waitingForData = true;
+                        Context.GetService<DataAdapter>().GetDataThreaded(_lastTransmissionTime, _nextTransmissionTime,
+                                                                          GetDataCallback);
+                        while (_waitingForData)
+                        {
+                            Thread.Sleep(10);
+                        }
+                    }
+
+                    // Sends everything collected since the last transmission, then starts a new
+                    // buffer.
+                    Modem.SbdTransmit(_transmissionStringBuilder.ToString());
+                    _transmissionStringBuilder = new StringBuilder();
+
+                    _didFirstTransmission = true;
+                    _lastTransmissionTime = System.DateTime.Now;
+                    _nextTransmissionTime = _lastTransmissionTime.AddTicks(TransmissionSettings.TransmissionIntervalTicks);
+                }
+                finally
                 {
-                    _waitingForData = true;
-                    Context.GetService<DataAdapter>().GetDataThreaded(_lastTransmissionTime, _nextTransmissionTime,
-                                                                      GetDataCallback);
-                    while (_waitingForData)
-                    {
-                        Thread.Sleep(10);
-                    }
+                    Monitor.Exit(_transmitting);
                 }
-
-                // Sends everything collected since the last transmission, then starts a new
-                // buffer.
-                Modem.SbdTransmit(_transmissionStringBuilder.ToString());
-                _transmissionStringBuilder = new StringBuilder();
-
-                _didFirstTransmission = true;
-                _lastTransmissionTime = System.DateTime.Now;
-                _nextTransmissionTime = _lastTransmissionTime.AddTicks(TransmissionSettings.TransmissionIntervalTicks);
             }
         }
 

@@ -197,9 +197,8 @@ namespace OceanView.Control
             IsCompleted = true;
             if (SearchComplete != null)
             {
-                // Raised on the thread that called Start once all tasks have ended. Receive
-                // callbacks started by those tasks run on their own and may still add to the
-                // results after this.
+                // Raised on the thread that called Start once all tasks have ended, when every
+                // sensor that answered in time is in the results.
                 SearchComplete(this);
             }
         }
@@ -275,9 +274,11 @@ namespace OceanView.Control
                     StateObject state = new StateObject();
                     state.workSocket = sender;
                     // The reply is handled in LANSensorReceiveCallback; this waits up to the receive
-                    // timeout for it to recognise the sensor.
+                    // timeout for it to recognise the sensor, then closes a socket that has not
+                    // answered, so no late answer is added after the search completed.
                     sender.BeginReceive(state.buffer, 0, StateObject.BUFFER_SIZE, SocketFlags.None, LANSensorReceiveCallback, state);
-                    state.answered.WaitOne(sender.ReceiveTimeout);
+                    if (!state.answered.WaitOne(sender.ReceiveTimeout))
+                        sender.Close();
 
                     // The type is left empty here; only the receive callback works out a type.
                     string sensorTyp = string.Empty;
@@ -396,8 +397,10 @@ namespace OceanView.Control
                     if (_result != null)
                     {
                         // Only recognised sensors reach LANsearchResults, and the socket is closed
-                        // only on this path.
-                        LANsearchResults.Add(_result);
+                        // here; LANSearchSensor closes one that did not answer in time. Sockets on
+                        // several addresses answer on pool threads at the same time.
+                        lock (LANsearchResults)
+                            LANsearchResults.Add(_result);
                         so.answered.Set();
 
                         // close connection, close thread, OK!

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO.Ports;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using OceanView.Control;
@@ -21,6 +24,62 @@ namespace OceanView.Tests
         {
             _context.GetService<LogsWriter>().Shutdown();
             _device.Dispose();
+        }
+
+        [Fact]
+        public void LanAnswerAfterTheReceiveTimeoutIsNotAddedOnceTheSearchCompleted()
+        {
+            using (new TcpDevice(5823, 2500, false, string.Empty, TcpDevice.Line("$PSDPV,0,1,W,0,SDI-S2,1.0,1.0")))
+            {
+                var search = new LANsensorSearch(new List<IPAddress> { IPAddress.Loopback }, new[] { 5823 });
+                search.Start();
+                Assert.Equal(0, search.Count);
+                Thread.Sleep(2000);
+                Assert.Equal(0, search.Count);
+            }
+        }
+
+        [Fact]
+        public void EthernetSearchProbesItsHostAndCompletes()
+        {
+            var host = new TcpListener(IPAddress.Loopback, 5822);
+            host.Start();
+            try
+            {
+                using (var search = new SensorSearch(new[] { 5822 }, new byte[] { 127, 0, 0, 1 }, new byte[] { 127, 0, 0, 1 }))
+                using (var completed = new ManualResetEvent(false))
+                {
+                    search.SearchComplete += s => completed.Set();
+                    search.PerformSearch();
+
+                    Assert.True(completed.WaitOne(10000));
+                    Assert.True(host.Pending());
+                }
+            }
+            finally
+            {
+                host.Stop();
+            }
+        }
+
+        [Fact]
+        public void SerialSearchAnsweredByAnIdRequestReplyWithoutIdCompletes()
+        {
+            using (var device = new PtyPeer())
+            using (var completed = new ManualResetEvent(false))
+            {
+                var port = new SerialPort(device.Name);
+                var search = new SensorSearch(port, new[] { 9600 });
+                search.SearchComplete += s => completed.Set();
+                search.PerformSearch();
+                Assert.StartsWith("$PSDPV,0,0,R,0", device.ReadLine('\n'));
+                device.Answer(port, "$PSDPV,0,1,W,0\r\n");
+
+                // Completed before the 2.5 s timeout of the only baud rate could end the search.
+                Assert.True(completed.WaitOne(2000));
+                Assert.Equal("No Sensor-ID received", search.Result.SensorId);
+                search.Dispose();
+            }
         }
 
         [Fact]

@@ -26,6 +26,7 @@ namespace OceanView.Control
             _formulas = new List<string>();
 
             _sensors = sensors;
+            _sensors.SensorDatasetTelegramReceived += SensorsOnSensorDatasetTelegramReceived;
 
             // The default is 300 seconds, which is five minutes.
             RepeatAlertAfterSeconds = 300;
@@ -74,13 +75,16 @@ namespace OceanView.Control
                     if (positionOfHexId >= 0)
                     {
 
-                        int positionOfSecondPoint = formulaTemp.IndexOf(hexSensorId, positionOfHexId);
-
                         int lenghtOfHexId = hexSensorId.Length;
 
                         // This skips the ID and a one-character separator. For example, ID "A3" at
                         // index 0 gives a start of 3.
                         int startpoint = positionOfHexId + lenghtOfHexId + 1;
+
+                        // The value id ends at the next point, or with the formula.
+                        int positionOfSecondPoint = formulaTemp.IndexOf('.', startpoint);
+                        if (positionOfSecondPoint < 0)
+                            positionOfSecondPoint = formulaTemp.Length;
 
                         int endpoint = positionOfSecondPoint - startpoint;
 
@@ -129,7 +133,6 @@ namespace OceanView.Control
 
         public void Dispose()
         {
-            // Removing a handler that was never attached has no effect.
             _sensors.SensorDatasetTelegramReceived -= SensorsOnSensorDatasetTelegramReceived;
         }
     }

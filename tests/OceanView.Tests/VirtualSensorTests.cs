@@ -95,6 +95,23 @@ namespace OceanView.Tests
         }
 
         [Fact]
+        public void DataSetOfASensorNamedInAFormulaReachesTheLaterListeners()
+        {
+            var sensors = Build().GetService<SensorManagement>();
+            var formulas = new FormulaManagement(sensors);
+            formulas.RegisterFormula("2*SDI-H4.6");
+            int dataSets = 0;
+            sensors.SensorDatasetTelegramReceived += (s, t) => Interlocked.Increment(ref dataSets);
+
+            Connect(sensors, 5413, "SDI-H4", "$PSDS0,0,1,W,0,1,12.500");
+            for (int i = 0; i < 80 && dataSets == 0; i++)
+                Thread.Sleep(50);
+
+            Assert.Equal(1, dataSets);
+            formulas.Dispose();
+        }
+
+        [Fact]
         public void MathParserComputesWithPrecedenceAndParenthesesAndRefusesAMalformedFormula()
         {
             var parser = new MathParser();

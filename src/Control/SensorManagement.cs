@@ -233,7 +233,13 @@ namespace OceanView.Control
         /// </summary>
         private void SensorOnIdChanged(object sender)
         {
-            if (sender is NmeaSensor)
+            // A virtual sensor takes the VirtualSensor overload, as on registration, so its
+            // formula and unit come back too.
+            if (sender is VirtualSensor)
+            {
+                LoadSensorConfig(sender as VirtualSensor);
+            }
+            else if (sender is NmeaSensor)
             {
                 var sendingSensor = sender as NmeaSensor;
                 LoadSensorConfig(sendingSensor);

@@ -200,10 +200,15 @@ namespace OceanView.Control
 
         public void Shutdown()
         {
-            // Event handlers are detached but the timers are not stopped.
+            // The timers are stopped and the handlers detached, also from the shared port, so
+            // a watchdog initialized later on that port gets its answers alone.
             SendTelegram(new EnableAndSetTimeoutTelegram(_timeout, false));
+            _tConnect.Stop();
+            _tPolling.Stop();
             _tConnect.Elapsed -= ConnectOnElapsed;
             _tPolling.Elapsed -= PollingOnElapsed;
+            if (_comPort != null)
+                _comPort.DataReceived -= ComPortOnDataReceived;
         }
         #endregion
     }

@@ -47,6 +47,7 @@ namespace OceanView.Dialog
                 return;
             }
 
+            string selectedKey = _selectedSensorIndex < trvSensors.Nodes.Count ? trvSensors.Nodes[_selectedSensorIndex].Name : null;
             trvSensors.Nodes.Clear();
 
             foreach (NmeaSensor sensor in _sensorManagement.Sensors)
@@ -56,6 +57,11 @@ namespace OceanView.Dialog
             }
 
             trvSensors.ExpandAll();
+
+            // The selected sensor keeps its selection at its new position; a removed one gives way
+            // to sensor 0. The list then shows the conditions of the sensor the index names.
+            _selectedSensorIndex = Math.Max(0, trvSensors.Nodes.IndexOfKey(selectedKey));
+            UpdateList(_selectedSensorIndex);
         }
 
         private void AlertConfigOverviewFormClosing(object sender, FormClosingEventArgs e)
@@ -72,12 +78,13 @@ namespace OceanView.Dialog
 
         /// <summary>
         /// Lists the alert conditions whose SensorID equals the ID of the sensor at this index.
-        /// With no sensors, the list is left unchanged.
+        /// With no sensors, the list is emptied.
         /// </summary>
         private void UpdateList(int index)
         {
             if (_sensorManagement.Sensors.Count == 0)
             {
+                lstAlertConditions.Items.Clear();
                 return;
             }
 

@@ -11,6 +11,7 @@ using System.Text;
 using System.Threading;
 using OceanView.Control;
 using OceanView.Control.Services;
+using OceanView.Dialog;
 using OceanView.Interfaces;
 using OceanView.Model;
 using OceanView.Model.Data;
@@ -172,6 +173,32 @@ namespace OceanView.Tests
             Thread.Sleep(200);
             Assert.Single(sent().Split('\n'), line => line.StartsWith("$PSDFC,0,0,R,55"));
             Assert.DoesNotContain("$PSRTC", sent());
+        }
+
+        [Fact]
+        public void OverviewRemovesTheSelectedSensorsConditionAfterAnEarlierSensorWasRemoved()
+        {
+            using (var first = new TcpDevice(6012, 0, false))
+            using (var second = new TcpDevice(6013, 0, false))
+            using (var overview = new FrmAlertConfigOverview { Context = _context })
+            {
+                _sensors.RegisterSensor(new PortConfig("127.0.0.1", 6012, "SDI-T12", PortConfig.SensorInterfaceCode.Ethernet));
+                _sensors.RegisterSensor(new PortConfig("127.0.0.1", 6013, "SDI-T13", PortConfig.SensorInterfaceCode.Ethernet));
+                var kept = new AlertCondition(new ValueIdentifier("SDI-T12", "DS0,0", 5), CompareMethod.GreaterThan, 10.0);
+                _alerts.RegisterAlert(kept);
+                _alerts.RegisterAlert(new AlertCondition(new ValueIdentifier("SDI-T13", "DS0,0", 5), CompareMethod.GreaterThan, 20.0));
+                overview.Show();
+                var tree = (System.Windows.Forms.TreeView)overview.Controls.Find("trvSensors", true)[0];
+                typeof(System.Windows.Forms.TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tree, new object[] { new System.Windows.Forms.TreeNodeMouseClickEventArgs(tree.Nodes[1], System.Windows.Forms.MouseButtons.Left, 1, 0, 0) });
+
+                _sensors.UnregisterSensor(_sensors.GetSensorById("SDI-T12"));
+                ((System.Windows.Forms.ListView)overview.Controls.Find("lstAlertConditions", true)[0]).Items[0].Selected = true;
+                ((System.Windows.Forms.ToolStrip)overview.Controls.Find("tsAlerts", true)[0]).Items["tsbRemoveCondition"].PerformClick();
+                overview.Close();
+
+                Assert.Equal(new[] { kept }, _alerts.Conditions);
+            }
         }
 
         [Fact]

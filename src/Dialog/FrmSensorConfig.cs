@@ -55,13 +55,13 @@ namespace OceanView.Dialog
         private readonly IApplicationContext _context;
 
         /// <summary>
-        /// Returns the SmartDi firmware version as a number with at most one dot, or 0 for any
-        /// other sensor type. Example: "6.14.2" gives p0 = 1 and p1 = 4, so "6.14" is parsed and
-        /// 6.14 is returned.
+        /// Returns the SmartDi firmware version as major.minor, or 0.0 for any other sensor type.
+        /// Example: "6.14.2" gives p0 = 1 and p1 = 4, so "6.14" is parsed and 6.14 is returned,
+        /// which is above 6.2 and 6.9, since each part is compared as a whole number.
         /// </summary>
-        double getSWversion(NmeaSensor snsr)
+        Version getSWversion(NmeaSensor snsr)
         {
-            double retval = 0;
+            Version retval = new Version(0, 0);
             if (snsr != null)
             {
                 string sSWversion = "0.0";
@@ -85,9 +85,9 @@ namespace OceanView.Dialog
                         sSWversion = "0.0";
                     }
                 }
-                // InvariantCulture keeps '.' as the decimal separator on systems whose locale uses
-                // ','. A version that is no number ("n/a") gives 0.
-                Double.TryParse(sSWversion, NumberStyles.Float, CultureInfo.InvariantCulture, out retval);
+                // A version without a dot ("7") is read as 7.0. A version that is no number
+                // ("n/a") gives 0.0.
+                if (!Version.TryParse(sSWversion.Contains(".") ? sSWversion : sSWversion + ".0", out retval)) retval = new Version(0, 0);
             }        
             return retval;
         }
@@ -122,7 +122,7 @@ namespace OceanView.Dialog
                     _selectedSensor.TelegramReceived += SensorOnTelegramReceived;
                     // 6.14 is the lowest firmware this dialog treats as supporting device
                     // configuration-file telegrams.
-                    if (getSWversion(_selectedSensor) >= 6.14) _V6_14 = true;
+                    if (getSWversion(_selectedSensor) >= new Version(6, 14)) _V6_14 = true;
                 }
             }
         }
@@ -757,7 +757,7 @@ namespace OceanView.Dialog
                     // Index 0 is a placeholder with an empty Value.
                     // comboBoxNewConfig_SelectedIndexChanged treats an empty Value as no
                     // selection.
-                    if (getSWversion(smartDi) >= 6.14 && smartDi.Configurations != null && smartDi.Configurations.Count > 0)
+                    if (getSWversion(smartDi) >= new Version(6, 14) && smartDi.Configurations != null && smartDi.Configurations.Count > 0)
                     {
                         new_item.Text = "Please select a new Sensor configuration";
                         new_item.Value = "";
@@ -1058,7 +1058,7 @@ namespace OceanView.Dialog
                 case 3:
 
                     if (
-                        getSWversion(selectedSensor) >= 6.14 &&
+                        getSWversion(selectedSensor) >= new Version(6, 14) &&
                         (selectedSensor as SmartDi).Configurations != null &&
                         (selectedSensor as SmartDi).Configurations.Count > 0
                        )

@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using OceanView.Control;
+using OceanView.Dialog;
+using OceanView.Interfaces;
 using OceanView.Model;
 using OceanView.Model.Helpers;
 using OceanView.Model.Helpers.SerializableClasses;
@@ -13,7 +17,8 @@ namespace OceanView.Tests
 {
     /// <summary>
     /// The per-sensor file as the sensor configuration window writes it (SerSensorV2) and
-    /// SensorManagement reads it back, and the timer telegram the window sends.
+    /// SensorManagement reads it back, the timer telegram the window sends, and the firmware that
+    /// gets configuration files.
     /// </summary>
     public class SensorConfigTests : IDisposable
     {
@@ -62,6 +67,32 @@ namespace OceanView.Tests
             finally
             {
                 File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void Firmware6Point2IsOlderThan6Point14AndGetsNoConfigurationFiles()
+        {
+            _device = new TcpDevice(5992, 200, true, TcpDevice.Line("$PSDPV,0,1,W,0,SDI-T8,6.2,1.0"));
+            var context = new ApplicationContext();
+            context.AddService(_sensors);
+            context.AddService(new DataAdapter(new IDataSource[0]));
+            _sensors.RegisterSensor(new PortConfig("127.0.0.1", 5992, "SDI-T8", PortConfig.SensorInterfaceCode.Ethernet));
+            var sensor = (SmartDi)_sensors.GetSensorById("SDI-T8");
+            for (int i = 0; i < 200 && sensor.SWVersion != "6.2"; i++)
+                Thread.Sleep(50);
+            sensor.Configurations = new Dictionary<string, string> { { "sea.cfg", "Sea" } };
+
+            using (var form = new FrmSensorConfig { Context = context })
+            {
+                form.Show();
+                var tree = (TreeView)form.Controls.Find("trvSensorBasic", true)[0];
+                typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(tree.Nodes[0], MouseButtons.Left, 1, 0, 0) });
+
+                Assert.Equal("6.2", sensor.SWVersion);
+                Assert.Empty(((ComboBox)form.Controls.Find("comboBoxNewConfig", true)[0]).Items);
+                form.Close();
             }
         }
 

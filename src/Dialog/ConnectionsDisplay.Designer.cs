@@ -10,6 +10,11 @@ namespace OceanView.Dialog
             {
                 components.Dispose();
             }
+            // The update timer is not in components, so it is stopped and released here.
+            if (disposing)
+            {
+                _updateTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 

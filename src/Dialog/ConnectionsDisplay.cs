@@ -49,6 +49,8 @@ namespace OceanView.Dialog
             // the sensor count changed, so rows of removed sensors do not linger.
             if (_currentConnectionCount != _connectionStateDisplays.Count || _previousSensorCount != sensors.Count)
             {
+                // The dropped rows are disposed, which also takes them off the panel.
+                _connectionStateDisplays.ForEach(row => row.Dispose());
                 _connectionStateDisplays.Clear();
             }
 

@@ -41,6 +41,22 @@ namespace OceanView.Tests
                 throw new Exception("Main window", failure);
         }
 
+        [Fact]
+        public void ConnectionsPanelStopsItsTimerWhenDisposed()
+        {
+            var context = new ApplicationContext();
+            _contexts.Add(context);
+            context.AddService(new SensorManagement());
+            context.AddService(new OceanView.Model.DradaNex_Winch.WinchControlClass());
+            var display = new OceanView.Dialog.ConnectionsDisplay(context);
+
+            display.Dispose();
+
+            var timer = (System.Windows.Forms.Timer)typeof(OceanView.Dialog.ConnectionsDisplay)
+                .GetField("_updateTimer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(display);
+            Assert.False(timer.Enabled);
+        }
+
         private void OpenCloseAndReopen()
         {
             var context = new ApplicationContext();

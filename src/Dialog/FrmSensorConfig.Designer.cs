@@ -10,6 +10,11 @@ namespace OceanView.Dialog
             {
                 components.Dispose();
             }
+            // The settings timer is not in components, so it is stopped and released here.
+            if (disposing)
+            {
+                _timeSettingsUpdater.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -88,7 +88,9 @@ namespace OceanView.Dialog
 
         private void InitRefreshTimer()
         {
-            _refreshTimer = new Timer {Interval = UpdateTimeMs, AutoReset = true};
+            // Elapsed runs on the UI thread, so UpdateGraph touches the controls and the curves
+            // there and never while the graph paints them or a click rebuilds them.
+            _refreshTimer = new Timer {Interval = UpdateTimeMs, AutoReset = true, SynchronizingObject = this};
             _refreshTimer.Elapsed += RefreshTimerOnElapsed;
             _refreshTimer.Start();
         }
@@ -165,9 +167,9 @@ namespace OceanView.Dialog
         /// </summary>
         private void UpdateGraph()
         {
-            // The refresh timer raises Elapsed on a thread-pool thread, while TakeValues fills
-            // _myItems from the data adapter's callback. The lock keeps the sort, trim and read of
-            // _myItems from running against a replacement of the list.
+            // The refresh timer raises Elapsed on the UI thread, while TakeValues fills _myItems
+            // from the data adapter's callback. The lock keeps the sort, trim and read of _myItems
+            // from running against a replacement of the list.
             lock (_key)
             {
                 // Sorting first keeps the points of each curve in time order, so the line joins
@@ -208,8 +210,9 @@ namespace OceanView.Dialog
                             curve.Title = title;
                             // A changed title, such as a renamed sensor or unit, rebuilds every
                             // curve through the UI thread, because the LineItems hold the title
-                            // they were created with.
-                            InvokeRefresh();
+                            // they were created with. It is queued, since the rebuild replaces
+                            // the curves this loop walks.
+                            BeginInvoke(new Action(InvokeRefresh));
                         }
 
                         foreach (var cim in thelist)
@@ -412,6 +415,8 @@ namespace OceanView.Dialog
                 if (!mintry | !maxtry)
                 {
                     chkManualYLimits.Checked = false;
+                    _graph.GraphPane.YAxis.Scale.MinAuto = true;
+                    _graph.GraphPane.YAxis.Scale.MaxAuto = true;
                     MessageBox.Show(
                         "One or both values entered as limits for the Y-Axis was/were not parseable. Autoscaling will be reactivated.");
                 }
@@ -887,8 +892,7 @@ namespace OceanView.Dialog
                 tabsSetup.Visible = false;
                 if (chkManualYLimits.Checked)
                 {
-                    var min = Double.Parse(txtYAxisMinimum.Text);
-                    var max = Double.Parse(txtYAxisMaximum.Text);
+                    UpdateYAxisLimits();
                 }
                 else
                 {
@@ -1258,7 +1262,12 @@ namespace OceanView.Dialog
         #region Threshholds
         private void CmdAddThreshholdClick(object sender, EventArgs e)
         {
-            var value = Convert.ToDouble(txtThreshholdValue.Text);
+            double value;
+            if (!double.TryParse(txtThreshholdValue.Text, out value))
+            {
+                MessageBox.Show("The value entered for the threshold is not parseable.");
+                return;
+            }
             Color c = pctThreshholdColor.BackColor;
 
             Threshholds.Add(new Threshhold(value, c));

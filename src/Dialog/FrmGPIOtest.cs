@@ -138,9 +138,9 @@ namespace OceanView.Dialog
                         gp.ApplyButtonEvent = new ToggleClickEventHandler(this.buttonApplyInportAlias_Click);
                         gp.AliasName.Text = _serialPortManager.getPortPinAlias(PortPin);
                         GP_InputLineList[PortPin] = gp;
-                        // The handler is added once for each registered pin, so a port with
-                        // several input pins calls OnInPinChangedState several times per event.
-                        // SetInputState skips the repeats because the state does not change.
+                        // The handler is added once per port, however many input pins it
+                        // carries, so the single removal at FormClosing detaches it.
+                        port_.PinChanged -= OnInPinChangedState;
                         port_.PinChanged += OnInPinChangedState;
                         Add(gp);
                         width = gp.Width;
@@ -473,26 +473,26 @@ namespace OceanView.Dialog
             public void SetInputState(bool value)
             {
 
-                // Repeated events with an unchanged value are ignored, so Invoke is only used when
-                // the displayed text really changes. The first call with false does nothing,
+                // Repeated events with an unchanged value are ignored, so BeginInvoke is only used
+                // when the displayed text really changes. The first call with false does nothing,
                 // because oldInputState starts as false and the label starts empty.
                 if (oldInputState != value)
                 {
                     oldInputState = value;
                     if (oldInputState)
                     {
-                        // Invoke is needed because this is called from serial-port and timer
-                        // threads; setting Text there directly would touch the control from a
-                        // thread that does not own it. Invoke blocks the caller until the UI
-                        // thread has run the update.
-                        _InputState.Invoke(new MethodInvoker(delegate
+                        // BeginInvoke is needed because this is called from serial-port and
+                        // timer threads; setting Text there directly would touch the control
+                        // from a thread that does not own it. It does not wait for the UI
+                        // thread, which may be closing the port and waiting for this thread.
+                        _InputState.BeginInvoke(new MethodInvoker(delegate
                         {
                             _InputState.Text = "Key pressed";
                         }));
                     }
                     else
                     {
-                        _InputState.Invoke(new MethodInvoker(delegate
+                        _InputState.BeginInvoke(new MethodInvoker(delegate
                         {
                             _InputState.Text = "";
                         }));
@@ -757,7 +757,7 @@ namespace OceanView.Dialog
         private void OnTimedEvent(Object source, ElapsedEventArgs e)
         {
             // Runs on a thread-pool thread of System.Timers.Timer, not the UI thread; the label
-            // update itself is marshalled by SetInputState through Invoke.
+            // update itself is marshalled by SetInputState through BeginInvoke.
             setinputStateHandler(_RIpinname, false);
         }
 
@@ -785,7 +785,7 @@ namespace OceanView.Dialog
             if (this.IsDisposed)
             {
                 // PinChanged is raised on a serial-port worker thread and can still arrive after
-                // the form is gone; without this check the Invoke further down would target
+                // the form is gone; without this check the BeginInvoke further down would target
                 // disposed controls.
                 return;
             }

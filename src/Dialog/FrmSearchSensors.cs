@@ -32,6 +32,11 @@ namespace OceanView.Dialog
         private Dictionary<string, SerialPort> _ports;
         private List<SensorSearch> _searches;
         private List<PortConfig> _results;
+        /// <summary>
+        /// Set on the UI thread by the completion that lists the results, so a second search that
+        /// finished at the same moment lists nothing again.
+        /// </summary>
+        private bool _resultsListed;
         private SensorManagement _sensorManagement;
 
         //initialize for LAN search is here
@@ -364,7 +369,8 @@ namespace OceanView.Dialog
 
         /// <summary>
         /// Every search raises this when it finishes. It returns until all of them report
-        /// IsCompleted, so only the last completion builds the result list.
+        /// IsCompleted, so only the last completion builds the result list; two that finish at the
+        /// same moment both get past that check, and _resultsListed lets only one list them.
         /// </summary>
         private void SearchOnSearchComplete(object sender)
         {
@@ -385,6 +391,8 @@ namespace OceanView.Dialog
                 })));
             else
             {
+                if (_resultsListed) return;
+                _resultsListed = true;
                 foreach (SensorSearch search in _searches)
                 {
                     // Unsubscribing before collecting keeps a later event from adding the same

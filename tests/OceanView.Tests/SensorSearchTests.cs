@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using OceanView.Control;
@@ -23,25 +24,49 @@ namespace OceanView.Tests
             _device.Dispose();
         }
 
+        /// <summary>
+        /// Searches the LAN part only, on 127.0.0.1 with the given Ports text, and returns the
+        /// results group once it lists a find.
+        /// </summary>
+        private static System.Windows.Forms.Control Search(FrmSearchSensors search, string ports)
+        {
+            search.Show();
+            search.Controls.Find("grpPorts", true)[0].Controls.OfType<PortBox>().ToList().ForEach(box => box.Checked = false);
+            ((CheckBox)search.Controls.Find("checkBoxLANsearch", true)[0]).Checked = true;
+            ((ListView)search.Controls.Find("listViewLANdevices", true)[0]).Items.Add(
+                new ListViewItem(new[] { string.Empty, "127.0.0.1", string.Empty, string.Empty }) { Checked = true });
+            search.Controls.Find("textBoxIPports", true)[0].Text = ports;
+
+            ((Button)search.Controls.Find("btnSearch", true)[0]).PerformClick();
+            var results = search.Controls.Find("grpResults", true)[0];
+            for (int i = 0; i < 100 && !results.Controls.OfType<CheckBox>().Any(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            return results;
+        }
+
         [Fact]
         public void PortsEntriesThatAreNoPortNumberAreLeftOut()
         {
             using (var search = new FrmSearchSensors(new List<int> { 9600 }) { Context = _context })
             {
-                search.Show();
-                search.Controls.Find("grpPorts", true)[0].Controls.OfType<PortBox>().ToList().ForEach(box => box.Checked = false);
-                ((CheckBox)search.Controls.Find("checkBoxLANsearch", true)[0]).Checked = true;
-                ((ListView)search.Controls.Find("listViewLANdevices", true)[0]).Items.Add(
-                    new ListViewItem(new[] { string.Empty, "127.0.0.1", string.Empty, string.Empty }) { Checked = true });
-                search.Controls.Find("textBoxIPports", true)[0].Text = "abc, 99999, 5821";
+                var results = Search(search, "abc, 99999, 5821");
+                Assert.Equal("127.0.0.1:5821 - SDI-S1", Assert.Single(results.Controls.OfType<CheckBox>()).Text);
+            }
+        }
 
-                ((Button)search.Controls.Find("btnSearch", true)[0]).PerformClick();
-                var results = search.Controls.Find("grpResults", true)[0];
-                for (int i = 0; i < 100 && !results.Controls.OfType<CheckBox>().Any(); i++)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(50);
-                }
+        [Fact]
+        public void TwoSearchesFinishingTogetherListTheResultsOnce()
+        {
+            using (var search = new FrmSearchSensors(new List<int> { 9600 }) { Context = _context })
+            {
+                var results = Search(search, "5821");
+                // A second search that passed the completion check at the same moment also comes
+                // back on the UI thread.
+                typeof(FrmSearchSensors).GetMethod("SearchOnSearchComplete", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(search, new object[] { search });
                 Assert.Equal("127.0.0.1:5821 - SDI-S1", Assert.Single(results.Controls.OfType<CheckBox>()).Text);
             }
         }

@@ -24,7 +24,10 @@ namespace OceanView.Dialog
         protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates cellState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
         {
             // Only the colour fill is drawn, with no border, text or selection highlight.
-            graphics.FillRectangle(new SolidBrush(Color), cellBounds);
+            using (var brush = new SolidBrush(Color))
+            {
+                graphics.FillRectangle(brush, cellBounds);
+            }
         }
 
         protected override void OnDoubleClick(DataGridViewCellEventArgs e)

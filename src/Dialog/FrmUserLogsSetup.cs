@@ -332,11 +332,13 @@ namespace OceanView.Dialog
 
         private void BtnSelectFolderClick(object sender, EventArgs e)
         {
-            var dia = new FolderBrowserDialog();
-            var dr = dia.ShowDialog();
-            if (dr == DialogResult.OK)
+            using (var dia = new FolderBrowserDialog())
             {
-                lblFolder.Text = dia.SelectedPath;
+                var dr = dia.ShowDialog();
+                if (dr == DialogResult.OK)
+                {
+                    lblFolder.Text = dia.SelectedPath;
+                }
             }
         }
 

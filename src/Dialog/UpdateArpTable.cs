@@ -71,6 +71,7 @@ namespace OceanView.Dialog
         private async System.Threading.Tasks.Task PingAndUpdateAsync(Ping ping, string ip)
         {
              PingReply reply = await ping.SendPingAsync(ip, timeout);
+             ping.Dispose();
              if (reply.Status == IPStatus.Success)
              {
                  // The lock is static, so it is shared by all instances; handlers run one at a

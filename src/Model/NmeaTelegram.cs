@@ -47,7 +47,7 @@ namespace OceanView.Model
             SystemTimestamp = DateTime.Now;
             //insert protocol header as first element
             DataFields.Add(String.Format("${0}{1}", TalkerID, MessageType));
-            DataFields = dataFields;
+            DataFields.AddRange(dataFields);
             HasChecksum = hasChecksum;
         }
         #endregion
@@ -115,7 +115,7 @@ namespace OceanView.Model
             // two characters follow '*', so "*A\r" is accepted without a check.
             if (telegram.Contains("*"))
             {
-
+                HasChecksum = true;
                
                 byte crc = 0;
                 char[] seperator = telegram.ToCharArray();
@@ -334,8 +334,9 @@ namespace OceanView.Model
             
             var sendData = new StringBuilder();
             
-            // Parsed telegrams already hold "$..." at index 0. Built telegrams get the header
-            // added here, followed by a comma, because no comma is put before index 0.
+            // Parsed telegrams and those built from talker, type and fields already hold "$..." at
+            // index 0. Others get the header added here, followed by a comma, because no comma is
+            // put before index 0.
             if (!(DataFields[0].ToString().StartsWith("$")))
                 sendData.AppendFormat("${0}{1},", this.TalkerID, this.MessageType);
 

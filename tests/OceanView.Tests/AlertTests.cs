@@ -161,7 +161,8 @@ namespace OceanView.Tests
             _triggers.RegisterTriggeredResponse(old);
             // The dialog edits a trigger by taking the old one out and putting the new one in.
             _triggers.UnregisterTrigger(old);
-            _triggers.RegisterTriggeredResponse(RingTrigger(port.PortName, "$PSDFC,0,0,R,55"));
+            // Typed with its checksum, which the sent telegram keeps.
+            _triggers.RegisterTriggeredResponse(RingTrigger(port.PortName, TcpDevice.Line("$PSDFC,0,0,R,55").TrimEnd()));
 
             // Mono never raises PinChanged itself; its raiser is the internal OnDataReceived overload.
             typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(SerialPinChangedEventArgs) }, null)
@@ -170,7 +171,7 @@ namespace OceanView.Tests
             Func<string> sent = () => { lock (_received) return _received.ToString(); };
             WaitFor(() => sent().Contains("$PSDFC"));
             Thread.Sleep(200);
-            Assert.Single(sent().Split('\n'), line => line.StartsWith("$PSDFC,0,0,R,55"));
+            Assert.Single(sent().Split('\n'), line => line + "\n" == TcpDevice.Line("$PSDFC,0,0,R,55"));
             Assert.DoesNotContain("$PSRTC", sent());
         }
 

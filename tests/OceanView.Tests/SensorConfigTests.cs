@@ -72,5 +72,19 @@ namespace OceanView.Tests
 
             Assert.Equal(TcpDevice.Line("$PSATI,0,0,W,10,500,1,3"), telegram.WriteString);
         }
+
+        [Fact]
+        public void IdRequestBuiltFromItsFieldsHoldsItsHeaderAsAParsedOneDoes()
+        {
+            // Refresh (and the search) build the ID request from talker, type and fields.
+            var built = new NmeaTelegram("PS", "DPV", new List<object> { 0, 0, "R", 0 }, true);
+            var parsed = new NmeaTelegram(TcpDevice.Line("$PSDPV,0,0,R,0"));
+
+            Assert.Equal(parsed.DataFields, built.DataFields);
+            Assert.Equal("$PSDPV,0,0,R,0\r\n", built.RawData);
+            Assert.Equal(TcpDevice.Line("$PSDPV,0,0,R,0"), built.GetSendableData());
+            Assert.Equal(TcpDevice.Line("$PSDPV"), new NmeaTelegram("PS", "DPV", new List<object>(), true).GetSendableData());
+            Assert.Equal(TcpDevice.Line("$PSDPV,,0"), new NmeaTelegram("PS", "DPV", new List<object> { null, 0 }, true).GetSendableData());
+        }
     }
 }

@@ -168,14 +168,14 @@ namespace OceanView.Model {
 
         /// <summary>
         /// Reads field 9 as ddmmyy and returns "yy-mm-dd"; for example "230394" gives "94-03-23".
-        /// Field 9 is the RMC date only; for GGA the index differs but the same field is still
-        /// read.
+        /// Only RMC carries a date there; GGA and other types give null.
         /// </summary>
         public string Date {
             get {
                 string returner = null;
-                if (this.UTCIndex == 1) {
-                    string outingdate = String.Format("{0:000000}", DataFields[9].ToString());
+                if (this.MessageType.EndsWith("RMC")) {
+                    // The parsed number is padded, so "091202" (parsed as 91202) keeps its zero.
+                    string outingdate = String.Format("{0:000000}", DataFields[9]);
                     returner = outingdate.Substring(4, 2) + "-" + outingdate.Substring(2, 2) + "-" + outingdate.Substring(0, 2);
                 }
                 return returner;
@@ -189,7 +189,9 @@ namespace OceanView.Model {
                 string returner = null;
                 if (this.UTCIndex != -1)
                 {
-                    string outingtime = string.Format("{0:000000}", DataFields[UTCIndex].ToString());
+                    // Padded as a number, keeping any fraction so that it is not rounded up
+                    // into the seconds ("083559.50" stays 08:35:59).
+                    string outingtime = string.Format("{0:000000.###}", DataFields[UTCIndex]);
                     returner = outingtime.Substring(0, 2) + ":" + outingtime.Substring(2, 2) + ":" + outingtime.Substring(4, 2);
                 }
                 return returner;
@@ -211,7 +213,7 @@ namespace OceanView.Model {
                     int jahr = System.DateTime.Now.Year;
                     int monat = System.DateTime.Now.Month;
                     int tag = System.DateTime.Now.Day;
-                    DatingTiming = String.Format("{0:000000}", this.DataFields[UTCIndex]);
+                    DatingTiming = String.Format("{0:000000.###}", this.DataFields[UTCIndex]);
                     int stunden = 0;
                     int minuten = 0;
                     int sekunden = 0;
@@ -220,7 +222,7 @@ namespace OceanView.Model {
                             Int32.TryParse(DatingTiming.Substring(4, 2), out sekunden);
                         }
                     }
-                    if (this.UTCIndex == 1) {
+                    if (this.MessageType.EndsWith("RMC")) {
                         DatingTiming = String.Format ("{0:000000}", this.DataFields [9]);
                         Int32.TryParse (DatingTiming.Substring(0,2), out tag);
                         Int32.TryParse(DatingTiming.Substring(2, 2), out monat);

@@ -139,5 +139,20 @@ namespace OceanView.Tests
             var range = _adapter.GetDataSorted(start, 4);
             Assert.Equal(new[] { 1, 3, 6, 9 }, range.Select(c => (int)c.GetValues()[5]));
         }
+
+        [Fact]
+        public void GpsFixKeepsTheLeadingZerosOfItsTimeAndDateAndGgaTakesTodaysDate()
+        {
+            // GenericNmeaSensor turns an RMC line into a fix telegram; the class reads GGA too.
+            var rmc = new GPSfixDataTelegram(TcpDevice.Line("$GPRMC,083559.50,A,4717.11437,N,00833.91522,E,0.004,77.52,091202,,,A"));
+            var gga = new GPSfixDataTelegram(TcpDevice.Line("$GPGGA,083559.00,4717.11437,N,00833.91522,E,1,08,1.01,499.6,M,48.0,M,,"));
+
+            Assert.Equal("08:35:59", rmc.Time);
+            Assert.Equal("02-12-09", rmc.Date);
+            Assert.Equal(new DateTime(2002, 12, 9, 8, 35, 59), rmc.UTCDateTime);
+            // Field 9 of GGA is the altitude, not a date.
+            Assert.Null(gga.Date);
+            Assert.Equal(DateTime.Now.Date.Add(new TimeSpan(8, 35, 59)), gga.UTCDateTime);
+        }
     }
 }

@@ -86,5 +86,23 @@ namespace OceanView.Tests
             Assert.Equal(TcpDevice.Line("$PSDPV"), new NmeaTelegram("PS", "DPV", new List<object>(), true).GetSendableData());
             Assert.Equal(TcpDevice.Line("$PSDPV,,0"), new NmeaTelegram("PS", "DPV", new List<object> { null, 0 }, true).GetSendableData());
         }
+
+        [Fact]
+        public void DatabaseCommandsCarryTheirMarkerAndValue()
+        {
+            var logging = new DataBaseTelegram(true, 0, 2);
+            var set = new DataBaseSetTelegram(true, 0, 2);
+
+            Assert.Equal(0, logging.OnOff);
+            Assert.Equal(TcpDevice.Line("$PSDBT,2,0,W,1"), logging.Start);
+            Assert.Equal(1, logging.OnOff);
+            Assert.Equal(TcpDevice.Line("$PSDBT,2,0,W,0"), logging.Stop);
+            Assert.Equal(0, logging.OnOff);
+            Assert.Equal(TcpDevice.Line("$PSDB1,2,0,R,1"), set.RequestString);
+            Assert.Equal(TcpDevice.Line("$PSDB1[T,2,0,W,1"), set.Start);
+            Assert.Equal(TcpDevice.Line("$PSDB1[C,2,0,W,1"), set.Clear);
+            Assert.Equal(TcpDevice.Line("$PSDB1[A,2,0,W,A"), set.ACK);
+            Assert.Equal(TcpDevice.Line("$PSDB1[A,2,0,W,N"), set.NACK);
+        }
     }
 }

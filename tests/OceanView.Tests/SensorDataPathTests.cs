@@ -154,5 +154,26 @@ namespace OceanView.Tests
             Assert.Null(gga.Date);
             Assert.Equal(DateTime.Now.Date.Add(new TimeSpan(8, 35, 59)), gga.UTCDateTime);
         }
+
+        [Fact]
+        public void ReceivedDatabaseSetAndCellDataTelegramsReadTheirFields()
+        {
+            // The factory a TCP sensor's link decodes its lines with; the BPC layout is kept for the BCD.
+            var factory = NmeaTelegramFactory.createTelegramFactory();
+            var set = (DataBaseSetTelegram)factory.Create(TcpDevice.Line("$PSDB1,0,1,W,2024-03-05,10:00:00,$PSDS0,0,1,W,0,7,12.500"));
+            factory.Create(TcpDevice.Line("$PSBPC,0,1,W,0,0,0,0,0,0,0,0,4,4,0,2"));
+            var cells = (BatteryCellDataTelegram)factory.Create(TcpDevice.Line(
+                "$PSBCD,0,1,W,3,1,n/a,11:00:00,10,3.300,3.310,3.320,3.330,13.26,1.5,80,20.5,21.5,22.5,0012,0000,0000,0000,1,0,1,0,1.5,2.5,3.5,4.5"));
+
+            Assert.Equal(0, set.Receiver);
+            Assert.Equal(1, set.Sender);
+            Assert.Equal("$PSDS0,0,1,W,0,7,12.500", set.Payload);
+            Assert.Equal(new[] { 3.3, 3.31, 3.32, 3.33 }, cells.CellVoltages);
+            Assert.Equal(new[] { true, false, true, false }, new[] { cells.Signal1, cells.Signal2, cells.Signal3, cells.Signal4 });
+            Assert.Equal(new[] { 1.5, 2.5, 3.5, 4.5 }, new[] { cells.Data1, cells.Data2, cells.Data3, cells.Data4 });
+            Assert.Equal("0012", cells.Warnings);
+            // A date that does not parse falls back to 1970-01-01.
+            Assert.Equal(new DateTime(1970, 1, 1, 11, 0, 0), cells.Date);
+        }
     }
 }

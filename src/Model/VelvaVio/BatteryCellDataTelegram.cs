@@ -29,8 +29,8 @@ namespace OceanView.Model.VelvaVio
             : base(rawData)
         {
             
-            // Without a config telegram the indexes stay 0, so the cell, temperature and warning
-            // getters return empty or default values.
+            // Without a config telegram the indexes stay 0, so the cell, temperature, warning,
+            // signal and data getters return empty or default values.
             if(configTelegram != null)
             {
                 // Senders of 0 or above 128 use the block count with the default two temperatures;
@@ -165,9 +165,8 @@ namespace OceanView.Model.VelvaVio
         {
             get
             {
-                // Missing parts of the date or time fall back to 1970-01-01 00:00:00; a part that
-                // fails to parse becomes 0, and a zero month or day makes the DateTime constructor
-                // throw.
+                // Missing parts of the date or time fall back to 1970-01-01 00:00:00, and so
+                // does a date part that fails to parse; a time part that fails to parse becomes 0.
                 int year = 1970;
                 int month = 1;
                 int day = 1;
@@ -179,14 +178,14 @@ namespace OceanView.Model.VelvaVio
                     string[] date = DataFields[6].ToString().Split('-');
                     if (date.Length > 0)
                     {
-                        Int32.TryParse(date[0], out year);
+                        year = Int32.TryParse(date[0], out int y) ? y : year;
 
                         if (date.Length > 1)
                         {
-                            Int32.TryParse(date[1], out month);
+                            month = Int32.TryParse(date[1], out int m) ? m : month;
                             if (date.Length > 2)
                             {
-                                Int32.TryParse(date[2], out day);
+                                day = Int32.TryParse(date[2], out int d) ? d : day;
                             }
                         }
                     }
@@ -370,9 +369,9 @@ namespace OceanView.Model.VelvaVio
                  string value = "";
                  if (_WarningsIndex > 0)
                  {
-                     // The field is turned into a string before formatting, so the "0000" pattern
-                     // does not pad it.
-                     value = String.Format("{0:0000}", DataFields[_WarningsIndex].ToString());
+                     // A field parsed as a number is padded to four digits, so "0012" stays
+                     // "0012"; hex text such as "00A1" is kept as it is.
+                     value = String.Format("{0:0000}", DataFields[_WarningsIndex]);
                  }
                  return value;
             }
@@ -388,7 +387,7 @@ namespace OceanView.Model.VelvaVio
                 {
                     // Errors, extended warnings and extended errors follow the warnings at offsets
                     // 1 to 3.
-                    value = String.Format("{0:0000}", DataFields[_WarningsIndex+1].ToString());
+                    value = String.Format("{0:0000}", DataFields[_WarningsIndex+1]);
                 }
                 return value;
             }
@@ -402,7 +401,7 @@ namespace OceanView.Model.VelvaVio
                 string value = "";
                 if (_WarningsIndex > 0)
                 {
-                    value = String.Format("{0:0000}",DataFields[_WarningsIndex + 2].ToString());
+                    value = String.Format("{0:0000}",DataFields[_WarningsIndex + 2]);
                 }
                 return value;
             }
@@ -416,7 +415,7 @@ namespace OceanView.Model.VelvaVio
                 string value = "";
                 if (_WarningsIndex > 0)
                 {
-                    value = String.Format("{0:0000}", DataFields[_WarningsIndex + 3].ToString());
+                    value = String.Format("{0:0000}", DataFields[_WarningsIndex + 3]);
                 }
                 return value;
             }
@@ -425,51 +424,51 @@ namespace OceanView.Model.VelvaVio
 
         public bool Signal1
         {
-            // The signal and data fields use fixed indexes 21 to 28 rather than the computed
-            // indexes, and are read only when Format is above 2.
-            get { return Format > 2 ? (bool)DataFields[21] : false; }
+            // The signal and data pin fields follow the warnings at the computed indexes, and are
+            // read only when Format is above 2 and the layout is known. A signal arrives as a number.
+            get { return Format > 2 && _SignalsIndex > 0 ? Convert.ToBoolean(DataFields[_SignalsIndex]) : false; }
             private set { }
         }
 
         public bool Signal2
         {
-            get { return Format > 2 ? (bool)DataFields[22] : false; }
+            get { return Format > 2 && _SignalsIndex > 0 ? Convert.ToBoolean(DataFields[_SignalsIndex + 1]) : false; }
             private set { }
         }
 
         public bool Signal3
         {
-            get { return Format > 2 ? (bool)DataFields[23] : false; }
+            get { return Format > 2 && _SignalsIndex > 0 ? Convert.ToBoolean(DataFields[_SignalsIndex + 2]) : false; }
             private set { }
         }
 
         public bool Signal4
         {
-            get { return Format > 2 ? (bool)DataFields[24] : false; }
+            get { return Format > 2 && _SignalsIndex > 0 ? Convert.ToBoolean(DataFields[_SignalsIndex + 3]) : false; }
             private set { }
         }
 
         public double Data1
         {
-            get { return Format > 2 ? (double)DataFields[25] : 0; }
+            get { return Format > 2 && _DatapinsIndex > 0 ? (double)DataFields[_DatapinsIndex] : 0; }
             private set { }
         }
 
         public double Data2
         {
-            get { return Format > 2 ? (double)DataFields[26] : 0; }
+            get { return Format > 2 && _DatapinsIndex > 0 ? (double)DataFields[_DatapinsIndex + 1] : 0; }
             private set { }
         }
 
         public double Data3
         {
-            get { return Format > 2 ? (double)DataFields[27] : 0; }
+            get { return Format > 2 && _DatapinsIndex > 0 ? (double)DataFields[_DatapinsIndex + 2] : 0; }
             private set { }
         }
 
         public double Data4
         {
-            get { return Format > 2 ? (double)DataFields[28] : 0; }
+            get { return Format > 2 && _DatapinsIndex > 0 ? (double)DataFields[_DatapinsIndex + 3] : 0; }
             private set { }
         }
     }

@@ -47,9 +47,9 @@ namespace OceanView.Model.VelvaVio
             DataFields.Add(Source);
             // DataDirection
             DataFields.Add("");
-            // Variable Data Fields
+            // Variable Data Fields: on/off, 0 until Start; every command overwrites it.
 
-            DataFields.Add("");
+            DataFields.Add(0);
 
             // for R andW....
             RequestLength = 5;
@@ -66,7 +66,7 @@ namespace OceanView.Model.VelvaVio
                 DataFields[1] = Destination;
                 DataFields[2] = Source;
                 DataFields[3] = "W";
-                DataFields[4] = "1";                
+                DataFields[4] = 1;
                 StringBuilder sb = new StringBuilder();
                 // Five fields are fixed here and do not depend on RequestLength or WriteLength.
                 for (int i = 0; i < 5; i++)
@@ -96,7 +96,7 @@ namespace OceanView.Model.VelvaVio
                 DataFields[2] = Source;
                 DataFields[3] = "W";
                 // Stop differs from Start only by "0" in field 4.
-                DataFields[4] = "0";
+                DataFields[4] = 0;
                 StringBuilder sb = new StringBuilder();
                 for (int i = 0; i < 5; i++)
                 {

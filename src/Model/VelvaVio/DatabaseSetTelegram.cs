@@ -58,21 +58,20 @@ namespace OceanView.Model.VelvaVio
             }
             int start = 0;
             int end = 0;
-            // Each field is tried as double first, so purely numeric text is always stored as a
-            // double and the Int32 branch never wins. Casts such as (int)DataFields[1] then throw
-            // on parsed data.
+            // Each field is tried as Int32 first and then as double, as NmeaTelegram does, so
+            // casts such as (int)DataFields[1] work on parsed data.
             for (int field = 0; field < 6; field++)
             {
                 // If a line has fewer than six commas, IndexOf returns -1 and Substring throws.
                 end = rawData.IndexOf(',', start);
                 string rawText = rawData.Substring(start, end - start);
-                if (Double.TryParse(rawText, out double number))
-                {
-                    DataFields.Add(number);
-                }
-                else if (Int32.TryParse(rawText, out int i))
+                if (Int32.TryParse(rawText, out int i))
                 {
                     DataFields.Add(i);
+                }
+                else if (Double.TryParse(rawText, out double number))
+                {
+                    DataFields.Add(number);
                 }
                 else
                 {
@@ -108,25 +107,26 @@ namespace OceanView.Model.VelvaVio
             DataFields.Add(Destination);
             DataFields.Add(Source);
             DataFields.Add("");
-            // A request sends five fields, one more than the template. RequestString relies on
-            // appending to reach that count.
+            // A request sends five fields, one more than the template: RequestString builds them
+            // with the program number last.
             RequestLength = 5;
             WriteLength = DataFields.Count;
         }
 
         /// <summary>
-        /// Each read appends four more fields, yet only the first RequestLength entries are sent.
-        /// From a fresh template, field 4 is the first appended descriptor and field 3 is still "".
-        /// Output changes with how often this property has been read.
+        /// Replaces the fields with the read request: descriptor, receiver, sender, "R" and the
+        /// program number, and sends those RequestLength fields.
         /// </summary>
         public string RequestString
         {
             get
             {
+                DataFields.Clear();
                 DataFields.Add(string.Format("${0}{1}", TalkerID, MessageType));
                 DataFields.Add(Destination);
                 DataFields.Add(Source);
                 DataFields.Add("R");
+                DataFields.Add(ProgrammNumber);
                 StringBuilder datagrams = new StringBuilder();
                 for (int field = 0; field < RequestLength; field++)
                 {
@@ -147,8 +147,8 @@ namespace OceanView.Model.VelvaVio
         {
             get
             {
-                // Marks the template as a write. Only the first WriteLength fields are sent, so
-                // anything appended by the other builders is ignored here.
+                // Marks the telegram as a write and sends its first WriteLength fields; after
+                // another builder has run, these are that builder's first fields.
                 DataFields[3] = "W";
                 StringBuilder datagrams = new StringBuilder();
                 for (int field = 0; field < WriteLength; field++)
@@ -167,14 +167,14 @@ namespace OceanView.Model.VelvaVio
         }
 
         /// <summary>
-        /// Start, Clear, ACK and NACK each append five fields but send only indices 0 to 4. From a
-        /// fresh template that gives the original four template fields plus the first appended
-        /// item, not the bracketed descriptor they build.
+        /// Start, Clear, ACK and NACK each replace the fields with the five they build and send
+        /// those.
         /// </summary>
         public string Start
         {
             get
             {
+                DataFields.Clear();
                 DataFields.Add(string.Format("${0}{1}[{2}", TalkerID, MessageType, "T"));
                 DataFields.Add(Destination);
                 DataFields.Add(Source);
@@ -201,6 +201,7 @@ namespace OceanView.Model.VelvaVio
         {
             get
             {
+                DataFields.Clear();
                 DataFields.Add(string.Format("${0}{1}[{2}", TalkerID, MessageType, "C"));
                 DataFields.Add(Destination);
                 DataFields.Add(Source);
@@ -226,6 +227,7 @@ namespace OceanView.Model.VelvaVio
         {
             get
             {
+                DataFields.Clear();
                 DataFields.Add(string.Format("${0}{1}[{2}", TalkerID, MessageType, "A"));
                 DataFields.Add(Destination);
                 DataFields.Add(Source);
@@ -253,6 +255,7 @@ namespace OceanView.Model.VelvaVio
             {
                 // NACK uses the same "[A" descriptor as ACK. Only the last field, "N" instead of
                 // acknowledgeSign, tells them apart.
+                DataFields.Clear();
                 DataFields.Add(string.Format("${0}{1}[{2}", TalkerID, MessageType, "A"));
                 DataFields.Add(Destination);
                 DataFields.Add(Source);

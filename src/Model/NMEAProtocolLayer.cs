@@ -233,8 +233,8 @@ namespace OceanView.Model
 
         public void Close()
         {
-            // In Ethernet mode _serial is null, so this dereference would throw.
-            if (_serial.IsOpen)
+            // Does nothing in Ethernet mode, where there is no serial port.
+            if (_serial != null && _serial.IsOpen)
                 _serial.Close();
         }
 
@@ -292,13 +292,14 @@ namespace OceanView.Model
 
         public void Unsubscribe()
         {
-            _serial.DataReceived -= SerialOnDataReceived;
+            if (_serial != null)
+                _serial.DataReceived -= SerialOnDataReceived;
         }
 
         public bool IsListening
         {
-            // Reads the serial port, so it only applies to serial mode.
-            get { return _serial.IsOpen; }
+            // A network link has no port to open and counts as listening, as in NmeaSensor.
+            get { return _serial == null || _serial.IsOpen; }
 
         }
 

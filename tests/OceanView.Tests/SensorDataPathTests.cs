@@ -175,5 +175,17 @@ namespace OceanView.Tests
             // A date that does not parse falls back to 1970-01-01.
             Assert.Equal(new DateTime(1970, 1, 1, 11, 0, 0), cells.Date);
         }
+
+        [Fact]
+        public void LinkOfATcpSensorCountsAsListeningAndClosesAndUnsubscribesWithoutAPort()
+        {
+            var sensor = Connect(5806, "SDI-T6", TcpDevice.Line("$PSDS0,0,1,W,0,1,1.000"));
+            WaitForCount(1);
+            var layer = (NMEAProtocolLayer)typeof(NmeaSensor).GetField("_comLayer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sensor);
+
+            Assert.True(layer.IsListening);
+            layer.Unsubscribe();
+            layer.Close();
+        }
     }
 }

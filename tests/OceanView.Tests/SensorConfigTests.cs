@@ -88,6 +88,21 @@ namespace OceanView.Tests
         }
 
         [Fact]
+        public void BuiltRequestsCarryTheirDirectionAndTheirDefaultParameter()
+        {
+            // As the service state tab builds it.
+            var state = new DeviceServiceStateTelegram(true, 0, 0, new List<object> { 55 });
+            var microDi = new MicroDITelegram(true, 0, 0, new List<object>());
+
+            Assert.Equal('\0', state.Direction);
+            Assert.Equal(TcpDevice.Line("$PSDSS,0,0,R,55"), state.RequestString);
+            Assert.Equal('R', state.Direction);
+            Assert.Equal(TcpDevice.Line("$PSDSS,0,0,W,55"), state.WriteString);
+            Assert.Equal('W', state.Direction);
+            Assert.Equal(TcpDevice.Line("$PSUDI,0,0,R,0"), microDi.RequestString);
+        }
+
+        [Fact]
         public void DatabaseCommandsCarryTheirMarkerAndValue()
         {
             var logging = new DataBaseTelegram(true, 0, 2);

@@ -18,11 +18,13 @@ namespace OceanView.Model.VelvaVio
         public AlarmTimeClockTelegram(String rawData)
             : base(rawData)
         {
+            RequestLength = 5;
+            WriteLength = DataFields.Count;
         }
 
         /// <summary>
-        /// A null Parameter adds a single 0, so index 4 always exists and a request can send five
-        /// fields.
+        /// A null or empty Parameter adds a single 0, so index 4 always exists and a request can
+        /// send five fields.
         /// </summary>
         public AlarmTimeClockTelegram(bool hasChecksum = false, int sender = 0, int receiver = 0, List<Object> Parameter = null)
         {
@@ -43,7 +45,7 @@ namespace OceanView.Model.VelvaVio
 
             // Variable Data Fields
 
-            if (Parameter != null)
+            if (Parameter != null && Parameter.Count > 0)
                 DataFields.AddRange(Parameter);
             else
                 DataFields.Add(0);

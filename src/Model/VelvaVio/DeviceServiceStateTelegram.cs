@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 namespace OceanView.Model.VelvaVio
@@ -42,7 +43,7 @@ namespace OceanView.Model.VelvaVio
             // Placeholder for the direction. RequestString and WriteString overwrite it with R or
             // W each time they are read.
             DataFields.Add("");
-            if (Parameter != null) DataFields.AddRange(Parameter);
+            if (Parameter != null && Parameter.Count > 0) DataFields.AddRange(Parameter);
             else DataFields.Add(55);
 
             // A read request carries only the header, addresses, direction and the first
@@ -146,9 +147,9 @@ namespace OceanView.Model.VelvaVio
 
         public char Direction
         {
-            // A direct cast works only if the stored object is a boxed char. The string "R" or "W"
-            // set by the request builders makes this cast throw.
-            get { return (char)DataFields[3]; }
+            // The field holds the text "R" or "W" (from the line or the request builders); an
+            // empty or missing direction gives '\0'.
+            get { return Convert.ToString(DataFields[3]).FirstOrDefault(); }
         }
 
         public int LDN

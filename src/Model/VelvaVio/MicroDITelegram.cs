@@ -18,10 +18,12 @@ namespace OceanView.Model.VelvaVio
         public MicroDITelegram(String rawData)
             : base(rawData)
         {
+            RequestLength = 5;
+            WriteLength = DataFields.Count;
         }
 
         /// <summary>
-        /// A null Parameter adds a single 0, so a request always has its fifth field.
+        /// A null or empty Parameter adds a single 0, so a request always has its fifth field.
         /// </summary>
         public MicroDITelegram(bool hasChecksum = false, int sender = 0, int receiver = 0, List<Object> Parameter = null)
         {
@@ -42,7 +44,7 @@ namespace OceanView.Model.VelvaVio
 
             // Variable Data Fields
 
-            if (Parameter != null)
+            if (Parameter != null && Parameter.Count > 0)
                 DataFields.AddRange(Parameter);
             else
                 DataFields.Add(0);

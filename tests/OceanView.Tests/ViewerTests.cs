@@ -129,5 +129,28 @@ namespace OceanView.Tests
             Assert.True(called.WaitOne(2000));
             Assert.Equal(3, Assert.Single(found).GetValues()[5]);
         }
+
+        [Fact]
+        public void DataListViewShowsTheTableItsDataMemberNames()
+        {
+            var data = new System.Data.DataSet();
+            data.Tables.Add("Sensors").Columns.Add("ID");
+            data.Tables[0].Rows.Add("SDI-1");
+            var values = data.Tables.Add("Values");
+            values.Columns.Add("Name");
+            values.Columns.Add("Value");
+            values.Rows.Add("Temperature", "12.5");
+            values.Rows.Add("Salinity", "35.1");
+            using (var form = new Form())
+            {
+                var list = new DataListView();
+                form.Controls.Add(list);
+
+                list.SetDataBinding(data, "Values");
+
+                Assert.Equal(new[] { "Name", "Value" }, list.Columns.Cast<ColumnHeader>().Select(c => c.Text));
+                Assert.Equal(new[] { "Temperature", "Salinity" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+            }
+        }
     }
 }

@@ -32,8 +32,9 @@ namespace OceanView.Model.VelvaVio
             _destination = destination;
             TalkerId = "PS";
             MessageType = "BLA";
-            // Message has not been set at this point, so the box shows no text.
-            MessageBox.Show(Message, "µDI-Sensor - 2");
+            // An outgoing notice has no Message to show, so no box blocks the caller.
+            if (Message != null)
+                MessageBox.Show(Message, "µDI-Sensor - 2");
         }
         protected string TalkerId { get; set; }
     }

@@ -25,9 +25,9 @@ namespace OceanView.Model.VelvaVio
             )
         {
             // The manager comes from this control's BindingContext, so the binding is scoped to
-            // this list view.
+            // this list view; the data member picks the list, such as a table of a data set.
             CurrencyManager cm =
-                BindingContext[dataSource] as CurrencyManager;
+                BindingContext[dataSource, dataMember] as CurrencyManager;
             RefreshList(cm);
             if (cm.List != null)
             {

@@ -103,5 +103,52 @@ namespace OceanView.Tests
 
             Assert.Equal(TcpDevice.Line("$PSATI,0,0,W,10,500,1,3"), telegram.WriteString);
         }
+
+        [Fact]
+        public void IdRequestBuiltFromItsFieldsHoldsItsHeaderAsAParsedOneDoes()
+        {
+            // Refresh (and the search) build the ID request from talker, type and fields.
+            var built = new NmeaTelegram("PS", "DPV", new List<object> { 0, 0, "R", 0 }, true);
+            var parsed = new NmeaTelegram(TcpDevice.Line("$PSDPV,0,0,R,0"));
+
+            Assert.Equal(parsed.DataFields, built.DataFields);
+            Assert.Equal("$PSDPV,0,0,R,0\r\n", built.RawData);
+            Assert.Equal(TcpDevice.Line("$PSDPV,0,0,R,0"), built.GetSendableData());
+            Assert.Equal(TcpDevice.Line("$PSDPV"), new NmeaTelegram("PS", "DPV", new List<object>(), true).GetSendableData());
+            Assert.Equal(TcpDevice.Line("$PSDPV,,0"), new NmeaTelegram("PS", "DPV", new List<object> { null, 0 }, true).GetSendableData());
+        }
+
+        [Fact]
+        public void BuiltRequestsCarryTheirDirectionAndTheirDefaultParameter()
+        {
+            // As the service state tab builds it.
+            var state = new DeviceServiceStateTelegram(true, 0, 0, new List<object> { 55 });
+            var microDi = new MicroDITelegram(true, 0, 0, new List<object>());
+
+            Assert.Equal('\0', state.Direction);
+            Assert.Equal(TcpDevice.Line("$PSDSS,0,0,R,55"), state.RequestString);
+            Assert.Equal('R', state.Direction);
+            Assert.Equal(TcpDevice.Line("$PSDSS,0,0,W,55"), state.WriteString);
+            Assert.Equal('W', state.Direction);
+            Assert.Equal(TcpDevice.Line("$PSUDI,0,0,R,0"), microDi.RequestString);
+        }
+
+        [Fact]
+        public void DatabaseCommandsCarryTheirMarkerAndValue()
+        {
+            var logging = new DataBaseTelegram(true, 0, 2);
+            var set = new DataBaseSetTelegram(true, 0, 2);
+
+            Assert.Equal(0, logging.OnOff);
+            Assert.Equal(TcpDevice.Line("$PSDBT,2,0,W,1"), logging.Start);
+            Assert.Equal(1, logging.OnOff);
+            Assert.Equal(TcpDevice.Line("$PSDBT,2,0,W,0"), logging.Stop);
+            Assert.Equal(0, logging.OnOff);
+            Assert.Equal(TcpDevice.Line("$PSDB1,2,0,R,1"), set.RequestString);
+            Assert.Equal(TcpDevice.Line("$PSDB1[T,2,0,W,1"), set.Start);
+            Assert.Equal(TcpDevice.Line("$PSDB1[C,2,0,W,1"), set.Clear);
+            Assert.Equal(TcpDevice.Line("$PSDB1[A,2,0,W,A"), set.ACK);
+            Assert.Equal(TcpDevice.Line("$PSDB1[A,2,0,W,N"), set.NACK);
+        }
     }
 }

@@ -161,5 +161,53 @@ namespace OceanView.Tests
             var range = _adapter.GetDataSorted(start, 4);
             Assert.Equal(new[] { 1, 3, 6, 9 }, range.Select(c => (int)c.GetValues()[5]));
         }
+
+        [Fact]
+        public void GpsFixKeepsTheLeadingZerosOfItsTimeAndDateAndGgaTakesTodaysDate()
+        {
+            // GenericNmeaSensor turns an RMC line into a fix telegram; the class reads GGA too.
+            var rmc = new GPSfixDataTelegram(TcpDevice.Line("$GPRMC,083559.50,A,4717.11437,N,00833.91522,E,0.004,77.52,091202,,,A"));
+            var gga = new GPSfixDataTelegram(TcpDevice.Line("$GPGGA,083559.00,4717.11437,N,00833.91522,E,1,08,1.01,499.6,M,48.0,M,,"));
+
+            Assert.Equal("08:35:59", rmc.Time);
+            Assert.Equal("02-12-09", rmc.Date);
+            Assert.Equal(new DateTime(2002, 12, 9, 8, 35, 59), rmc.UTCDateTime);
+            // Field 9 of GGA is the altitude, not a date.
+            Assert.Null(gga.Date);
+            Assert.Equal(DateTime.Now.Date.Add(new TimeSpan(8, 35, 59)), gga.UTCDateTime);
+        }
+
+        [Fact]
+        public void ReceivedDatabaseSetAndCellDataTelegramsReadTheirFields()
+        {
+            // The factory a TCP sensor's link decodes its lines with; the BPC layout is kept for the BCD.
+            var factory = NmeaTelegramFactory.createTelegramFactory();
+            var set = (DataBaseSetTelegram)factory.Create(TcpDevice.Line("$PSDB1,0,1,W,2024-03-05,10:00:00,$PSDS0,0,1,W,0,7,12.500"));
+            factory.Create(TcpDevice.Line("$PSBPC,0,1,W,0,0,0,0,0,0,0,0,4,4,0,2"));
+            var cells = (BatteryCellDataTelegram)factory.Create(TcpDevice.Line(
+                "$PSBCD,0,1,W,3,1,n/a,11:00:00,10,3.300,3.310,3.320,3.330,13.26,1.5,80,20.5,21.5,22.5,0012,0000,0000,0000,1,0,1,0,1.5,2.5,3.5,4.5"));
+
+            Assert.Equal(0, set.Receiver);
+            Assert.Equal(1, set.Sender);
+            Assert.Equal("$PSDS0,0,1,W,0,7,12.500", set.Payload);
+            Assert.Equal(new[] { 3.3, 3.31, 3.32, 3.33 }, cells.CellVoltages);
+            Assert.Equal(new[] { true, false, true, false }, new[] { cells.Signal1, cells.Signal2, cells.Signal3, cells.Signal4 });
+            Assert.Equal(new[] { 1.5, 2.5, 3.5, 4.5 }, new[] { cells.Data1, cells.Data2, cells.Data3, cells.Data4 });
+            Assert.Equal("0012", cells.Warnings);
+            // A date that does not parse falls back to 1970-01-01.
+            Assert.Equal(new DateTime(1970, 1, 1, 11, 0, 0), cells.Date);
+        }
+
+        [Fact]
+        public void LinkOfATcpSensorCountsAsListeningAndClosesAndUnsubscribesWithoutAPort()
+        {
+            var sensor = Connect(5806, "SDI-T6", TcpDevice.Line("$PSDS0,0,1,W,0,1,1.000"));
+            WaitForCount(1);
+            var layer = (NMEAProtocolLayer)typeof(NmeaSensor).GetField("_comLayer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sensor);
+
+            Assert.True(layer.IsListening);
+            layer.Unsubscribe();
+            layer.Close();
+        }
     }
 }

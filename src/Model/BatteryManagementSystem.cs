@@ -110,6 +110,8 @@ namespace OceanView.Model
 
         public override void Dispose()
         {
+            _forceIdTimer.Stop();
+            _forceIdTimer.Dispose();
             _prototypes.Clear();
             DescriptorCollection.Clear();
             base.Dispose();
@@ -166,10 +168,12 @@ namespace OceanView.Model
                     }
                 }
                 // A shorter telegram also lands here and replaces the prototype, but adds no
-                // descriptors since the loop does not run.
+                // descriptors since the loop does not run. The loop starts after the fields
+                // already described, not at the prototype's count.
                 if (i != telegram.DataFields.Count)
                 {
                     _prototypes[dataIdentifier] = telegram;
+                    i = DescriptorCollection[dataIdentifier].Count;
                     while (i < telegram.DataFields.Count)
                     {
 

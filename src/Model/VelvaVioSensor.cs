@@ -143,6 +143,8 @@ namespace OceanView.Model
 
         public override void Dispose()
         {
+            _forceIdTimer.Stop();
+            _forceIdTimer.Dispose();
             _prototypes.Clear();
             DescriptorCollection.Clear();
             base.Dispose();
@@ -215,10 +217,11 @@ namespace OceanView.Model
                 if (length != telegram.DataFields.Count)
                 {
                     _prototypes[s] = telegram;
-                    // Only the extra fields get placeholder descriptors. Example: 3 known fields
-                    // and a telegram with 5 adds "Field 4" and "Field 5" at indexes 3 and 4. Fewer
-                    // fields adds nothing, but still raises the structure-changed event.
-                    for (var i = length; i < telegram.DataFields.Count; i++)
+                    // Only the fields not yet described get placeholder descriptors. Example: 3
+                    // described fields and a telegram with 5 adds "Field 4" and "Field 5" at
+                    // indexes 3 and 4. Fewer fields adds nothing, but still raises the
+                    // structure-changed event.
+                    for (var i = DescriptorCollection[s].Count; i < telegram.DataFields.Count; i++)
                     {
                         var valdesc = new ValueDescriptor
                                           {
@@ -240,10 +243,10 @@ namespace OceanView.Model
         {
             telegram.Origin = this;
             // DPV telegrams whose fourth field is "R" are dropped completely and never reach the
-            // base handler.
+            // base handler; shorter ones go on to HandleDpvTelegram, which ignores them.
             if (telegram.MessageType == "DPV")
             {
-                if ((string)telegram.DataFields[3] == "R")
+                if (telegram.DataFields.Count > 3 && (string)telegram.DataFields[3] == "R")
                                 return;
                 HandleDpvTelegram(telegram);
             }

@@ -116,6 +116,23 @@ namespace OceanView.Tests
         }
 
         [Fact]
+        public void DataSetsThatShrinkAndGrowAgainKeepOneDescriptorPerField()
+        {
+            var sensor = Connect(5806, "SDI-T6", TcpDevice.Line("$PSDS0,0,1,W,0,1,2.000,3.000"),
+                TcpDevice.Line("$PSDS0,0,1,W,0,2"), TcpDevice.Line("$PSDS0,0,1,W,0,3,2.000,3.000"));
+            WaitForCount(3);
+
+            Assert.Equal(Enumerable.Range(0, 8), sensor.DescriptorCollection["DS0,0"].Select(d => d.ValueIndex));
+        }
+
+        [Fact]
+        public void ShortIdTelegramDoesNotStopTheDataSetsAfterIt()
+        {
+            Connect(5807, "SDI-T7", TcpDevice.Line("$PSDPV,0,1"), TcpDevice.Line("$PSDS0,0,1,W,0,4,1.500"));
+            WaitForCount(1);
+        }
+
+        [Fact]
         public void TelegramWithABadChecksumIsRefused()
         {
             Assert.NotEqual(0, NmeaTelegram.calcChecksum("$PSDS0,0,1,W,0,1,99.000"));

@@ -127,19 +127,25 @@ namespace OceanView.Model
         {
             if (telegram.MessageType != "DPV")
             {
-                // A copy is iterated because values is written inside the loop.
-                foreach (KeyValuePair<string, string> pair in new Dictionary<string, string>(values))
+                // A copy is iterated because values is written inside the loop; the timer's lock
+                // keeps it from computing meanwhile.
+                lock (_key)
                 {
-                    // eg ID 12.3 ->FieldIndex is 3 and ID is 12
-                    string key = pair.Key.ToString();
-                    // The key splits at its first dot: "12.3" gives sensor "12" and field index 3.
-                    int dotIndex = key.IndexOf('.');
-                    string id = key.Substring(0, dotIndex);
-                    short fieldIndex = Convert.ToInt16(key.Substring(dotIndex + 1));
+                    foreach (KeyValuePair<string, string> pair in new Dictionary<string, string>(values))
+                    {
+                        // eg ID 12.3 ->FieldIndex is 3 and ID is 12
+                        string key = pair.Key.ToString();
+                        // The key splits at its first dot: "12.3" gives sensor "12" and field index 3.
+                        // A key without a dot names no field and never gets a value.
+                        int dotIndex = key.IndexOf('.');
+                        if (dotIndex < 0) continue;
+                        string id = key.Substring(0, dotIndex);
+                        short fieldIndex = Convert.ToInt16(key.Substring(dotIndex + 1));
 
-                    if (fieldIndex < telegram.DataFields.Count && id.ToLower() == telegram.Origin.ID.ToString().ToLower())
-                        values[key] = Convert.ToString(telegram.DataFields[fieldIndex], CultureInfo.InvariantCulture);
+                        if (fieldIndex < telegram.DataFields.Count && id.ToLower() == telegram.Origin.ID.ToString().ToLower())
+                            values[key] = Convert.ToString(telegram.DataFields[fieldIndex], CultureInfo.InvariantCulture);
 
+                    }
                 }
 
 

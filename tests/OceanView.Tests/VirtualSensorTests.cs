@@ -71,6 +71,23 @@ namespace OceanView.Tests
         }
 
         [Fact]
+        public void PlaceholderWithoutFieldIndexLeavesTheDataSetsFlowing()
+        {
+            var context = Build();
+            var sensors = context.GetService<SensorManagement>();
+            var sensor = new VirtualSensor(context) { infixFormula = "val(SDI-H4)*2" };
+            sensors.RegisterSensor(sensor);
+            int datasets = 0;
+            sensors.SensorDatasetTelegramReceived += (s, t) => datasets++;
+
+            Connect(sensors, 5413, "SDI-H4", "$PSDS0,0,1,W,0,1,12.500");
+            for (int i = 0; i < 80 && datasets == 0; i++)
+                Thread.Sleep(50);
+
+            Assert.Equal(1, datasets);
+        }
+
+        [Fact]
         public void SavedVirtualSensorComesBackWithTheWorkspaceAndANewOneTakesAnotherId()
         {
             var saved = new VirtualSensor(Build()) { infixFormula = "val(SDI-H3.6)*2", Unit = "K", CustomName = "double" };

@@ -115,5 +115,36 @@ namespace OceanView.Tests
                 }
             }
         }
+
+        [Fact]
+        public void CommandWhosePortFailedIsSentAgainOnceTheModemAnswers()
+        {
+            using (var device = new PtyPeer())
+            {
+                var port = new SerialPort(device.Name, 9600, Parity.None, 8, StopBits.One);
+                var modem = new SerialModemBase(port);
+                try
+                {
+                    foreach (var command in new[] { "ATE0\r", "AT&D0\r", "AT&K0\r" })
+                    {
+                        Assert.Equal(command, device.ReadLine());
+                        device.Answer(port, "\r\nOK\r\n");
+                    }
+                    // The modem is unplugged when the next message is sent, and plugged in again.
+                    port.Close();
+                    port.PortName = device.Name + "-gone";
+                    modem.SbdTransmit("20260801 120000:12.5;");
+                    port.PortName = device.Name;
+
+                    Assert.Equal("AT\r", device.ReadLine('\r', 8));
+                    device.Answer(port, "\r\nOK\r\n");
+                    Assert.Equal("AT+SBDWT=20260801 120000:12.5;\r", device.ReadLine());
+                }
+                finally
+                {
+                    modem.Disconnect();
+                }
+            }
+        }
     }
 }

@@ -36,18 +36,18 @@ namespace OceanView.Tests
             Name = Marshal.PtrToStringAnsi(ptsname(_master));
         }
 
-        public string ReadLine(char lineEnd = '\r')
+        public string ReadLine(char lineEnd = '\r', int seconds = 4)
         {
             var line = new StringBuilder();
             var buffer = new byte[1];
-            DateTime end = DateTime.Now.AddSeconds(4);
+            DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!line.ToString().EndsWith(lineEnd.ToString()))
             {
                 short[] fds = { (short)_master, 0, 1, 0 }; // struct pollfd { int fd; short events (POLLIN); short revents; }
                 int left = (int)(end - DateTime.Now).TotalMilliseconds;
                 Assert.True(left > 0, "nothing more after: " + line);
                 if (poll(fds, 1, left) <= 0) continue; // Mono's signals interrupt poll
-                read(_master, buffer, (IntPtr)1);
+                if (read(_master, buffer, (IntPtr)1) != 1) { Thread.Sleep(10); continue; } // the port is closed
                 line.Append((char)buffer[0]);
             }
             return line.ToString();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.IO.Ports;
 using System.Text;
 using System.Timers;
@@ -226,6 +227,9 @@ namespace OceanView.Model.SatelliteModem
             }
             try
             {
+                // This is recorded before opening and writing, so a retry after reconnecting
+                // resends this command; the AT probes sent while reconnecting are not recorded.
+                if (_modemState != ModemState.Reconnecting) _lastCommand = command;
                 if (!ConnectionPort.IsOpen)
                 {
                     SerialPortExtensions.SerialPortFixer.Execute(ConnectionPort.PortName);
@@ -233,9 +237,6 @@ namespace OceanView.Model.SatelliteModem
                     ConnectionPort.DiscardInBuffer();
                     ConnectionPort.DiscardOutBuffer();
                 }
-                // This is recorded before writing, so a retry after reconnecting resends this
-                // command; the AT probes sent while reconnecting are not recorded.
-                if (_modemState != ModemState.Reconnecting) _lastCommand = command;
                 var rawDataToTransmit = command.GetSendableAscii();
                 string.Format("Send AT Command: {0} | RawData: {1}", command.GetHumanReadableText(), rawDataToTransmit);
                 ConnectionPort.Write(rawDataToTransmit);
@@ -247,12 +248,16 @@ namespace OceanView.Model.SatelliteModem
                     MessageBox.Show("Port was inaccessible. Maybe another program is using it, or it was disconnected?");
                 }
 
-                // Only a write timeout changes the state; other exceptions are swallowed and the
-                // queue stops until the next OK.
+                // A write timeout, or a port that fails to open or write, moves the modem to
+                // Reconnecting, so the reconnection timer probes it and then resends the command.
                 if (e is TimeoutException)
                 {
                     _modemState = ModemState.Reconnecting;
                     OnModemError(new WriteTimeoutError());
+                }
+                else if (e is IOException || e is InvalidOperationException)
+                {
+                    _modemState = ModemState.Reconnecting;
                 }
             }
         }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using OceanView.Model;
+using OceanView.Model.Data;
 using OceanView.Model.Helpers;
 using OceanView.Model.Helpers.SerializableClasses;
 using OceanView.Model.VelvaVio;
@@ -59,6 +60,37 @@ namespace OceanView.Tests
             {
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void DescriptorReadBackWithoutItsSensorShowsItsName()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "descriptor" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                Serializer.Serialize(new ValueDescriptor { DataIdentifier = "DS0,0", ValueIndex = 6, Name = "Temperature", Unit = "K" }, path);
+
+                Assert.Equal("Temperature", Serializer.Deserialize<ValueDescriptor>(path).ToString());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void SensorFileCollectionCopiesOnlyIntoItsOwnSlots()
+        {
+            var names = new StringDataSetCollection();
+            names.Add(1, new SubFormatCollection<string>());
+            var kept = new Element<SubFormatCollection<string>> { Key = 7 };
+            var array = new[] { kept, null, null };
+
+            names.CopyTo(array, 1);
+
+            Assert.Same(kept, array[0]);
+            Assert.Equal(1, array[1].Key);
+            Assert.Null(array[2]);
         }
     }
 }

@@ -44,17 +44,17 @@ namespace OceanView.Model.Data
 
         public void CopyTo(Element<T>[] array, int arrayIndex)
         {
-            // The temporary array is sized to the target array, and every slot up to that length
-            // is converted.
-            var length = array.Length;
+            // The temporary array holds the entries only, and they are converted into the slots
+            // from arrayIndex on; the other slots of the target array stay as they are.
+            var length = _innerDictionary.Count;
             var temp = new KeyValuePair<int, T>[length];
-            _innerDictionary.CopyTo(temp, arrayIndex);
+            _innerDictionary.CopyTo(temp, 0);
 
             for (var i = 0;
                  i < length;
                  i++)
             {
-                array[i] = new Element<T> { Key = temp[i].Key, Value = temp[i].Value };
+                array[arrayIndex + i] = new Element<T> { Key = temp[i].Key, Value = temp[i].Value };
             }
         }
 

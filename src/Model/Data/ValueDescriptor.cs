@@ -17,8 +17,8 @@ namespace OceanView.Model.Data
 
         public override string ToString()
         {
-             // Throws when Origin is null, which is likely after deserialization because Origin is
-             // not serialized.
+             // Origin is not serialized, so a descriptor read back from XML shows its name alone.
+             if (Origin == null) return Name;
              return string.Format("{0}.{1}", Origin.CustomName,Name);
         }
 
@@ -30,7 +30,7 @@ namespace OceanView.Model.Data
             var sensorId = identifier.SensorID;
             var dataIdentifier = identifier.DataIdentifier;
             var fieldIndex = identifier.FieldIndex;
-            if (sensorId == Origin.ID && dataIdentifier == DataIdentifier && fieldIndex == ValueIndex)
+            if (sensorId == Origin?.ID && dataIdentifier == DataIdentifier && fieldIndex == ValueIndex)
                 return true;
             return false;
         }

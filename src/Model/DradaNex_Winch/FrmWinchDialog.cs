@@ -25,8 +25,8 @@ namespace OceanView.Model.DradaNex_Winch
             // The service instance is shared through the application context. This dialog reads
             // from it and sends commands to it but does not create it.
             _winchControlManagement = Context.GetService<WinchControlClass>();
-            // From here on, every data event from the winch service refreshes all fields through
-            // DialogUpdateHandler.
+            // From here on until the dialog closes, every data event from the winch service
+            // refreshes all fields through DialogUpdateHandler.
             _winchControlManagement.DataRecievdHandler += new WinchEventHandler(DialogUpdateHandler);
             // The window title carries the serial port name, so several winch dialogs can be told
             // apart.
@@ -59,6 +59,16 @@ namespace OceanView.Model.DradaNex_Winch
             InitializeComponent();
         }
         #endregion Constructor    
+
+        /// <summary>
+        /// The winch service outlives this dialog, so its data event is left when the dialog closes.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (_winchControlManagement != null)
+                _winchControlManagement.DataRecievdHandler -= DialogUpdateHandler;
+            base.OnFormClosed(e);
+        }
 
         #region Public Functions
 

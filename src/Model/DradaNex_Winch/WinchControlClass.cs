@@ -189,49 +189,55 @@ namespace OceanView.Model.DradaNex_Winch
         /// </summary>
         private void TickTack_Callback(object Sender, EventArgs e)
         {
-            if (_enabled && null != _serialPort && _serialPort.IsOpen)
+            try
             {
-                if (_messageQueue.Count > 0)
+                if (_enabled && null != _serialPort && _serialPort.IsOpen)
                 {
-                    if (_messageQueue[0].Data is List<UInt16>)
+                    if (_messageQueue.Count > 0)
                     {
-                        int reg = _messageQueue[0].Register;
-                        List<UInt16> values = _messageQueue[0].Data as List<UInt16>;
-                        // Register offset into SendParameterList, so 0x1512 writes index 2.
-                        // Registers outside 0x1510 to 0x1513 throw.
-                        int index = reg - 0x1510;
-                        foreach (UInt16 val in values)
+                        if (_messageQueue[0].Data is List<UInt16>)
                         {
-                            SendParameterList[index] = val;
-                            index++;
-                        }
-                        if (SendParameterList.Count == 3)
-                        {
-                            SendParameterList.Add(0x01);
-                        }
-                    }
-                    else
-                    {
-                        sendTelegramm(_messageQueue[0].Register, _messageQueue[0].Data, true);
-                    }
-                    _messageQueue.RemoveAt(0);
-                    // Forces the next send to be the parameter write, and since the flag is then
-                    // inverted, the following tick is a status read.
-                    ticktack = true;
-                }
-                if (ticktack)
-                        {
-                            sendTelegramm(0x1510, SendParameterList, false);
+                            int reg = _messageQueue[0].Register;
+                            List<UInt16> values = _messageQueue[0].Data as List<UInt16>;
+                            // Register offset into SendParameterList, so 0x1512 writes index 2.
+                            // Registers outside 0x1510 to 0x1513 throw.
+                            int index = reg - 0x1510;
+                            foreach (UInt16 val in values)
+                            {
+                                SendParameterList[index] = val;
+                                index++;
+                            }
+                            if (SendParameterList.Count == 3)
+                            {
+                                SendParameterList.Add(0x01);
+                            }
                         }
                         else
                         {
-                            sendTelegramm(0x1600, 5, true);  // just get status
+                            sendTelegramm(_messageQueue[0].Register, _messageQueue[0].Data, true);
                         }
-                ticktack = !ticktack;
+                        lock (_messageQueue) _messageQueue.RemoveAt(0);
+                        // Forces the next send to be the parameter write, and since the flag is then
+                        // inverted, the following tick is a status read.
+                        ticktack = true;
+                    }
+                    if (ticktack)
+                            {
+                                sendTelegramm(0x1510, SendParameterList, false);
+                            }
+                            else
+                            {
+                                sendTelegramm(0x1600, 5, true);  // just get status
+                            }
+                    ticktack = !ticktack;
+                }
             }
-            // Re-armed even when disabled, so polling resumes as soon as the port is enabled
-            // again.
-            TickTack.Enabled = true;
+            finally
+            {
+                // Re-armed even when disabled or when the exchange threw, so polling resumes as
+                // soon as the port is enabled or works again.
+                TickTack.Enabled = true;
+            }
         }
 
         /// <summary>
@@ -265,7 +271,8 @@ namespace OceanView.Model.DradaNex_Winch
 
         public void add2MessageQueue(WinchMessageQueueItem Message)
         {
-            _messageQueue.Add(Message);
+            // The tick removes the queue head on a pool thread, so both take the same lock.
+            lock (_messageQueue) _messageQueue.Add(Message);
         }
 
         public PortConfig GetPortConfig()

@@ -125,9 +125,10 @@ namespace OceanView
 
         /// <summary>
         /// Named system-wide mutex used to detect a second running copy; the creating thread asks
-        /// for initial ownership.
+        /// for initial ownership, which it gets only when the mutex is new.
         /// </summary>
-        static readonly Mutex Mutex = new Mutex(true, "{8F6F0AC4-B9A1-45fd-A8CF-72F04E6BDE8F}");
+        static bool _mutexCreatedNew;
+        static readonly Mutex Mutex = new Mutex(true, "{8F6F0AC4-B9A1-45fd-A8CF-72F04E6BDE8F}", out _mutexCreatedNew);
 
         /// <summary>
         /// The main entry point for the application.
@@ -166,7 +167,9 @@ namespace OceanView
 
             if (isOnlyInstance)
             {
-                Mutex.ReleaseMutex();
+                // Only the wait's second hold is given back, so this copy keeps the mutex. A copy
+                // that got it through the wait alone (a restart) keeps that single hold.
+                if (_mutexCreatedNew) Mutex.ReleaseMutex();
 
                 // Services are created in dependency order, because several constructors take
                 // services built earlier (AlertManagement needs SensorManagement;

@@ -156,8 +156,9 @@ namespace OceanView.WpfUserControls
 
         public void UpdateValue(ValueIdentifier smartDiValueId, string title, string fieldunit)
         {
-            // Matches cells by value identifier and renames only the first match.
-            var value = _viewModels.Find(x => x.ValueIdentifier.Equals(smartDiValueId));
+            // Matches cells by value identifier and renames only the first match; cells without an
+            // identifier never match.
+            var value = _viewModels.Find(x => x.ValueIdentifier != null && x.ValueIdentifier.Equals(smartDiValueId));
             if (value != null)
             {
                 value.ValueName = title;

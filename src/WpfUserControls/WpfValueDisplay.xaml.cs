@@ -309,7 +309,9 @@ namespace OceanView.WpfUserControls
 
         private void UscWpfFormUnloaded(object sender, RoutedEventArgs e)
         {
-            // Only the handler is detached; each Loaded creates and starts a new timer.
+            // The timer is stopped and its handler detached; each Loaded creates and starts a new
+            // timer.
+            _timerUpdate.Stop();
             _timerUpdate.Tick -= TimerUpdateOnTick;
         }
     }

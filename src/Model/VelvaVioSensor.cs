@@ -201,8 +201,9 @@ namespace OceanView.Model
 
                 var length = 0;
 
-                // length is the number of fields already described. A known identifier uses its
-                // prototype's count; a new one uses any descriptors loaded by SetDescriptors.
+                // length is the field count this telegram is compared with. A known identifier
+                // uses its prototype's count; a new one uses any descriptors loaded by
+                // SetDescriptors.
                 if (_prototypes.ContainsKey(s))
                 {
                     length = _prototypes[s].DataFields.Count;

@@ -140,8 +140,12 @@ namespace OceanView.Tests
         [Fact]
         public void DataSetsThatShrinkAndGrowAgainKeepOneDescriptorPerField()
         {
-            var sensor = Connect(5806, "SDI-T6", TcpDevice.Line("$PSDS0,0,1,W,0,1,2.000,3.000"),
+            // The sensor describes data sets only once StartListening has returned, so the device
+            // waits before its first line.
+            _device = new TcpDevice(5806, 200, false, string.Empty, TcpDevice.Line("$PSDS0,0,1,W,0,1,2.000,3.000"),
                 TcpDevice.Line("$PSDS0,0,1,W,0,2"), TcpDevice.Line("$PSDS0,0,1,W,0,3,2.000,3.000"));
+            _sensors.RegisterSensor(new PortConfig("127.0.0.1", 5806, "SDI-T6", PortConfig.SensorInterfaceCode.Ethernet));
+            var sensor = _sensors.GetSensorById("SDI-T6");
             WaitForCount(3);
 
             Assert.Equal(Enumerable.Range(0, 8), sensor.DescriptorCollection["DS0,0"].Select(d => d.ValueIndex));

@@ -23,16 +23,12 @@ namespace OceanView.Tests
         /// </summary>
         private class RecordingModem : ModemBase
         {
-            public string Sent;
             public readonly List<string> All = new List<string>();
-            public readonly ManualResetEvent Transmitted = new ManualResetEvent(false);
             public override void Connect(IConnectionParams p) { }
             public override void Disconnect() { }
             public override void SbdTransmit(string message)
             {
-                Sent = Sent ?? message;
                 lock (All) All.Add(message);
-                Transmitted.Set();
             }
         }
 
@@ -81,11 +77,6 @@ namespace OceanView.Tests
         [Fact]
         public void SampledValuesWithOneMissingAreSentAsText()
         {
-            var telegram = new DatasetTelegram("$PSDS0,0,1,W,1,12.5,7.25\r\n") { Origin = new NmeaSensor(new FakeConfig()) { ID = "SDI-1001" } };
-            var context = new ApplicationContext();
-            context.AddService(new DataAdapter(new IDataSource[] { new OneTelegramSource { Telegram = telegram } }));
-            var modem = new RecordingModem();
-            var manager = new SatelliteModemManager(context) { Modem = modem };
             var values = new List<ValueIdentifier>
             {
                 new ValueIdentifier("SDI-1001", "DS0,1", 5),
@@ -93,12 +84,10 @@ namespace OceanView.Tests
                 new ValueIdentifier("SDI-1001", "DS0,1", 6)
             };
 
-            manager.Start(new TransmissionSettings(0, 0, values) { DataEqualsTransmissionInterval = true });
-            bool transmitted = modem.Transmitted.WaitOne(5000);
-            manager.Stop();
+            var sent = Transmissions(new TransmissionSettings(0, 0, values) { DataEqualsTransmissionInterval = true }, 1,
+                new OneTelegramSource { Telegram = Telegram("$PSDS0,0,1,W,1,12.5,7.25\r\n") });
 
-            Assert.True(transmitted);
-            Assert.Matches(@"^\d{8} \d{6}:12\.5,NA,7\.25;(\d{6}:12\.5,NA,7\.25;)*$", modem.Sent);
+            Assert.Matches(@"^\d{8} \d{6}:12\.5,NA,7\.25;(\d{6}:12\.5,NA,7\.25;)*$", sent[0]);
         }
 
         [Fact]

@@ -197,41 +197,41 @@ namespace OceanView.Control
 
                 // At most one current alert per condition is kept; the loop finds it and decides
                 // whether the new message is a repeat.
-                foreach (AlertMessage i in _currentAlerts)
+                foreach (AlertMessage currentAlert in _currentAlerts)
                 {
-                    if (i.Condition.Equals(alertmessage.Condition)) // current alert with same condition
+                    if (currentAlert.Condition.Equals(alertmessage.Condition)) // current alert with same condition
                     {
-                        if (i.GetType() == alertmessage.GetType()) // same type
+                        if (currentAlert.GetType() == alertmessage.GetType()) // same type
                         {
                             // A second IsOk in a row is never logged or raised, so the OK state is
                             // announced only on the transition from an alert.
-                            if (i.GetType() == typeof(IsOkAlertMessage)) // is ok message, dont log
+                            if (currentAlert.GetType() == typeof(IsOkAlertMessage)) // is ok message, dont log
                             {
                                 isRepeat = true;
                                 break;
                             }
-                            TimeSpan ms = new TimeSpan(alertmessage.ATime.Ticks - i.ATime.Ticks);
+                            TimeSpan elapsed = new TimeSpan(alertmessage.ATime.Ticks - currentAlert.ATime.Ticks);
                             // The same alert type within RepeatAlertAfterSeconds is suppressed;
                             // with the default of 300, a too high at 12:00:00 and again at
                             // 12:04:59 is dropped, but at 12:05:00 it is raised again.
-                            if (ms.TotalSeconds < RepeatAlertAfterSeconds)
+                            if (elapsed.TotalSeconds < RepeatAlertAfterSeconds)
                             {
                                 isRepeat = true;
                                 // continue rather than break: the old entry stays in place, and
                                 // the loop goes on in case another entry shares the condition.
                                 continue;
                             }
-                            previousMessageIndex = _currentAlerts.IndexOf(i);
+                            previousMessageIndex = _currentAlerts.IndexOf(currentAlert);
 
                             // Removing inside foreach is only allowed because the loop breaks
                             // right after it.
-                            _currentAlerts.Remove(i);
+                            _currentAlerts.Remove(currentAlert);
                             break;
                         }
                         // A change of type (e.g. too high to IsOk) always replaces the old entry
                         // and is never suppressed.
-                        previousMessageIndex = _currentAlerts.IndexOf(i);
-                        _currentAlerts.Remove(i);
+                        previousMessageIndex = _currentAlerts.IndexOf(currentAlert);
+                        _currentAlerts.Remove(currentAlert);
                         break;
                     }
                 }

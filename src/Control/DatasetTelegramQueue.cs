@@ -52,9 +52,8 @@ namespace OceanView.Control
         {
             // Start of the span is computed from local now, matching the DateTime.Now based
             // timestamps compared in GetData.
-            long a = DateTime.Now.Ticks - span.Ticks;
-            DateTime dif = new DateTime(a);
-            return GetData(dif);
+            DateTime start = new DateTime(DateTime.Now.Ticks - span.Ticks);
+            return GetData(start);
         }
 
         /// <summary>

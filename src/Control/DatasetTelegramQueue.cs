@@ -81,13 +81,13 @@ namespace OceanView.Control
             {
                 // GetData returns null for an empty buffer, so an empty list is substituted. The
                 // nested lock on _key is reentrant on the same thread.
-                IEnumerable<IDataContainer> g = GetTelegrams(span) ?? new List<IDataContainer>();
+                IEnumerable<IDataContainer> telegrams = GetTelegrams(span) ?? new List<IDataContainer>();
                 List<object> ret = new List<object>();
-                foreach (IDataContainer dataSetTelegram in g)
+                foreach (IDataContainer dataSetTelegram in telegrams)
                 {
-                    object j = dataSetTelegram.GetValue(ValueID);
-                    if (j != null)
-                        ret.Add(j);
+                    object value = dataSetTelegram.GetValue(ValueID);
+                    if (value != null)
+                        ret.Add(value);
                 }
                 return ret;
             }

@@ -69,20 +69,20 @@ namespace OceanView.Control
 
             foreach (IDataSource source in _dataSources)
             {
-                string last = string.Empty;
-                string lasts = string.Empty;
+                string lastDataIdentifier = string.Empty;
+                string lastSensorId = string.Empty;
                 foreach (ValueIdentifier v in valueIdentifiers)
                 {
                     // Skips an identifier when it equals the last one found, so back-to-back
                     // duplicates are queried once. The memory starts anew for each source.
-                    if (last != v.DataIdentifier || lasts != v.SensorID)
+                    if (lastDataIdentifier != v.DataIdentifier || lastSensorId != v.SensorID)
                     {
                         IDataContainer d = source.GetLatestByIdentifier(v);
                         if (d != null)
                         {
                             latestDataContainers.Add(d);
-                            last = v.DataIdentifier;
-                            lasts = v.SensorID;
+                            lastDataIdentifier = v.DataIdentifier;
+                            lastSensorId = v.SensorID;
                         }
                     }
                 }
@@ -157,9 +157,9 @@ namespace OceanView.Control
                 }
             }
 
-            List<IDataContainer> eq = uniqueData.ToList();
-            eq.Sort();
-            return eq;
+            List<IDataContainer> data = uniqueData.ToList();
+            data.Sort();
+            return data;
         }
 
         [Obsolete("Please use 'GetDataThreaded' instead")]

@@ -342,8 +342,8 @@ namespace OceanView.Control
                     // structure can be set from the saved values.
                     if (sensor is BatteryManagementSystem && sensorConfig.BatteryParameter.Count > 0)
                     {
-                        var bms_sensorConfig = (sensor as BatteryManagementSystem);
-                        if (bms_sensorConfig != null)
+                        var bmsSensor = (sensor as BatteryManagementSystem);
+                        if (bmsSensor != null)
                         {
                             // en-US keeps '.' as the decimal separator. A comma decimal would add
                             // an extra field to the comma-separated telegram.
@@ -382,7 +382,7 @@ namespace OceanView.Control
                             if (double.TryParse(sensorConfig.BatteryParameter["nTemp"].ToString(), out t)) sb.AppendFormat(EnglishFormat, "{0}", t);
                             sb.Append("\r\n");
 
-                            bms_sensorConfig.BatteryStructure = new BatteryParameterConfigurationTelegram(sb.ToString());
+                            bmsSensor.BatteryStructure = new BatteryParameterConfigurationTelegram(sb.ToString());
                         }
                     }
                 }
@@ -392,9 +392,9 @@ namespace OceanView.Control
                     // Deserialized descriptors do not know their sensor, so each one is pointed
                     // back to it. For a sensor that is not a GenericNmeaSensor, the "as" cast
                     // gives null.
-                    foreach (var miniCollectionD in genericSensorData.Descriptors)
+                    foreach (var descriptorGroup in genericSensorData.Descriptors)
                     {
-                        foreach (var descriptor in miniCollectionD.Value)
+                        foreach (var descriptor in descriptorGroup.Value)
                         {
                             descriptor.Origin = sensor as GenericNmeaSensor;
                         }
@@ -410,10 +410,10 @@ namespace OceanView.Control
                 sensor.CustomName = sensor.ID;
                 if (sensor.DescriptorCollection.Count > 0)
                 {
-                    foreach (var miniCollectionD in sensor.DescriptorCollection)
+                    foreach (var descriptorGroup in sensor.DescriptorCollection)
                     {
                         int i = 1;
-                        foreach (var descriptor in miniCollectionD.Value)
+                        foreach (var descriptor in descriptorGroup.Value)
                         {
                             descriptor.Name = string.Format("Field {0}", i);
                             i++;

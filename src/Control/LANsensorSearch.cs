@@ -172,23 +172,23 @@ namespace OceanView.Control
             }
 
             // wait for all search tasks to be finished.
-            foreach (Task<searchParameter, List<FrmSearchSensors.LANSensor>> Thread in SearchTasks)
+            foreach (Task<searchParameter, List<FrmSearchSensors.LANSensor>> task in SearchTasks)
             {
                 // Blocks the caller until every task ends. The addresses are searched in parallel,
                 // so the wait is about as long as the slowest address.
-                Thread.WaitOne();
+                task.WaitOne();
             }
 
             // get all the sensors we found.
             allSensors = new List<FrmSearchSensors.LANSensor>();
             // A null Result means no port on that address accepted a connection.
-            foreach (Task<searchParameter, List<FrmSearchSensors.LANSensor>> Thread in SearchTasks)
+            foreach (Task<searchParameter, List<FrmSearchSensors.LANSensor>> task in SearchTasks)
             {
-                if (Thread.Result != null)
+                if (task.Result != null)
                 {
-                    for (int i = 0; i < Thread.Result.Count; i++)
+                    for (int i = 0; i < task.Result.Count; i++)
                     {
-                        allSensors.Add(Thread.Result[i]);
+                        allSensors.Add(task.Result[i]);
                     }
                 }
             }

@@ -86,9 +86,9 @@ namespace OceanView.Control
                         if (positionOfSecondPoint < 0)
                             positionOfSecondPoint = formulaTemp.Length;
 
-                        int endpoint = positionOfSecondPoint - startpoint;
+                        int valueIdLength = positionOfSecondPoint - startpoint;
 
-                        string valueId = formulaTemp.Substring(startpoint, endpoint);
+                        string valueId = formulaTemp.Substring(startpoint, valueIdLength);
 
 
                         // Replace substitutes every occurrence of this reference, not only the

@@ -40,8 +40,7 @@ namespace OceanView.Control
         {
             if (File.Exists(filename))
             {
-                var setup = Serializer.Deserialize<UserLogWriterSettings>(filename);
-                return setup;
+                return Serializer.Deserialize<UserLogWriterSettings>(filename);
             }
             return null;
         }
@@ -261,8 +260,7 @@ namespace OceanView.Control
                         }
                         else
                         {
-                            var x = dataItem.Value;
-                            sb.AppendFormat(culture, ",{0}", x);
+                            sb.AppendFormat(culture, ",{0}", dataItem.Value);
                         }
                     }
                     string filePath = FilePathOf(values.Key);

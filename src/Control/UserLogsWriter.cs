@@ -165,8 +165,8 @@ namespace OceanView.Control
             {
                 FirstMidnightElapsed = true;
                 // Time until next midnight; at 22:30 delta is 1:30, so the file ends at 00:00.
-                DateTime z = DateTime.Today.AddDays(1);
-                TimeSpan delta = z.Subtract(DateTime.Now);
+                DateTime nextMidnight = DateTime.Today.AddDays(1);
+                TimeSpan delta = nextMidnight.Subtract(DateTime.Now);
                 newFileTime = DateTime.Now.Add(delta);
             }
             _logfile = new Logfile(newFileTime);

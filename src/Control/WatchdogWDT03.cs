@@ -121,9 +121,9 @@ namespace OceanView.Control
                         _inBuffer += ((char)b).ToString();
                         if (b == '\r') // 0x0D
                         {
-                            string temp = _inBuffer;
+                            string answer = _inBuffer;
                             _inBuffer = string.Empty;
-                            ReceivedAnswer(temp);
+                            ReceivedAnswer(answer);
                         }
                         break;
                     default:

@@ -392,9 +392,9 @@ namespace OceanView.Control
             EasyDirectoryCreate(logFolder);
         }
 
-        private void EasyDirectoryCreate(string configFolder)
+        private void EasyDirectoryCreate(string folder)
         {
-            if (!Directory.Exists(configFolder)) Directory.CreateDirectory(configFolder);
+            if (!Directory.Exists(folder)) Directory.CreateDirectory(folder);
         }
 
         private void InitScreensetService()

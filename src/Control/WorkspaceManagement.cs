@@ -465,8 +465,7 @@ namespace OceanView.Control
                     // The watchdog is told to disable before it is removed, so the hardware does
                     // not trip once the application stops polling.
                     watchdog.Shutdown();
-                    var t = watchdog.GetType();
-                    _context.RemoveService(t);
+                    _context.RemoveService(watchdog.GetType());
                 }
             }
             catch (Exception)

@@ -103,18 +103,17 @@ namespace OceanView.Control
                     {
                         // One file per sensor ID and per session; the name adds the time the file
                         // was opened, e.g. "S1_2024-01-31-12-00-00.txt".
-                        string fi = String.Format("{0}", fileName);
-                        if (!_files.ContainsKey(fi))
+                        if (!_files.ContainsKey(fileName))
                         {
                             if (!Directory.Exists(this.FolderPath))
                             {
                                 Directory.CreateDirectory(this.FolderPath);
                             }
-                            string path = Path.Combine(this.FolderPath, String.Format("{0}_{1:yyyy-MM-dd-HH-mm-ss}.txt", fi, DateTime.Now));
+                            string path = Path.Combine(this.FolderPath, String.Format("{0}_{1:yyyy-MM-dd-HH-mm-ss}.txt", fileName, DateTime.Now));
 
                             if (FileAccessSecurityCheck.DirectoryAccessPermitted(path))
                             {
-                                _files.Add(fi, new StreamWriter(path, true) { AutoFlush = true });
+                                _files.Add(fileName, new StreamWriter(path, true) { AutoFlush = true });
                             }
                             else
                             {
@@ -124,10 +123,10 @@ namespace OceanView.Control
                             }
                         }
 
-                        if (dsTele.RawData != null && _files.ContainsKey(fi))
+                        if (dsTele.RawData != null && _files.ContainsKey(fileName))
                         {
                             string log = AssembleLogEntry(dsTele);
-                            _files[fi].Write(log);
+                            _files[fileName].Write(log);
                         }
                     }
                 }

@@ -35,20 +35,17 @@ namespace OceanView.Control
         /// </summary>
         public static List<string> GetScreensetNames(string basePath)
         {
-            string path = basePath;
-
-            if (path == null)
+            if (basePath == null)
                 return null;
 
-            if (!Directory.Exists(path))
-                Directory.CreateDirectory(path);
+            if (!Directory.Exists(basePath))
+                Directory.CreateDirectory(basePath);
 
-            var dirs = Directory.GetDirectories(path);
+            var dirs = Directory.GetDirectories(basePath);
             var screensets = new List<string>();
             foreach (var dir in dirs)
             {
-                var n = Path.GetFileName(dir);
-                screensets.Add(n);
+                screensets.Add(Path.GetFileName(dir));
             }
 
             // Keeps the shutdown layout out of the names offered to the user.
@@ -143,9 +140,8 @@ namespace OceanView.Control
         {
             if (!Directory.Exists(Path.Combine(basePath, lastLoaded)))
                 return true;
-            var now = System.DateTime.Now;
             // Ticks give a unique, digits-only folder name, for example 635000000000000000.
-            var setName = now.Ticks.ToString(CultureInfo.InvariantCulture);
+            var setName = System.DateTime.Now.Ticks.ToString(CultureInfo.InvariantCulture);
             SaveScreenset(basePath, setName, setup);
             var lastLoadedFiles = Directory.GetFiles(Path.Combine(basePath, lastLoaded), "*.*", SearchOption.AllDirectories);
             var actFiles = Directory.GetFiles(Path.Combine(basePath, setName), "*.*", SearchOption.AllDirectories);
@@ -214,14 +210,13 @@ namespace OceanView.Control
         /// </summary>
         public static bool RenameScreenset(string basePath, string oldName, string newName)
         {
-            var path = basePath;
-            var oldPath = Path.Combine(path, oldName);
+            var oldPath = Path.Combine(basePath, oldName);
             if (!Directory.Exists(oldPath))
             {
                 MessageBox.Show("Missing old screenset folder", "Folder Missing", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
-            var newPath = Path.Combine(path, newName);
+            var newPath = Path.Combine(basePath, newName);
             if (Directory.Exists(newPath))
             {
                 MessageBox.Show("A screenset with this name already exists", "Screenset Exists", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -262,8 +257,7 @@ namespace OceanView.Control
 
         private static SerWindowGeneric LoadGenericWindowSetup(string filename)
         {
-            var path = filename;
-            return File.Exists(path) ? Serializer.Deserialize<SerWindowGeneric>(path) : null;
+            return File.Exists(filename) ? Serializer.Deserialize<SerWindowGeneric>(filename) : null;
         }
 
         private static FrmAlertMessageDisplay LoadAlertDisplay(IApplicationContext windowContext, string filename)
@@ -342,11 +336,10 @@ namespace OceanView.Control
         /// </summary>
         private static void SaveGenericWindow(string filename, Form form)
         {
-            var path = filename;
             if (form == null)
             {
-                if (File.Exists(path))
-                    File.Delete(path);
+                if (File.Exists(filename))
+                    File.Delete(filename);
                 return;
             }
             var setup = new SerWindowGeneric()
@@ -355,16 +348,15 @@ namespace OceanView.Control
                 WindowState = form.WindowState
             };
 
-            Serializer.Serialize(setup, path);
+            Serializer.Serialize(setup, filename);
         }
 
         private static void SaveLoggerWindows(string filename, IEnumerable<FrmLogger> loggers)
         {
             if (loggers == null) return;
-            var path = filename;
             // Without write access the user is warned and the previous Loggers.xml stays
             // unchanged.
-            if (!FileAccessSecurityCheck.DirectoryAccessPermitted(path))
+            if (!FileAccessSecurityCheck.DirectoryAccessPermitted(filename))
             {
                 MessageBox.Show(
                     @"Unable to wite into folder " + filename + "\nplease make sure, the current user has got write access to this folder.",
@@ -376,17 +368,16 @@ namespace OceanView.Control
             {
                 setups.Add(new SerLoggerWindowV2(logger));
             }
-            Serializer.Serialize(setups, path);
+            Serializer.Serialize(setups, filename);
         }
 
         private static void SaveValueDisplays(string filename, List<FrmWpfHost> valueDisplays)
         {
-            var path = filename;
             // No value displays removes the file so that a reload does not restore old ones.
             if (valueDisplays.Count == 0)
             {
-                if (File.Exists(path))
-                    File.Delete(path);
+                if (File.Exists(filename))
+                    File.Delete(filename);
                 return;
             }
             var setups = new List<SerValueDisplay>();
@@ -395,7 +386,7 @@ namespace OceanView.Control
                 setups.Add(new SerValueDisplay(disp));
             }
 
-            Serializer.Serialize(setups, path);
+            Serializer.Serialize(setups, filename);
         }
 
         #endregion Loaders and Savers

@@ -40,8 +40,7 @@ namespace OceanView.Control
         {
             if (File.Exists(filename))
             {
-                var setup = Serializer.Deserialize<UserLogWriterSettings>(filename);
-                return setup;
+                return Serializer.Deserialize<UserLogWriterSettings>(filename);
             }
             return null;
         }
@@ -166,8 +165,8 @@ namespace OceanView.Control
             {
                 FirstMidnightElapsed = true;
                 // Time until next midnight; at 22:30 delta is 1:30, so the file ends at 00:00.
-                DateTime z = DateTime.Today.AddDays(1);
-                TimeSpan delta = z.Subtract(DateTime.Now);
+                DateTime nextMidnight = DateTime.Today.AddDays(1);
+                TimeSpan delta = nextMidnight.Subtract(DateTime.Now);
                 newFileTime = DateTime.Now.Add(delta);
             }
             _logfile = new Logfile(newFileTime);
@@ -261,8 +260,7 @@ namespace OceanView.Control
                         }
                         else
                         {
-                            var x = dataItem.Value;
-                            sb.AppendFormat(culture, ",{0}", x);
+                            sb.AppendFormat(culture, ",{0}", dataItem.Value);
                         }
                     }
                     string filePath = FilePathOf(values.Key);

@@ -392,9 +392,9 @@ namespace OceanView.Control
             EasyDirectoryCreate(logFolder);
         }
 
-        private void EasyDirectoryCreate(string configFolder)
+        private void EasyDirectoryCreate(string folder)
         {
-            if (!Directory.Exists(configFolder)) Directory.CreateDirectory(configFolder);
+            if (!Directory.Exists(folder)) Directory.CreateDirectory(folder);
         }
 
         private void InitScreensetService()
@@ -465,8 +465,7 @@ namespace OceanView.Control
                     // The watchdog is told to disable before it is removed, so the hardware does
                     // not trip once the application stops polling.
                     watchdog.Shutdown();
-                    var t = watchdog.GetType();
-                    _context.RemoveService(t);
+                    _context.RemoveService(watchdog.GetType());
                 }
             }
             catch (Exception)

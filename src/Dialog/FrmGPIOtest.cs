@@ -117,7 +117,7 @@ namespace OceanView.Dialog
 
             foreach (KeyValuePair<string, InPortPin> kvp in RegisteredPinDict)
             {
-                string hwpin = _serialPortManager.getPortPinAlias(kvp.Value.HardwareName());
+                string alias = _serialPortManager.getPortPinAlias(kvp.Value.HardwareName());
                 string PortPin = kvp.Value.HardwareName();
                 try
                 {
@@ -134,7 +134,7 @@ namespace OceanView.Dialog
                     // GP_InputLineList.
                     if (port_.IsOpen)
                     {
-                        GP_InputPinLine gp = new GP_InputPinLine(x, y, PortPin, hwpin);
+                        GP_InputPinLine gp = new GP_InputPinLine(x, y, PortPin, alias);
                         gp.ApplyButtonEvent = new ToggleClickEventHandler(this.buttonApplyInportAlias_Click);
                         gp.AliasName.Text = _serialPortManager.getPortPinAlias(PortPin);
                         GP_InputLineList[PortPin] = gp;

@@ -100,7 +100,6 @@ namespace OceanView.Dialog
                     GP_OutputLineList[PortPin] = gp;
                     Add(gp);
                     width = gp.Width;
-                    int height = gp.Height;
                     y += Spacing;
                 }
             }

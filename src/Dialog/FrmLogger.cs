@@ -633,12 +633,12 @@ namespace OceanView.Dialog
 
         private void InitializeTimeMultipliers()
         {
-            var secs = new TimeMultiplier("Minutes", 1,1,59);
-            cmbLoggerTimeMultipliers.Items.Add(secs);
-            var mins = new TimeMultiplier("Hours", 60,1,24);
-            cmbLoggerTimeMultipliers.Items.Add(mins);
+            var minutes = new TimeMultiplier("Minutes", 1,1,59);
+            cmbLoggerTimeMultipliers.Items.Add(minutes);
+            var hours = new TimeMultiplier("Hours", 60,1,24);
+            cmbLoggerTimeMultipliers.Items.Add(hours);
 
-            cmbLoggerTimeMultipliers.SelectedItem = secs;
+            cmbLoggerTimeMultipliers.SelectedItem = minutes;
 
             if (_loadValues != null)
             {
@@ -658,7 +658,7 @@ namespace OceanView.Dialog
                 }
                 else
                 {
-                    cmbLoggerTimeMultipliers.SelectedItem = secs;
+                    cmbLoggerTimeMultipliers.SelectedItem = minutes;
                 }
 
 
@@ -669,7 +669,7 @@ namespace OceanView.Dialog
                 var totalSeconds = visibleTime.TotalMinutes;
                 if (totalSeconds >= 60)
                 {
-                    cmbLoggerTimeMultipliers.SelectedItem = mins;
+                    cmbLoggerTimeMultipliers.SelectedItem = hours;
                     sldVisibleTime.Value = Math.Min((int)(visibleTime.TotalMinutes / 60), sldVisibleTime.Maximum);
                 }
                 else

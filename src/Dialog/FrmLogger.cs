@@ -666,15 +666,15 @@ namespace OceanView.Dialog
                 // hour scale, so 90 minutes becomes 1 hour after integer truncation. Shorter spans
                 // are shown as whole minutes; both are kept inside the slider's range.
                 var visibleTime = new TimeSpan(_loadValues.VisibleTime);
-                var totalSeconds = visibleTime.TotalMinutes;
-                if (totalSeconds >= 60)
+                var totalMinutes = visibleTime.TotalMinutes;
+                if (totalMinutes >= 60)
                 {
                     cmbLoggerTimeMultipliers.SelectedItem = hours;
                     sldVisibleTime.Value = Math.Min((int)(visibleTime.TotalMinutes / 60), sldVisibleTime.Maximum);
                 }
                 else
                 {
-                    sldVisibleTime.Value = Math.Max((int)totalSeconds, sldVisibleTime.Minimum);
+                    sldVisibleTime.Value = Math.Max((int)totalMinutes, sldVisibleTime.Minimum);
                 }
             }
         }

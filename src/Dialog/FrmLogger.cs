@@ -553,9 +553,9 @@ namespace OceanView.Dialog
             //Berechnung Vektorzeug um an die Werte raus zu finden
             var mousePt = new PointF(e.X, e.Y);
 
-            CurveItem Point;
+            CurveItem nearestCurve;
             int index;
-            if (!_graph.GraphPane.FindNearestPoint(mousePt, out Point, out index))
+            if (!_graph.GraphPane.FindNearestPoint(mousePt, out nearestCurve, out index))
                 return;
 
             if (IsOpen == false)
@@ -564,7 +564,7 @@ namespace OceanView.Dialog
                 Delta.Show(this);
             }
             // The previous clicked point is point 1, the one just clicked is point 2.
-            var clicked = Point[index];
+            var clicked = nearestCurve[index];
             var previous = _deltaPoint ?? clicked;
             Delta.updateValues(previous.X, previous.Y, clicked.X, clicked.Y);
             _deltaPoint = clicked;

@@ -1008,16 +1008,16 @@ namespace OceanView.Dialog
 
                 var smartDiValue = new ValueIdentifier(field);
 
-                var ofCurveConfig = CurveConfigs.Find(x => x.SmartDiValue.Equals(smartDiValue));
-                if (ofCurveConfig != null)
+                var oldCurveConfig = CurveConfigs.Find(x => x.SmartDiValue.Equals(smartDiValue));
+                if (oldCurveConfig != null)
                 {
-                    CurveConfigs.Remove(ofCurveConfig);
+                    CurveConfigs.Remove(oldCurveConfig);
                 }
 
                 // The old config is removed from the drawn list as well, so the same channel is
                 // not drawn twice after its row is edited.
-                if (_drawnCurves.Contains(ofCurveConfig))
-                    _drawnCurves.Remove(ofCurveConfig);
+                if (_drawnCurves.Contains(oldCurveConfig))
+                    _drawnCurves.Remove(oldCurveConfig);
 
                 var config = new CurveConfiguration();
 

@@ -1155,7 +1155,7 @@ namespace OceanView.Dialog
 
 
             visibleCheckBox.HeaderCell.Style.Alignment = DataGridViewContentAlignment.TopCenter;
-            var colorIndex = lstParameters.Columns.Add(visibleCheckBox);
+            lstParameters.Columns.Add(visibleCheckBox);
 
 
             // Custom Color-Column

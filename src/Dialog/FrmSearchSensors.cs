@@ -637,16 +637,16 @@ namespace OceanView.Dialog
                         //show result only if  the device is not in myARPtable
                         if(arptable!=null)
                         {
-                        bool isnew = false;
+                        bool isKnown = false;
                         for (int i = 0; i < arptable.Count; i++)
                         {
                             if (arptable[i].MacAddress.Equals(ipinfo.MacAddress))
                             {
-                                isnew = true;
+                                isKnown = true;
                                 break;
                             }
                         }
-                            if(isnew==false)
+                            if(isKnown==false)
                         {
                         string deviceservertext=string.Empty;
                         if (iKnowThisMAC != string.Empty) deviceservertext=string.Format("{0} ",iKnowThisMAC);

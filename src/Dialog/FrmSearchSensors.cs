@@ -741,7 +741,7 @@ namespace OceanView.Dialog
             
         }
 
-        void c_ThresholdReached(object sender, string s)
+        void OnNewIPFound(object sender, string s)
         {
             LocalARPtabel.Add(s);
          }
@@ -756,9 +756,9 @@ namespace OceanView.Dialog
             LocalARPtabel.Clear();
             IPSearch_mre.Reset();
             // The sweep signals IPSearch_mre. Each found address is added to LocalARPtabel through
-            // c_ThresholdReached. The network to sweep comes from the settings.
+            // OnNewIPFound. The network to sweep comes from the settings.
             UpdateArpTable myPingSweep = new UpdateArpTable(IPAddress.Parse(Settings.Default.LanSearchNetwork));
-            myPingSweep.NewIPfoundEventHandler += c_ThresholdReached;
+            myPingSweep.NewIPfoundEventHandler += OnNewIPFound;
             myPingSweep.SearchCompleteHandler += IPsearchComplete;
             // Started off the UI thread, so the pings do not need the UI thread the caller blocks.
             ThreadPool.QueueUserWorkItem(state => myPingSweep.RunPingSweep_Async());

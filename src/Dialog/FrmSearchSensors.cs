@@ -590,11 +590,11 @@ namespace OceanView.Dialog
             Dictionary<string, string> IPaddressLANDevices = new Dictionary<string, string>(); //Here the IPv4 adress an MAC address of sensors found in LAN are listed
 
             //read fresh arp-table
-            List<IPInfo> edmiipinfos = GetIPInfo();
+            List<IPInfo> arpEntries = GetIPInfo();
             listViewLANdevices.Items.Clear();
-            if (edmiipinfos.Count > 0)
+            if (arpEntries.Count > 0)
             {
-                foreach (var ipinfo in edmiipinfos)
+                foreach (var ipinfo in arpEntries)
                 {
                     // broadcast addresses are excluded
                     if (ipinfo.IPAddress.Split('.')[3].ToString() != "255")
@@ -662,10 +662,10 @@ namespace OceanView.Dialog
                     }
                 }
                 // refresh with latest ARP
-                arptable=edmiipinfos;
+                arptable=arpEntries;
             }
             // A device that answered the sweep is listed even without an ARP entry (loopback has none).
-            foreach (var ip in LocalARPtabel.Where(ip => edmiipinfos.All(ipinfo => ipinfo.IPAddress != ip)))
+            foreach (var ip in LocalARPtabel.Where(ip => arpEntries.All(ipinfo => ipinfo.IPAddress != ip)))
             {
                 listViewLANdevices.Items.Add(new ListViewItem(new[] { string.Empty, ip, string.Empty, string.Empty }) { Checked = _CheckState });
             }

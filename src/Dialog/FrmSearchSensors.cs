@@ -599,13 +599,13 @@ namespace OceanView.Dialog
                     // broadcast addresses are excluded
                     if (ipinfo.IPAddress.Split('.')[3].ToString() != "255")
                     {
-                        ListViewItem checkAllAndSearch = new ListViewItem();
+                        ListViewItem deviceItem = new ListViewItem();
 
-                        checkAllAndSearch.SubItems.Add(ipinfo.IPAddress);
+                        deviceItem.SubItems.Add(ipinfo.IPAddress);
                         IPaddressLANDevices[ipinfo.IPAddress] = ipinfo.MacAddress;
                         
                         // New rows take the current state of the check-all toggle.
-                        checkAllAndSearch.Checked = _CheckState;
+                        deviceItem.Checked = _CheckState;
                         
                         // Takes the first three octets with their dashes, e.g. "00-90-E8-12-34-56"
                         // gives "00-90-E8", the form of the dictionary keys. A MAC string shorter
@@ -627,12 +627,12 @@ namespace OceanView.Dialog
 
 
 
-                        checkAllAndSearch.SubItems.Add(iKnowThisMAC);
+                        deviceItem.SubItems.Add(iKnowThisMAC);
 
 
                         string iKnowThisSensor = string.Empty;
 
-                        checkAllAndSearch.SubItems.Add(iKnowThisSensor);
+                        deviceItem.SubItems.Add(iKnowThisSensor);
 
                         //show result only if  the device is not in myARPtable
                         if(arptable!=null)
@@ -654,11 +654,11 @@ namespace OceanView.Dialog
                                                 + "add " + deviceservertext + "device to searchlist?", @"New Networkdevice found", MessageBoxButtons.YesNo);
                         if (ds == DialogResult.Yes)
                         {
-                            checkAllAndSearch.Checked = true;
+                            deviceItem.Checked = true;
                         }
                         }
                         }
-                        listViewLANdevices.Items.Add(checkAllAndSearch);
+                        listViewLANdevices.Items.Add(deviceItem);
                     }
                 }
                 // refresh with latest ARP

@@ -43,9 +43,9 @@ namespace OceanView.Dialog
         private bool _V6_14 = false;
         /// <summary>
         /// Sent as the first parameter of every service-state and configuration-file request.
-        /// textBoxLDN keeps it within 0..255, and defaultLDN has the same value.
+        /// textBoxLDN keeps it within 0..255; it starts as defaultLDN.
         /// </summary>
-        private int _LDN = 55; // Local Device Number
+        private int _LDN = defaultLDN; // Local Device Number
         /// <summary>
         /// Switches between configuration-file and service-state requests on the service tab, so
         /// only one request goes out per tick.

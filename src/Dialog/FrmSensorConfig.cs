@@ -312,8 +312,8 @@ namespace OceanView.Dialog
             }
             else if (telegram is DeviceFileConfigurationTelegram)
             {
-                DeviceFileConfigurationTelegram dss = telegram as DeviceFileConfigurationTelegram;
-                string r1 = "Unknown Configuration";
+                DeviceFileConfigurationTelegram configTelegram = telegram as DeviceFileConfigurationTelegram;
+                string description = "Unknown Configuration";
 
                 // Configuration descriptions are kept only for SmartDi sensors. For any other type
                 // the current-configuration box is left empty.
@@ -321,30 +321,30 @@ namespace OceanView.Dialog
                 {
                     SmartDi sensor = _selectedSensor as SmartDi;
                     var knownConfig = false;
-                    if (sensor.Configurations != null && sensor.Configurations.ContainsKey(dss.ConfigFilename))
+                    if (sensor.Configurations != null && sensor.Configurations.ContainsKey(configTelegram.ConfigFilename))
                     {
                         knownConfig = true;
-                        sensor.Configurations.TryGetValue(dss.ConfigFilename, out r1);
+                        sensor.Configurations.TryGetValue(configTelegram.ConfigFilename, out description);
                     }
 
                     // The poll sends this telegram repeatedly. Remembering the last filename means
                     // the user is asked about an unknown configuration only once, until a
                     // different filename arrives.
-                    if (_currentConfigFilename == dss.ConfigFilename) knownConfig = true;
-                    else _currentConfigFilename = dss.ConfigFilename;
+                    if (_currentConfigFilename == configTelegram.ConfigFilename) knownConfig = true;
+                    else _currentConfigFilename = configTelegram.ConfigFilename;
 
                     if (!knownConfig && MessageBox.Show("Add received configuration ID to configuration ID list?", "Unknown Sensor configuration", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
-                        var r2 = "";
-                        var c2 = dss.ConfigFilename;
+                        var newDescription = "";
+                        var configFilename = configTelegram.ConfigFilename;
 
-                        if (RequestConfigDescription(ref c2, ref r2, true) == DialogResult.OK)
+                        if (RequestConfigDescription(ref configFilename, ref newDescription, true) == DialogResult.OK)
                         {
                             // The dictionary is created on first use, so a sensor without stored
                             // configurations can still record one.
                             if (sensor.Configurations == null) sensor.Configurations = new System.Collections.Generic.Dictionary<string, string>();
-                            sensor.Configurations.Add(dss.ConfigFilename, r2);
-                            r1 = r2;
+                            sensor.Configurations.Add(configTelegram.ConfigFilename, newDescription);
+                            description = newDescription;
                             updateComboBoxNewConfig();
                             // Save is shown because the sensor's configuration list has just
                             // changed.
@@ -354,9 +354,9 @@ namespace OceanView.Dialog
                     }
                     buttonSetNewConfig.Enabled = true;
 
-                } else r1 = "";
+                } else description = "";
 
-                textBoxConfig.Text = r1;
+                textBoxConfig.Text = description;
                 
             }
 

@@ -824,8 +824,6 @@ namespace OceanView.Dialog
         /// </summary>
         private void UpdateInfoPage(NmeaSensor sensor)
         {
-            NmeaSensor selectedSensor = sensor;
-
             var sb = new StringBuilder();
 
             sb.Append("Sensor Information\r\n\r\n");
@@ -836,10 +834,10 @@ namespace OceanView.Dialog
 
 
 
-            txtCustomName.Text = selectedSensor.CustomName;
+            txtCustomName.Text = sensor.CustomName;
             if (txtCustomName.Text == string.Empty)
             {
-                txtCustomName.Text = selectedSensor.ID;
+                txtCustomName.Text = sensor.ID;
             }
         }
 

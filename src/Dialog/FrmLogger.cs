@@ -553,9 +553,9 @@ namespace OceanView.Dialog
             //Berechnung Vektorzeug um an die Werte raus zu finden
             var mousePt = new PointF(e.X, e.Y);
 
-            CurveItem Point;
+            CurveItem nearestCurve;
             int index;
-            if (!_graph.GraphPane.FindNearestPoint(mousePt, out Point, out index))
+            if (!_graph.GraphPane.FindNearestPoint(mousePt, out nearestCurve, out index))
                 return;
 
             if (IsOpen == false)
@@ -564,7 +564,7 @@ namespace OceanView.Dialog
                 Delta.Show(this);
             }
             // The previous clicked point is point 1, the one just clicked is point 2.
-            var clicked = Point[index];
+            var clicked = nearestCurve[index];
             var previous = _deltaPoint ?? clicked;
             Delta.updateValues(previous.X, previous.Y, clicked.X, clicked.Y);
             _deltaPoint = clicked;
@@ -633,12 +633,12 @@ namespace OceanView.Dialog
 
         private void InitializeTimeMultipliers()
         {
-            var secs = new TimeMultiplier("Minutes", 1,1,59);
-            cmbLoggerTimeMultipliers.Items.Add(secs);
-            var mins = new TimeMultiplier("Hours", 60,1,24);
-            cmbLoggerTimeMultipliers.Items.Add(mins);
+            var minutes = new TimeMultiplier("Minutes", 1,1,59);
+            cmbLoggerTimeMultipliers.Items.Add(minutes);
+            var hours = new TimeMultiplier("Hours", 60,1,24);
+            cmbLoggerTimeMultipliers.Items.Add(hours);
 
-            cmbLoggerTimeMultipliers.SelectedItem = secs;
+            cmbLoggerTimeMultipliers.SelectedItem = minutes;
 
             if (_loadValues != null)
             {
@@ -658,7 +658,7 @@ namespace OceanView.Dialog
                 }
                 else
                 {
-                    cmbLoggerTimeMultipliers.SelectedItem = secs;
+                    cmbLoggerTimeMultipliers.SelectedItem = minutes;
                 }
 
 
@@ -666,15 +666,15 @@ namespace OceanView.Dialog
                 // hour scale, so 90 minutes becomes 1 hour after integer truncation. Shorter spans
                 // are shown as whole minutes; both are kept inside the slider's range.
                 var visibleTime = new TimeSpan(_loadValues.VisibleTime);
-                var totalSeconds = visibleTime.TotalMinutes;
-                if (totalSeconds >= 60)
+                var totalMinutes = visibleTime.TotalMinutes;
+                if (totalMinutes >= 60)
                 {
-                    cmbLoggerTimeMultipliers.SelectedItem = mins;
+                    cmbLoggerTimeMultipliers.SelectedItem = hours;
                     sldVisibleTime.Value = Math.Min((int)(visibleTime.TotalMinutes / 60), sldVisibleTime.Maximum);
                 }
                 else
                 {
-                    sldVisibleTime.Value = Math.Max((int)totalSeconds, sldVisibleTime.Minimum);
+                    sldVisibleTime.Value = Math.Max((int)totalMinutes, sldVisibleTime.Minimum);
                 }
             }
         }
@@ -1008,16 +1008,16 @@ namespace OceanView.Dialog
 
                 var smartDiValue = new ValueIdentifier(field);
 
-                var ofCurveConfig = CurveConfigs.Find(x => x.SmartDiValue.Equals(smartDiValue));
-                if (ofCurveConfig != null)
+                var oldCurveConfig = CurveConfigs.Find(x => x.SmartDiValue.Equals(smartDiValue));
+                if (oldCurveConfig != null)
                 {
-                    CurveConfigs.Remove(ofCurveConfig);
+                    CurveConfigs.Remove(oldCurveConfig);
                 }
 
                 // The old config is removed from the drawn list as well, so the same channel is
                 // not drawn twice after its row is edited.
-                if (_drawnCurves.Contains(ofCurveConfig))
-                    _drawnCurves.Remove(ofCurveConfig);
+                if (_drawnCurves.Contains(oldCurveConfig))
+                    _drawnCurves.Remove(oldCurveConfig);
 
                 var config = new CurveConfiguration();
 
@@ -1155,7 +1155,7 @@ namespace OceanView.Dialog
 
 
             visibleCheckBox.HeaderCell.Style.Alignment = DataGridViewContentAlignment.TopCenter;
-            var colorIndex = lstParameters.Columns.Add(visibleCheckBox);
+            lstParameters.Columns.Add(visibleCheckBox);
 
 
             // Custom Color-Column

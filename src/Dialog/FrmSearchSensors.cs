@@ -590,22 +590,22 @@ namespace OceanView.Dialog
             Dictionary<string, string> IPaddressLANDevices = new Dictionary<string, string>(); //Here the IPv4 adress an MAC address of sensors found in LAN are listed
 
             //read fresh arp-table
-            List<IPInfo> edmiipinfos = GetIPInfo();
+            List<IPInfo> arpEntries = GetIPInfo();
             listViewLANdevices.Items.Clear();
-            if (edmiipinfos.Count > 0)
+            if (arpEntries.Count > 0)
             {
-                foreach (var ipinfo in edmiipinfos)
+                foreach (var ipinfo in arpEntries)
                 {
                     // broadcast addresses are excluded
                     if (ipinfo.IPAddress.Split('.')[3].ToString() != "255")
                     {
-                        ListViewItem checkAllAndSearch = new ListViewItem();
+                        ListViewItem deviceItem = new ListViewItem();
 
-                        checkAllAndSearch.SubItems.Add(ipinfo.IPAddress);
+                        deviceItem.SubItems.Add(ipinfo.IPAddress);
                         IPaddressLANDevices[ipinfo.IPAddress] = ipinfo.MacAddress;
                         
                         // New rows take the current state of the check-all toggle.
-                        checkAllAndSearch.Checked = _CheckState;
+                        deviceItem.Checked = _CheckState;
                         
                         // Takes the first three octets with their dashes, e.g. "00-90-E8-12-34-56"
                         // gives "00-90-E8", the form of the dictionary keys. A MAC string shorter
@@ -627,26 +627,26 @@ namespace OceanView.Dialog
 
 
 
-                        checkAllAndSearch.SubItems.Add(iKnowThisMAC);
+                        deviceItem.SubItems.Add(iKnowThisMAC);
 
 
                         string iKnowThisSensor = string.Empty;
 
-                        checkAllAndSearch.SubItems.Add(iKnowThisSensor);
+                        deviceItem.SubItems.Add(iKnowThisSensor);
 
                         //show result only if  the device is not in myARPtable
                         if(arptable!=null)
                         {
-                        bool isnew = false;
+                        bool isKnown = false;
                         for (int i = 0; i < arptable.Count; i++)
                         {
                             if (arptable[i].MacAddress.Equals(ipinfo.MacAddress))
                             {
-                                isnew = true;
+                                isKnown = true;
                                 break;
                             }
                         }
-                            if(isnew==false)
+                            if(isKnown==false)
                         {
                         string deviceservertext=string.Empty;
                         if (iKnowThisMAC != string.Empty) deviceservertext=string.Format("{0} ",iKnowThisMAC);
@@ -654,18 +654,18 @@ namespace OceanView.Dialog
                                                 + "add " + deviceservertext + "device to searchlist?", @"New Networkdevice found", MessageBoxButtons.YesNo);
                         if (ds == DialogResult.Yes)
                         {
-                            checkAllAndSearch.Checked = true;
+                            deviceItem.Checked = true;
                         }
                         }
                         }
-                        listViewLANdevices.Items.Add(checkAllAndSearch);
+                        listViewLANdevices.Items.Add(deviceItem);
                     }
                 }
                 // refresh with latest ARP
-                arptable=edmiipinfos;
+                arptable=arpEntries;
             }
             // A device that answered the sweep is listed even without an ARP entry (loopback has none).
-            foreach (var ip in LocalARPtabel.Where(ip => edmiipinfos.All(ipinfo => ipinfo.IPAddress != ip)))
+            foreach (var ip in LocalARPtabel.Where(ip => arpEntries.All(ipinfo => ipinfo.IPAddress != ip)))
             {
                 listViewLANdevices.Items.Add(new ListViewItem(new[] { string.Empty, ip, string.Empty, string.Empty }) { Checked = _CheckState });
             }
@@ -741,7 +741,7 @@ namespace OceanView.Dialog
             
         }
 
-        void c_ThresholdReached(object sender, string s)
+        void OnNewIPFound(object sender, string s)
         {
             LocalARPtabel.Add(s);
          }
@@ -756,9 +756,9 @@ namespace OceanView.Dialog
             LocalARPtabel.Clear();
             IPSearch_mre.Reset();
             // The sweep signals IPSearch_mre. Each found address is added to LocalARPtabel through
-            // c_ThresholdReached. The network to sweep comes from the settings.
+            // OnNewIPFound. The network to sweep comes from the settings.
             UpdateArpTable myPingSweep = new UpdateArpTable(IPAddress.Parse(Settings.Default.LanSearchNetwork));
-            myPingSweep.NewIPfoundEventHandler += c_ThresholdReached;
+            myPingSweep.NewIPfoundEventHandler += OnNewIPFound;
             myPingSweep.SearchCompleteHandler += IPsearchComplete;
             // Started off the UI thread, so the pings do not need the UI thread the caller blocks.
             ThreadPool.QueueUserWorkItem(state => myPingSweep.RunPingSweep_Async());

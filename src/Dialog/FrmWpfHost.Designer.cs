@@ -52,7 +52,7 @@ namespace OceanView.Dialog
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmWpfHostFormClosing);
             this.Load += new System.EventHandler(this.FrmWpfHostLoad);
             this.ResizeEnd += new System.EventHandler(this.FrmWpfHostResizeEnd);
-            this.Resize += new System.EventHandler(this.FrmValueDisplayResize);
+            this.Resize += new System.EventHandler(this.FrmWpfHostResize);
             this.ResumeLayout(false);
 
         }

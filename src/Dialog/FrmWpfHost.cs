@@ -106,7 +106,7 @@ namespace OceanView.Dialog
             }
         }
 
-        private void FrmValueDisplayResize(object sender, EventArgs e)
+        private void FrmWpfHostResize(object sender, EventArgs e)
         {
         }
 

@@ -123,7 +123,7 @@ namespace OceanView.Dialog
             // Only the first descriptor starts a fetch. The request covers one hour (new
             // TimeSpan(1, 0, 0)) of data containing that field, and each container is expected to
             // hold the whole group.
-            bool received = true;
+            bool firstDescriptor = true;
 
             if (descriptors != null)
             {
@@ -134,9 +134,9 @@ namespace OceanView.Dialog
 
                 foreach (ValueDescriptor f in descriptors)
                 {
-                    if (received)
+                    if (firstDescriptor)
                     {
-                        received = false;
+                        firstDescriptor = false;
 
                         _dataAdapter.AsyncGetDataContaining(f, new TimeSpan(1, 0, 0), HandleValues);
                     }

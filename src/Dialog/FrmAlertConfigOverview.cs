@@ -91,9 +91,8 @@ namespace OceanView.Dialog
             lstAlertConditions.BeginUpdate();
             lstAlertConditions.Items.Clear();
 
-            int i = index;
             List<AlertCondition> conditions = _alertManagement.Conditions;
-            NmeaSensor sensor = _sensorManagement.Sensors[i];
+            NmeaSensor sensor = _sensorManagement.Sensors[index];
 
             foreach (AlertCondition ac in conditions)
             {

@@ -193,11 +193,11 @@ namespace OceanView.Dialog
 
         private void LstAlertConditionsMouseDoubleClick(object sender, MouseEventArgs e)
         {
-            ListView selectedItem = sender as ListView;
+            ListView listView = sender as ListView;
 
-            if (selectedItem != null)
+            if (listView != null)
             {
-                int selectedIndex = selectedItem.SelectedIndices[0];
+                int selectedIndex = listView.SelectedIndices[0];
                 List<AlertCondition> sensorFilteredConditions = _alertManagement.GetForSensor(_selectedSensorIndex); 
                 AlertCondition conditionToEdit = sensorFilteredConditions[selectedIndex];
 

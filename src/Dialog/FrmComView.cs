@@ -242,14 +242,12 @@ namespace OceanView.Dialog
 
         private void AddMessageInternal(RichTextBox box, string message, Color color)
         {
-            string text = message;
-
             if (color != Color.Empty)
             {
                 box.SelectionColor = color;
             }
 
-            box.SelectedText = text;
+            box.SelectedText = message;
             box.SelectionStart = box.Text.Length;
         }
 

@@ -66,8 +66,6 @@ namespace OceanView.Dialog
 
             if (string.IsNullOrEmpty(FormularNameTextBox.Text)) return;
 
-            List<NmeaSensor> sensorlist=_sensorManagement.Sensors;
-
             MathParser parser = new MathParser();
             bool valid=parser.checkinfixformula(FormularTextBox.Text, true);
             if (valid)

@@ -52,8 +52,8 @@ namespace OceanView.Dialog
                  // its argument, so every ping targets its own address.
                  ip = BaseIP + i.ToString();
                  Ping ping = new Ping();
-                 System.Threading.Tasks.Task pingattask = PingAndUpdateAsync(ping, ip);
-                 tasklist.Add(pingattask);
+                 System.Threading.Tasks.Task pingTask = PingAndUpdateAsync(ping, ip);
+                 tasklist.Add(pingTask);
              }
              // This runs only after every ping has finished. It may run off the UI thread, so
              // Windows Forms handlers must marshal back.

@@ -35,14 +35,14 @@ namespace OceanView.Dialog
             seperatedLogsChkbox.Checked = settings.separatedFiles;
             // Settings store intervals in milliseconds; a combo item is selected only on an exact
             // TimeSpan match, otherwise the default selection stays.
-            var ts = TimeSpan.FromMilliseconds(settings.FileCreationIntervall);
+            var fileCreationInterval = TimeSpan.FromMilliseconds(settings.FileCreationIntervall);
             foreach (var item in cmbFileInterval.Items)
             {
                 var fileInterval = item as FileInterval;
                 if (fileInterval != null)
                 {
                     var timeSpan = fileInterval.Length;
-                    if (timeSpan.Equals(ts))
+                    if (timeSpan.Equals(fileCreationInterval))
                     {
                         // Changing the file interval refills the data interval list, so the data
                         // interval is matched after this.
@@ -51,14 +51,14 @@ namespace OceanView.Dialog
                 }
             }
 
-            var ts1 = TimeSpan.FromMilliseconds(settings.WriteIntervall);
+            var writeInterval = TimeSpan.FromMilliseconds(settings.WriteIntervall);
             foreach (var item in cmbDataInterval.Items)
             {
                 var dataInterval = item as DataInterval;
                 if (dataInterval != null)
                 {
                     var timeSpan = dataInterval.Length;
-                    if (timeSpan.Equals(ts1))
+                    if (timeSpan.Equals(writeInterval))
                     {
                         cmbDataInterval.SelectedIndex = cmbDataInterval.Items.IndexOf(item);
                     }

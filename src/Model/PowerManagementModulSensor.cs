@@ -18,8 +18,8 @@ namespace OceanView.Model {
             // Assign Origin
             telegram.Origin = this;
 
-            if (telegram.MessageType == "BLA") { // BlaBla
-                telegram = new BlaBlaBlaTelegram(telegram.RawData);
+            if (telegram.MessageType == "BLA") { // Text message
+                telegram = new TextMessageTelegram(telegram.RawData);
             }
 
             if (telegram.MessageType == "SIM") { // System Information Message

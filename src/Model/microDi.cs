@@ -32,7 +32,7 @@ namespace OceanView.Model
             
             // First replace the output format with device type specific formats
             if (telegram.MessageType == "BLA")
-                telegram = new BlaBlaBlaTelegram(telegram.RawData);
+                telegram = new TextMessageTelegram(telegram.RawData);
 
             // Do individual handling for some telegrams right here BEFORE passing to any other handler
             #region logging

@@ -6,13 +6,13 @@ namespace OceanView.Model.VelvaVio
     /// <summary>
     /// BLA text notice. The text is the sixth comma-separated item.
     /// </summary>
-    internal class BlaBlaBlaTelegram : NmeaTelegram
+    internal class TextMessageTelegram : NmeaTelegram
     {
         private readonly string _source;
         private readonly string _destination;
         public string Message { get; private set; }
 
-        public BlaBlaBlaTelegram(string rawData) : base(rawData)
+        public TextMessageTelegram(string rawData) : base(rawData)
         {
             string[] dataFields = rawData.Split(new[] { ',', '*', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 
@@ -25,7 +25,7 @@ namespace OceanView.Model.VelvaVio
             MessageBox.Show(Message, "µDI-Sensor");
         }
         
-        public BlaBlaBlaTelegram(string origin, string destination, string source, bool hasChecksum) : base(origin)
+        public TextMessageTelegram(string origin, string destination, string source, bool hasChecksum) : base(origin)
         {
             _source = source;
             HasChecksum = hasChecksum;

@@ -71,7 +71,7 @@ namespace OceanView.Model
         }
         #endregion Chksum calc
         #region events & delegates
-        public event TelegramErrorDetectedDelegate ChecksumErrorDetected;
+        public event TelegramErrorDetectedDelegate TelegramErrorDetected;
 
         #region events & delegates
         public delegate void TelegramErrorDetectedDelegate(NmeaTelegram telegram, NmeaTelegramError error);
@@ -81,7 +81,7 @@ namespace OceanView.Model
         public void OnTelegramErrorDetected(NmeaTelegramError error)
         {
             IsValid = false;
-            var handler = ChecksumErrorDetected;
+            var handler = TelegramErrorDetected;
             if (handler != null) handler(this, error);
         }
 

@@ -59,12 +59,12 @@ namespace OceanView.Model
         /// </summary>
         public static byte calcChecksum(string input)
         {
-            char[] seperator = input.ToCharArray();
+            char[] chars = input.ToCharArray();
             byte crc = 0;
 
-            for (int i = 1; i < seperator.Length; i++)
+            for (int i = 1; i < chars.Length; i++)
             {
-                crc ^= (byte)seperator[i];
+                crc ^= (byte)chars[i];
             }
 
            return crc;
@@ -118,10 +118,10 @@ namespace OceanView.Model
                 HasChecksum = true;
                
                 byte crc = 0;
-                char[] seperator = telegram.ToCharArray();
+                char[] chars = telegram.ToCharArray();
                 for (int i = 1; i < telegram.IndexOf("*"); i++)
                 {
-                    crc ^= (byte)seperator[i];
+                    crc ^= (byte)chars[i];
                 } 
 
                 
@@ -303,13 +303,13 @@ namespace OceanView.Model
                     stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "{0},", datafield);
                 }
                 
-                string tempString = stringBuilder.ToString();
+                string line = stringBuilder.ToString();
                 // Removes the trailing comma. With no fields, Length - 1 is -1 and Substring
                 // throws.
-                tempString = tempString.Substring(0, tempString.Length - 1);
+                line = line.Substring(0, line.Length - 1);
                 
-                tempString += "\r\n";
-                return tempString;
+                line += "\r\n";
+                return line;
 			}
 
 
@@ -351,12 +351,12 @@ namespace OceanView.Model
             if (HasChecksum)
             {
                 // Same XOR as calcChecksum: everything after '$' up to just before '*'.
-                var seperator = sendData.ToString().ToCharArray();
+                var chars = sendData.ToString().ToCharArray();
                 byte crc = 0;
 
-                for (int i = 1; i < seperator.Length; i++)
+                for (int i = 1; i < chars.Length; i++)
                 {
-                    crc ^= (byte)seperator[i];
+                    crc ^= (byte)chars[i];
                     
                 }
 

@@ -166,18 +166,18 @@ namespace OceanView.Model
 
                         if (received == 0x0A)
                         {
-                            var rawData2 = new StringBuilder();
+                            var telegramText = new StringBuilder();
                             foreach (var character in _currentTransmission)
                             {
                                 // Each byte is widened straight to a char, so only single-byte
                                 // text survives unchanged.
-                                rawData2.Append((char)character);
+                                telegramText.Append((char)character);
                             }
 
 
                             if (!outdatedTelegram)
                             {
-                                var telegram = _factory.Create(rawData2.ToString());
+                                var telegram = _factory.Create(telegramText.ToString());
                                 OnNMEATelegramReceived(telegram);
                             }
 

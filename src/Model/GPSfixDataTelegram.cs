@@ -107,16 +107,15 @@ namespace OceanView.Model {
 
         /// <summary>
         /// Returns the central angle in radians from the spherical law of cosines; the inputs are
-        /// in degrees. The local names are swapped, but each value is still used in its correct
-        /// role.
+        /// in degrees.
         /// </summary>
         public static Double getDistance(Double lat1, Double lon1, Double lat2, Double lon2) {
-            Double Longitude1 = degree2radianmeasure(lat1);
-            Double Latitude1 = degree2radianmeasure(lon1);
-            Double Longitude2 = degree2radianmeasure(lat2);
-            Double Latitude2 = degree2radianmeasure(lon2);
+            Double Latitude1 = degree2radianmeasure(lat1);
+            Double Longitude1 = degree2radianmeasure(lon1);
+            Double Latitude2 = degree2radianmeasure(lat2);
+            Double Longitude2 = degree2radianmeasure(lon2);
 
-            return Math.Acos((Math.Sin(Longitude1) * Math.Sin(Longitude2)) + (Math.Cos(Longitude1) * Math.Cos(Longitude2) * Math.Cos(Latitude2 - Latitude1)));
+            return Math.Acos((Math.Sin(Latitude1) * Math.Sin(Latitude2)) + (Math.Cos(Latitude1) * Math.Cos(Latitude2) * Math.Cos(Longitude2 - Longitude1)));
         }
 
         public static Double getDistance_km(Double lat1, Double lon1, Double lat2, Double lon2) {

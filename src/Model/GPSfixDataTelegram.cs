@@ -246,10 +246,10 @@ namespace OceanView.Model {
             {
                 if (this.MessageType.EndsWith("GGA"))
                 {
-                    int outex = 0;
-                    if (Int32.TryParse(DataFields[6].ToString(), out outex))
+                    int fixQuality = 0;
+                    if (Int32.TryParse(DataFields[6].ToString(), out fixQuality))
                     {
-                        if (outex > 0 ) return "A";
+                        if (fixQuality > 0 ) return "A";
                         return "V";
                     }
                 }

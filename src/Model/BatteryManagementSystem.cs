@@ -285,10 +285,10 @@ namespace OceanView.Model
                 // Expects "address:port"; without a colon IndexOf returns -1 and Substring throws.
                 int portindex = ipaddr.IndexOf(':');
 
-                string ipport = ipaddr.Substring(0, portindex);
+                string ip = ipaddr.Substring(0, portindex);
                 string port = ipaddr.Substring(portindex + 1);
 
-                sb.AppendFormat("Connected on IP address {0}\r\n", ipport);
+                sb.AppendFormat("Connected on IP address {0}\r\n", ip);
                 sb.AppendFormat("Connected on Port {0}\r\n", port);
             }
             else

@@ -73,7 +73,7 @@ namespace OceanView.Model.VelvaVio
             MessageType = TelegramType;
             DataFields = new List<object>();
             HasChecksum = hasChecksum;
-            DataFields.Add(String.Format("${0}{1}", new Object[] { TalkerID, MessageType }));
+            DataFields.Add(String.Format("${0}{1}", TalkerID, MessageType));
             DataFields.Add(receiver);
             DataFields.Add(sender);
             DataFields.Add("");
@@ -100,7 +100,7 @@ namespace OceanView.Model.VelvaVio
                     {
                         stringBuilder.Append(",");
                     }
-                    stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "{0}", new Object[] { DataFields[i] });
+                    stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "{0}", DataFields[i]);
                 }
                 if (HasChecksum)
                 {

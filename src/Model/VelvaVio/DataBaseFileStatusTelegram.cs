@@ -33,7 +33,7 @@ namespace OceanView.Model.VelvaVio
                 {
                     stringBuilder.Append(",");
                 }
-                stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "{0}", new Object[] { DataFields[i] });
+                stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "{0}", DataFields[i]);
             }
             _payload =  stringBuilder.ToString() ;
         }
@@ -54,7 +54,7 @@ namespace OceanView.Model.VelvaVio
             HasChecksum = hasChecksum;
             Source = sender;
             Destination = receiver;
-            DataFields.Add(String.Format("${0}{1}", new Object[] { TalkerID, MessageType }));
+            DataFields.Add(String.Format("${0}{1}", TalkerID, MessageType));
             DataFields.Add(Destination);
             DataFields.Add(Source);
             DataFields.Add("");
@@ -84,7 +84,7 @@ namespace OceanView.Model.VelvaVio
                     {
                         stringBuilder.Append(",");
                     }
-                    stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "{0}", new Object[] { DataFields[i] });
+                    stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "{0}", DataFields[i]);
                 }
                 if (HasChecksum)
                 {
@@ -110,7 +110,7 @@ namespace OceanView.Model.VelvaVio
                     {
                         stringBuilder.Append(",");
                     }
-                    stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "{0}", new Object[] { DataFields[i] });
+                    stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "{0}", DataFields[i]);
                 }
                 if (HasChecksum)
                 {

@@ -17,8 +17,7 @@ namespace OceanView.Model
             string directory = Path.GetDirectoryName(filePath);
             if (directory != null)
             {
-                string relativedir = directory.Substring(basePath.Length);
-                RelativeDirectory = relativedir;
+                RelativeDirectory = directory.Substring(basePath.Length);
             }
         }
     }

@@ -74,13 +74,11 @@ namespace OceanView.Model
             {
                 for (int i = existing; i < received; i++)
                 {
-                    int valueindex = i;
-
                     ValueDescriptor valueDescriptor = new ValueDescriptor()
                     {
                         DataIdentifier = dataIdentifier,
-                        Name = string.Format("Field {0}", valueindex + 1),
-                        ValueIndex = valueindex,
+                        Name = string.Format("Field {0}", i + 1),
+                        ValueIndex = i,
                         Unit = "",
                         Origin = this
                     };

@@ -38,8 +38,7 @@ namespace OceanView.Model.VelvaVio
             if (HasChecksum)
             {
                 // The checksum covers "$" to "R". calcChecksum is expected to skip the "$".
-                string strMsg = sb.ToString();
-                sb.Append(string.Format("*{0:X2}", NmeaTelegram.calcChecksum(strMsg)));
+                sb.Append(string.Format("*{0:X2}", NmeaTelegram.calcChecksum(sb.ToString())));
             }
 
             sb.Append("\r\n");

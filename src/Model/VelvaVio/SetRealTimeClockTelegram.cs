@@ -40,8 +40,7 @@ namespace OceanView.Model.VelvaVio
             {
                 // The checksum is computed over the text before the asterisk, so it must be taken
                 // before "*" is appended.
-                string str = sb.ToString();
-                sb.Append(string.Format("*{0:X2}", calcChecksum(str)));
+                sb.Append(string.Format("*{0:X2}", calcChecksum(sb.ToString())));
             }
 
             sb.Append("\r\n");

@@ -41,7 +41,7 @@ namespace OceanView.Model
         /// </summary>
         private double GetRand()
         {
-            return (_random.Next(100 * 10) / (10.0 * 10));
+            return (_random.Next(1000) / 100.0);
         }
 
 

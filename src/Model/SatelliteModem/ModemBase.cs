@@ -5,7 +5,7 @@ namespace OceanView.Model.SatelliteModem
     /// </summary>
     public delegate void ReceivedDataDelegate(object sender, ReceivedDataDelegateArgs message);
     public delegate void ModemError(object sender, ModemErrorArgs error);
-    public delegate void ReturnMessageReceived(object sender, IModemReturnMessage error);
+    public delegate void ReturnMessageReceived(object sender, IModemReturnMessage message);
     public delegate void StatusChangedDelegate(object sender, StatusChangedDelegateArgs status);
 
     public interface IConnectionParams { }

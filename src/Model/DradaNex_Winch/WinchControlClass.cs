@@ -317,15 +317,13 @@ namespace OceanView.Model.DradaNex_Winch
             get { return _enabled; }
             set
             {
-                // The value is already a bool, so the fallback to false never applies.
-                bool setEnable = value as bool? ?? false;
                 // Disabling closes the port; enabling does not reopen it.
-                if (!setEnable && _serialPort != null && _serialPort.IsOpen)
+                if (!value && _serialPort != null && _serialPort.IsOpen)
                 {
                     _serialPort.Close();
                 }
-                _enabled = setEnable;
-                Config.Enabled = setEnable;
+                _enabled = value;
+                Config.Enabled = value;
                 OnEnable(_enabled);
             }
         }

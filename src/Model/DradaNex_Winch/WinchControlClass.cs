@@ -524,8 +524,7 @@ namespace OceanView.Model.DradaNex_Winch
                 sb.AppendFormat("{0:X2}", list.Count);
                 foreach (UInt16 val in list)
                 {
-                    int temp = val;
-                    sb.AppendFormat("{0:X4}", temp);
+                    sb.AppendFormat("{0:X4}", val);
                 }
             }
             String packet = sb.ToString();

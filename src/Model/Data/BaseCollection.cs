@@ -47,14 +47,14 @@ namespace OceanView.Model.Data
             // The temporary array holds the entries only, and they are converted into the slots
             // from arrayIndex on; the other slots of the target array stay as they are.
             var length = _innerDictionary.Count;
-            var temp = new KeyValuePair<int, T>[length];
-            _innerDictionary.CopyTo(temp, 0);
+            var pairs = new KeyValuePair<int, T>[length];
+            _innerDictionary.CopyTo(pairs, 0);
 
             for (var i = 0;
                  i < length;
                  i++)
             {
-                array[arrayIndex + i] = new Element<T> { Key = temp[i].Key, Value = temp[i].Value };
+                array[arrayIndex + i] = new Element<T> { Key = pairs[i].Key, Value = pairs[i].Value };
             }
         }
 

@@ -41,7 +41,7 @@ namespace OceanView.Model.DradaNex_Winch
             SerialInterfacesComboBox.Items.Add("");
             foreach (KeyValuePair<string, SerialPort> serialPortListItem in SerialPortList)
             {
-                SerialInterfacesComboBox.Items.Add(serialPortListItem.Key.ToString());
+                SerialInterfacesComboBox.Items.Add(serialPortListItem.Key);
             }
 
             // Setting Checked here raises CheckedChanged when the value changes, which also

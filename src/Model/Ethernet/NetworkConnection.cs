@@ -77,7 +77,7 @@ namespace OceanView.Model.Ethernet
         {
             byte[] ip = new byte[4];
 
-            string[] parts = IP4String.ToString().Split('.');
+            string[] parts = IP4String.Split('.');
 
             //iterates one "block" in ip address...
             int i = 0;

@@ -18,7 +18,7 @@ namespace OceanView.Model.SatelliteModem
         }
 
         /// <summary>
-        /// This value is never set in the code shown.
+        /// Nothing sets this value.
         /// </summary>
         public string[] BasicDeviceInformation { get; set; }
 

@@ -177,8 +177,8 @@ namespace OceanView
                 // reads services from the context must come after the services it looks up.
                 var context = new ApplicationContext();
 
-                var businessService = new NotificationService();
-                context.AddService(businessService);
+                var notificationService = new NotificationService();
+                context.AddService(notificationService);
 
                 var serialPortManager = new SerialPortManager();
                 context.AddService(serialPortManager);

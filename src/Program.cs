@@ -291,7 +291,7 @@ namespace OceanView
                 // Types that cannot load on this runtime (the WPF ones under Mono) are left out.
                 types = ex.Types.Where(t => t != null).ToArray();
             }
-            var iDataSources = new List<Type>();
+            var dataSourceTypes = new List<Type>();
             foreach (var t in types)
             {
                 // Interfaces and abstract classes are skipped because they cannot be instantiated.
@@ -299,18 +299,18 @@ namespace OceanView
                 // which fails for the WPF ones under Mono.
                 if (t.GetInterfaces().Contains(typeof(IDataSource)) && !t.IsInterface && !t.IsAbstract)
                 {
-                    iDataSources.Add(t);
+                    dataSourceTypes.Add(t);
                 }
             }
 
-            var al = new List<IDataSource>();
-            foreach (var dataSource in iDataSources)
+            var dataSources = new List<IDataSource>();
+            foreach (var dataSourceType in dataSourceTypes)
             {
-                var o = Activator.CreateInstance(dataSource, context);
-                al.Add(o as IDataSource);
+                var o = Activator.CreateInstance(dataSourceType, context);
+                dataSources.Add(o as IDataSource);
             }
 
-            return al;
+            return dataSources;
         }
     }
 

@@ -145,10 +145,10 @@ namespace OceanView.Ethernet
 
         void OnDataReceived(ILayerMessageEventDelegateArgs args)
         {
-            LayerMessageEventDelegate Layer = LayerMessage;
-            if (Layer != null)
+            LayerMessageEventDelegate handler = LayerMessage;
+            if (handler != null)
             {
-                Layer (this, args);
+                handler (this, args);
             }
         }
         #endregion

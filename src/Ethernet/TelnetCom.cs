@@ -203,13 +203,13 @@ namespace OceanView.Ethernet
                         _client = new TcpClient(_hostName, _portNum);
                         _networkStream = _client.GetStream();
                     }
-                    int inData;
+                    int bytesRead;
                     // Read blocks until data arrives and returns 0 once the device closes the link.
-                    while ((inData = _networkStream.Read(buffer, 0, buffer.Length)) > 0)
+                    while ((bytesRead = _networkStream.Read(buffer, 0, buffer.Length)) > 0)
                     {
-                        byte[] received = new byte[inData];
-                        Array.Copy(buffer, received, inData);
-                        for (int i = 0; i < inData; i++)
+                        byte[] received = new byte[bytesRead];
+                        Array.Copy(buffer, received, bytesRead);
+                        for (int i = 0; i < bytesRead; i++)
                         {
                             var c = (char)buffer[i];
                             if (c == '$')

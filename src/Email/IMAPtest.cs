@@ -42,7 +42,7 @@ namespace Email
         private static string password;
         private static string path;
         private static byte[] buffer;
-        private static byte[] dummy;
+        private static byte[] commandBytes;
         private static StringBuilder sb = new StringBuilder();
         private static bool commandsend = false;
         private static int CommandCounter = 1;
@@ -186,8 +186,8 @@ namespace Email
                     sw.WriteLine(HidePassword(command));
                     if (tcpc.Connected)
                     {
-                        dummy = Encoding.ASCII.GetBytes(command);
-                        ssl.Write(dummy, 0, dummy.Length);
+                        commandBytes = Encoding.ASCII.GetBytes(command);
+                        ssl.Write(commandBytes, 0, commandBytes.Length);
                     }
                     else
                     {

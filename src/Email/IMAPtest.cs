@@ -156,12 +156,12 @@ namespace Email
                         bytes = ssl.Read(buffer, 0, 2048);
                         sb.Append(Encoding.ASCII.GetString(buffer, 0, bytes));
 
-                        foreach (var z in sb.ToString().Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                        foreach (var line in sb.ToString().Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
                         {
                             // The counter moves on only when a line starts with the current tag,
                             // meaning the server finished that command. Untagged lines leave it
                             // unchanged.
-                            if (z.StartsWith(currentRownumber))
+                            if (line.StartsWith(currentRownumber))
                             {
                                 CommandCounter++;
                             }

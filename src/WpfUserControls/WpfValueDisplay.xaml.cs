@@ -34,7 +34,7 @@ namespace OceanView.WpfUserControls
         /// <summary>
         /// Window of recent data passed to GetDataSorted for the statistics: 10 seconds.
         /// </summary>
-        private static readonly TimeSpan TimeSpan = new TimeSpan(0, 0, 10);
+        private static readonly TimeSpan StatisticsSpan = new TimeSpan(0, 0, 10);
         private double _scaleY = 1;
         private double _scaleX = 1;
         private string _myUnit = "";
@@ -181,7 +181,7 @@ namespace OceanView.WpfUserControls
 
         private void UpdateAdditionalInfo()
         {
-            var values = _dataAdapter.GetDataSorted(_valueId, TimeSpan);
+            var values = _dataAdapter.GetDataSorted(_valueId, StatisticsSpan);
             
             // A null result leaves the info and trend as they are. An empty list replaces the
             // value just written with "No Data".

@@ -159,14 +159,14 @@ namespace OceanView.WpfUserControls
                 _myUnit = unit;
             }
 
-            var text = sensor.GetFieldName(_valueId);
+            var fieldName = sensor.GetFieldName(_valueId);
             var sensorText = _valueId.SensorID;
 
             // Without a field name the title keeps its earlier text, which may still be
             // "Tracing...".
-            if (text != null)
+            if (fieldName != null)
             {
-                LblTitle.Content = String.Format("{0} ({1})", text, sensorText);
+                LblTitle.Content = String.Format("{0} ({1})", fieldName, sensorText);
             }
 
             // Stored so the next tick can tell whether the container has changed.

@@ -42,7 +42,7 @@ namespace Email
         private static string password;
         private static string path;
         private static byte[] buffer;
-        private static byte[] dummy;
+        private static byte[] commandBytes;
         private static StringBuilder sb = new StringBuilder();
         private static bool commandsend = false;
         private static int CommandCounter = 1;
@@ -156,12 +156,12 @@ namespace Email
                         bytes = ssl.Read(buffer, 0, 2048);
                         sb.Append(Encoding.ASCII.GetString(buffer, 0, bytes));
 
-                        foreach (var z in sb.ToString().Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                        foreach (var line in sb.ToString().Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
                         {
                             // The counter moves on only when a line starts with the current tag,
                             // meaning the server finished that command. Untagged lines leave it
                             // unchanged.
-                            if (z.StartsWith(currentRownumber))
+                            if (line.StartsWith(currentRownumber))
                             {
                                 CommandCounter++;
                             }
@@ -186,8 +186,8 @@ namespace Email
                     sw.WriteLine(HidePassword(command));
                     if (tcpc.Connected)
                     {
-                        dummy = Encoding.ASCII.GetBytes(command);
-                        ssl.Write(dummy, 0, dummy.Length);
+                        commandBytes = Encoding.ASCII.GetBytes(command);
+                        ssl.Write(commandBytes, 0, commandBytes.Length);
                     }
                     else
                     {

@@ -34,7 +34,7 @@ namespace OceanView.WpfUserControls
         /// <summary>
         /// Window of recent data passed to GetDataSorted for the statistics: 10 seconds.
         /// </summary>
-        private static readonly TimeSpan TimeSpan = new TimeSpan(0, 0, 10);
+        private static readonly TimeSpan StatisticsSpan = new TimeSpan(0, 0, 10);
         private double _scaleY = 1;
         private double _scaleX = 1;
         private string _myUnit = "";
@@ -159,14 +159,14 @@ namespace OceanView.WpfUserControls
                 _myUnit = unit;
             }
 
-            var text = sensor.GetFieldName(_valueId);
+            var fieldName = sensor.GetFieldName(_valueId);
             var sensorText = _valueId.SensorID;
 
             // Without a field name the title keeps its earlier text, which may still be
             // "Tracing...".
-            if (text != null)
+            if (fieldName != null)
             {
-                LblTitle.Content = String.Format("{0} ({1})", text, sensorText);
+                LblTitle.Content = String.Format("{0} ({1})", fieldName, sensorText);
             }
 
             // Stored so the next tick can tell whether the container has changed.
@@ -181,7 +181,7 @@ namespace OceanView.WpfUserControls
 
         private void UpdateAdditionalInfo()
         {
-            var values = _dataAdapter.GetDataSorted(_valueId, TimeSpan);
+            var values = _dataAdapter.GetDataSorted(_valueId, StatisticsSpan);
             
             // A null result leaves the info and trend as they are. An empty list replaces the
             // value just written with "No Data".

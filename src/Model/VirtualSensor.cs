@@ -160,6 +160,7 @@ namespace OceanView.Model
         private void TelegramTimerOnElapsed(object sender, ElapsedEventArgs elapsedEventArgs)
         {
             MathParser parser = new MathParser();
+            string newmessage = null;
 
             lock (_key)
             {
@@ -171,8 +172,7 @@ namespace OceanView.Model
                     double result = parser.Parse(outstring, true);
                     // Invariant culture keeps a dot as decimal separator, so the comma-separated
                     // telegram keeps one field.
-                    string newmessage = string.Format(CultureInfo.InvariantCulture, "$PMIR,{0}\r\n", result);
-                    OnTelegramReceived(new NmeaTelegram(newmessage));
+                    newmessage = string.Format(CultureInfo.InvariantCulture, "$PMIR,{0}\r\n", result);
 
                     //clear the Dictionary
                     try
@@ -188,6 +188,9 @@ namespace OceanView.Model
                 }
 
             }
+            // Handed on after the lock: the other virtual sensors' handlers take their own locks.
+            if (newmessage != null)
+                OnTelegramReceived(new NmeaTelegram(newmessage));
         }
         /// <summary>
         /// False for an empty formula, one without val(, or any placeholder still empty.

@@ -88,6 +88,31 @@ namespace OceanView.Tests
         }
 
         [Fact]
+        public void TwoVirtualSensorsStartedTogetherBothGoOnComputing()
+        {
+            var context = Build();
+            var sensors = context.GetService<SensorManagement>();
+            var first = new VirtualSensor(context) { infixFormula = "val(SDI-H5.6)*1.8+32" };
+            var second = new VirtualSensor(context) { infixFormula = "val(SDI-H5.6)+val(SDI-H5.7)" };
+            int firstResults = 0, secondResults = 0;
+            sensors.SensorTelegramReceived += (s, t) =>
+            {
+                if (s == first) Interlocked.Increment(ref firstResults);
+                if (s == second) Interlocked.Increment(ref secondResults);
+            };
+
+            _devices.Add(new TcpDevice(5414, 20, true, TcpDevice.Line("$PSDS0,0,1,W,0,1,12.500,2.000")));
+            sensors.RegisterSensor(new PortConfig("127.0.0.1", 5414, "SDI-H5", PortConfig.SensorInterfaceCode.Ethernet));
+            // As at a workspace load, both timers start together.
+            sensors.RegisterSensor(first);
+            sensors.RegisterSensor(second);
+            for (int i = 0; i < 200 && (firstResults < 4 || secondResults < 4); i++)
+                Thread.Sleep(50);
+
+            Assert.True(firstResults >= 4 && secondResults >= 4, string.Format("results {0} and {1}", firstResults, secondResults));
+        }
+
+        [Fact]
         public void SavedVirtualSensorComesBackWithTheWorkspaceAndANewOneTakesAnotherId()
         {
             var saved = new VirtualSensor(Build()) { infixFormula = "val(SDI-H3.6)*2", Unit = "K", CustomName = "double" };
